@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// This component does nothing.
+/// </summary>
+public class InfoDownload : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}
