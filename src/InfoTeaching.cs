@@ -68,7 +68,7 @@ public class InfoTeaching : InfoManager<InfoTeaching> {
 		case "Right":
 
 			// Each game action runs only in the mode its tutorial step belongs to.
-			if(Data.self.curGameMode == GameMode.Normal)
+			if(Data.self.curGameMode == GameMode.Run)
 			GamePanel.Self.SetRunAttack();
 			break;
 
@@ -100,7 +100,7 @@ public class InfoTeaching : InfoManager<InfoTeaching> {
 
 		case "Left":
 
-			if(Data.self.curGameMode == GameMode.Normal)
+			if(Data.self.curGameMode == GameMode.Run)
 			GamePanel.Self.SetRunJump();
 			break;
 

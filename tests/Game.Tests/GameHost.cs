@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Starts the game as the example host does, on a fresh engine and a save folder of its own.
+	/// </summary>
+	public static class GameHost
+	{
+		public static string SaveDir;
+
+		public static UiMgr Start(bool keepSave = false)
+		{
+			EngineDriver.Reset();
+			if (!keepSave || SaveDir == null)
+			{
+				SaveDir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+				Directory.CreateDirectory(SaveDir);
+			}
+			EngineDriver.SetPersistentDataPath(SaveDir);
+			PaymentSDK.getInstance.SetPaidForTest(false);
+			GameObject root = new GameObject("UiRoot");
+			UiMgr mgr = root.AddComponent<UiMgr>();
+			Frames(2);
+			return mgr;
+		}
+
+		public static void Press(KeyCode key)
+		{
+			EngineDriver.PressKey(key);
+			EngineDriver.RunFrame();
+			EngineDriver.ReleaseKey(key);
+			EngineDriver.RunFrame();
+		}
+
+		public static void Frames(int n)
+		{
+			EngineDriver.RunFrames(n);
+		}
+
+		public static PanelEnum Top
+		{
+			get { return IptvGameManager.Instance.currentPanel; }
+		}
+	}
+}
