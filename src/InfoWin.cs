@@ -3,8 +3,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 
 /// <summary>
-/// Victory panel. Unlike the others, OnEnable does not call InitButtons, so these buttons are never
-/// handed to the manager here, and indices refer to whatever list it holds.
+/// Victory panel.
 /// </summary>
 public class InfoWin : InfoManager<InfoWin> {
 
@@ -27,7 +26,7 @@ public class InfoWin : InfoManager<InfoWin> {
 	public override void OnEnable() {
 		
 		base.OnEnable();
-		
+		SingletonPattern<IptvGameManager>.Instance.InitButtons(PanelEnum.Win, ButtonList);
 	}
 	
 	public override void OnDisable() {

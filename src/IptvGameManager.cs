@@ -346,6 +346,9 @@ public class IptvGameManager : SingletonPattern<IptvGameManager>
             case PanelEnum.BuyDoubleGiftTip:
                 InfoManager<InfoBuyDoubleGiftTip>.Instance.Confirm();
                 break;
+            case PanelEnum.RecommendItem:
+                InfoManager<InfoRecommendItem>.Instance.Confirm();
+                break;
 
         }
     }
@@ -488,6 +491,9 @@ public class IptvGameManager : SingletonPattern<IptvGameManager>
                 break;
             case PanelEnum.BuyDoubleGiftTip:
                 InfoManager<InfoBuyDoubleGiftTip>.Instance.Cancel();
+                break;
+            case PanelEnum.RecommendItem:
+                InfoManager<InfoRecommendItem>.Instance.Cancel();
                 break;
             
 
@@ -651,6 +657,9 @@ public class IptvGameManager : SingletonPattern<IptvGameManager>
                 break;
             case PanelEnum.BuyDoubleGiftTip:
                 InfoManager<InfoBuyDoubleGiftTip>.Instance.Left();
+                break;
+            case PanelEnum.RecommendItem:
+                InfoManager<InfoRecommendItem>.Instance.Left();
                 break;
             
 
@@ -835,6 +844,9 @@ public class IptvGameManager : SingletonPattern<IptvGameManager>
             case PanelEnum.BuyDoubleGiftTip:
                 InfoManager<InfoBuyDoubleGiftTip>.Instance.Right();
                 break;
+            case PanelEnum.RecommendItem:
+                InfoManager<InfoRecommendItem>.Instance.Right();
+                break;
 
 
 
@@ -1006,6 +1018,9 @@ public class IptvGameManager : SingletonPattern<IptvGameManager>
             case PanelEnum.BuyDoubleGiftTip:
                 InfoManager<InfoBuyDoubleGiftTip>.Instance.Up();
                 break;
+            case PanelEnum.RecommendItem:
+                InfoManager<InfoRecommendItem>.Instance.Up();
+                break;
         }
 
 
@@ -1170,6 +1185,9 @@ public class IptvGameManager : SingletonPattern<IptvGameManager>
                 break;
             case PanelEnum.BuyDoubleGiftTip:
                 InfoManager<InfoBuyDoubleGiftTip>.Instance.Down();
+                break;
+            case PanelEnum.RecommendItem:
+                InfoManager<InfoRecommendItem>.Instance.Down();
                 break;
         }
 

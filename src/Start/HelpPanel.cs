@@ -1,0 +1,13 @@
+namespace Start
+{
+	/// <summary>
+	/// 帮助界面
+	/// </summary>
+	public class HelpPanel : SingletonPattern<HelpPanel>
+	{
+		public void closePanel()
+		{
+			gameObject.SetActive(false);
+		}
+	}
+}

@@ -1,0 +1,148 @@
+// Stand-in for the Unity engine: coroutines and what they may yield (WaitForSeconds, nested
+// IEnumerator, Coroutine, WWW and other CustomYieldInstructions, WaitForEndOfFrame).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class YieldInstruction { }
+
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal readonly float m_Seconds;
+		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
+	}
+
+	public sealed class WaitForEndOfFrame : YieldInstruction { }
+
+	public abstract class CustomYieldInstruction
+	{
+		public abstract bool keepWaiting { get; }
+	}
+
+	public sealed class WaitForSecondsRealtime : CustomYieldInstruction
+	{
+		float m_until = -1f;
+		public float waitTime { get; set; }
+		public WaitForSecondsRealtime(float time) { waitTime = time; }
+		public override bool keepWaiting
+		{
+			get
+			{
+				if (m_until < 0f) m_until = Time.realtimeSinceStartup + waitTime;
+				return Time.realtimeSinceStartup < m_until;
+			}
+		}
+	}
+
+	public sealed class WaitUntil : CustomYieldInstruction
+	{
+		readonly Func<bool> m_predicate;
+		public WaitUntil(Func<bool> predicate) { m_predicate = predicate; }
+		public override bool keepWaiting { get { return !m_predicate(); } }
+	}
+
+	public sealed class WaitWhile : CustomYieldInstruction
+	{
+		readonly Func<bool> m_predicate;
+		public WaitWhile(Func<bool> predicate) { m_predicate = predicate; }
+		public override bool keepWaiting { get { return m_predicate(); } }
+	}
+
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal MonoBehaviour m_owner;
+		internal IEnumerator m_routine;
+		internal string m_method;
+		internal readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
+		internal bool m_done;
+		internal object m_wait;      // what the last yield waits on
+		internal float m_until;      // for WaitForSeconds
+		internal int m_frame;        // frame of the last yield
+		internal Coroutine() { }
+	}
+
+	internal static partial class World
+	{
+		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		static readonly object EndOfFrameMark = new object();
+
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		{
+			var c = new Coroutine { m_owner = owner, m_routine = routine, m_method = method };
+			if (routine == null) { c.m_done = true; return c; }
+			if (!owner.m_go.m_activeInHierarchy || owner.m_destroyed)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+				c.m_done = true;
+				return c;
+			}
+			c.m_stack.Push(routine);
+			(owner.m_coroutines ??= new List<Coroutine>()).Add(c);
+			coroutines.Add(c);
+			Step(c);
+			return c;
+		}
+
+		internal static void Finish(Coroutine c)
+		{
+			if (c.m_done) return;
+			c.m_done = true;
+			c.m_stack.Clear();
+			c.m_owner.m_coroutines?.Remove(c);
+		}
+
+		// Runs the coroutine until it yields something to wait for, or ends.
+		static void Step(Coroutine c)
+		{
+			while (!c.m_done)
+			{
+				IEnumerator top = c.m_stack.Peek();
+				bool moved;
+				try { moved = top.MoveNext(); }
+				catch (Exception e) { Debug.LogException(e); Finish(c); return; }
+				if (c.m_done) return;
+				if (!moved)
+				{
+					c.m_stack.Pop();
+					if (c.m_stack.Count == 0) { Finish(c); return; }
+					continue;
+				}
+				object y = top.Current;
+				c.m_frame = Time.frameCount;
+				c.m_wait = null;
+				if (y is IEnumerator nested && !(y is CustomYieldInstruction)) { c.m_stack.Push(nested); continue; }
+				if (y is WaitForSeconds w) { c.m_wait = w; c.m_until = Time.time + w.m_Seconds; }
+				else if (y is WaitForEndOfFrame) c.m_wait = EndOfFrameMark;
+				else if (y is Coroutine || y is CustomYieldInstruction) c.m_wait = y;
+				return;
+			}
+		}
+
+		static bool Ready(Coroutine c, bool endOfFrame)
+		{
+			object w = c.m_wait;
+			if (endOfFrame) return w == EndOfFrameMark;
+			if (w == EndOfFrameMark) return false;
+			if (w is Coroutine other) return other.m_done;
+			if (c.m_frame >= Time.frameCount) return false;
+			if (w == null) return true;
+			if (w is WaitForSeconds) return Time.time >= c.m_until;
+			if (w is CustomYieldInstruction cy)
+			{
+				try { return !cy.keepWaiting; }
+				catch (Exception e) { Debug.LogException(e); Finish(c); return false; }
+			}
+			return true;
+		}
+
+		internal static void StepCoroutines(bool endOfFrame)
+		{
+			if (coroutines.Count == 0) return;
+			foreach (Coroutine c in coroutines.ToArray())
+				if (!c.m_done && Ready(c, endOfFrame)) Step(c);
+			coroutines.RemoveAll(c => c.m_done);
+		}
+	}
+}

@@ -1,0 +1,177 @@
+// Stand-in for the Unity engine: Input (keys fed by EngineDriver), Time, Application, Screen,
+// Debug (lines kept in EngineDriver.Log) and Physics (there is no level geometry: rays hit nothing).
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+
+namespace UnityEngine
+{
+	// Unity's numbers, so that (KeyCode)10 stays apart from Return.
+	public enum KeyCode
+	{
+		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+		Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
+		A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, G = 103, H = 104, I = 105, J = 106, K = 107, L = 108, M = 109,
+		N = 110, O = 111, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117, V = 118, W = 119, X = 120, Y = 121, Z = 122,
+		Delete = 127, KeypadEnter = 271,
+		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
+		Menu = 319, Mouse0 = 323, Mouse1 = 324,
+		JoystickButton0 = 330, JoystickButton1 = 331, Joystick1Button0 = 350, Joystick1Button1 = 351,
+	}
+
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+
+	public static class Input
+	{
+		static readonly List<KeyValuePair<KeyCode, bool>> s_queued = new List<KeyValuePair<KeyCode, bool>>();
+		static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode>(), s_down = new HashSet<KeyCode>(), s_up = new HashSet<KeyCode>();
+
+		internal static void Queue(KeyCode k, bool down) { s_queued.Add(new KeyValuePair<KeyCode, bool>(k, down)); }
+		internal static void BeginFrame()
+		{
+			s_down.Clear();
+			s_up.Clear();
+			foreach (var e in s_queued)
+			{
+				if (e.Value) { if (s_held.Add(e.Key)) s_down.Add(e.Key); }
+				else if (s_held.Remove(e.Key)) s_up.Add(e.Key);
+			}
+			s_queued.Clear();
+		}
+		internal static void Clear() { s_queued.Clear(); s_held.Clear(); s_down.Clear(); s_up.Clear(); }
+
+		public static bool GetKey(KeyCode key) { return s_held.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return s_down.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return s_up.Contains(key); }
+		public static bool anyKey { get { return s_held.Count > 0; } }
+		public static bool anyKeyDown { get { return s_down.Count > 0; } }
+		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetMouseButtonDown(int button) { return false; }
+		public static bool GetMouseButtonUp(int button) { return false; }
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		public static int touchCount { get { return 0; } }
+		public static Touch GetTouch(int index) { return default; }
+	}
+
+	public static class Time
+	{
+		internal const float FrameTime = 1f / 30f;
+		static float s_timeScale = 1f;
+		public static float deltaTime { get; private set; } = FrameTime;
+		public static float unscaledDeltaTime { get; private set; } = FrameTime;
+		public static float time { get; private set; }
+		public static float unscaledTime { get; private set; }
+		public static float realtimeSinceStartup { get { return unscaledTime; } }
+		public static float timeSinceLevelLoad { get { return time; } }
+		public static int frameCount { get; private set; }
+		public static float timeScale { get { return s_timeScale; } set { s_timeScale = Math.Max(0f, value); } }
+
+		internal static void Advance()
+		{
+			unscaledDeltaTime = FrameTime;
+			deltaTime = FrameTime * s_timeScale;
+			unscaledTime += unscaledDeltaTime;
+			time += deltaTime;
+			frameCount++;
+		}
+		internal static void Reset()
+		{
+			s_timeScale = 1f;
+			deltaTime = unscaledDeltaTime = FrameTime;
+			time = unscaledTime = 0f;
+			frameCount = 0;
+		}
+	}
+
+	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
+	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
+	public static class Application
+	{
+		internal static string s_dataPath = Path.Combine(Path.GetTempPath(), "unity-standin-data");
+		public static string persistentDataPath { get { Directory.CreateDirectory(s_dataPath); return s_dataPath; } }
+		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
+		public static bool isPlaying { get { return true; } }
+		public static bool isMobilePlatform { get { return false; } }
+		public static string version { get { return "1.0"; } }
+		public static int targetFrameRate { get; set; } = -1;
+		public static bool runInBackground { get; set; }
+		public static void Quit() { EngineDriver.QuitRequested = true; }
+		public static void OpenURL(string url) { }
+	}
+
+	public static class Screen
+	{
+		public static int width { get { return 1280; } }
+		public static int height { get { return 720; } }
+	}
+
+	public static class Debug
+	{
+		static string Str(object m) { return m == null ? "Null" : m.ToString(); }
+		public static void Log(object message) { EngineDriver.Log.Add("Log: " + Str(message)); }
+		public static void Log(object message, Object context) { Log(message); }
+		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
+		public static void LogWarning(object message) { EngineDriver.Log.Add("Warning: " + Str(message)); }
+		public static void LogWarning(object message, Object context) { LogWarning(message); }
+		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
+		public static void LogError(object message) { EngineDriver.Log.Add("Error: " + Str(message)); }
+		public static void LogError(object message, Object context) { LogError(message); }
+		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
+		public static void LogException(Exception exception) { LogError(Describe(exception)); }
+		public static void LogException(Exception exception, Object context) { LogException(exception); }
+
+		// "Type: message (at Class.Method, at Class.Method)", the top two frames of the script's stack.
+		internal static string Describe(Exception e)
+		{
+			while (e is System.Reflection.TargetInvocationException && e.InnerException != null) e = e.InnerException;
+			var at = new List<string>();
+			foreach (StackFrame f in new StackTrace(e, false).GetFrames())
+			{
+				var m = f.GetMethod();
+				if (m == null || m.DeclaringType == typeof(World) || (m.DeclaringType?.Namespace ?? "").StartsWith("System")) continue;
+				at.Add("at " + (m.DeclaringType != null ? m.DeclaringType.Name + "." : "") + m.Name);
+				if (at.Count == 2) break;
+			}
+			return e.GetType().Name + ": " + e.Message + (at.Count > 0 ? " (" + string.Join(", ", at) + ")" : "");
+		}
+	}
+
+	public struct Ray
+	{
+		public Vector3 origin, direction;
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+	}
+
+	public struct RaycastHit
+	{
+		public Vector3 point { get; set; }
+		public Vector3 normal { get; set; }
+		public float distance { get; set; }
+		public Collider collider { get { return null; } }
+		public Transform transform { get { return null; } }
+	}
+
+	public static class Physics
+	{
+		public static bool Raycast(Vector3 origin, Vector3 direction) { return false; }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return false; }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return false; }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { hitInfo = default; return false; }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { hitInfo = default; return false; }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default; return false; }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default; return false; }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default; return false; }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default; return false; }
+	}
+}
