@@ -77,8 +77,7 @@ public class InfoVip : InfoManager<InfoVip> {
 		
 		base.Cancel();
 
-		// Back closes a different panel from the one the Close button uses.
-		UiMgr.self.oneVipPanel.closeOneVipPanel();
+		UiMgr.self.giftPanel.close();
 
 	}
 

@@ -40,6 +40,7 @@ public class PlayerBuyBag : MonoBehaviour
         titleText.text = wingTitleStrings[Data.self.curPlayerI - 1];
         priceText.text = wingPriceNums[Data.self.curPlayerI-1];
         detailText.text = detailStrings[Data.self.curPlayerI-1];
+        sdkId = OneVipId[Data.self.curPlayerI - 1];
         UiMgr.self.PanelAction.Add(() => { close(); });
     }
     void OnDisable()

@@ -87,9 +87,6 @@ public class SaleBag : MonoBehaviour
 
     public void buySaleBag()
     {
-        // Set before payment is requested, so it is already true if the payment fails; the
-        // callback sets it again.
-        Data.self.isSaleBagBuyed = true;
         Data.self.SetPlayEffectAC(UiMgr.self.uiBtnAudioClip[2]);
 		Payment.self.SetBuy (OneVipId, () =>
 		{

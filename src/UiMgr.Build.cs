@@ -343,8 +343,11 @@ public partial class UiMgr
 		progressTF.Find("Circle").gameObject.AddComponent<DoRotate>();
 		progressTF.gameObject.SetActive(false);
 
+		// 关卡条要在 InfoChapter.OnEnable 滚动它之前醒来
+		CapterPanel.Capter capter = Add<CapterPanel.Capter>(capTF);
 		Add<InfoChapter>(capTF);
 		capterPanel = Add<CapterPanel.CapterPanel>(capTF);
+		capterPanel.capter = capter;
 		capterPanel.LavaBagBtn = Btn(capTF, "LavaBag");
 		capterPanel.modeSelectBtn = capTF.Find("ModeSelect").gameObject;
 		capterPanel.attackEndlessBtn = Btn(capTF, "ModeSelect/ButtonParent/AtkEndlessBtn");
@@ -359,8 +362,6 @@ public partial class UiMgr
 		capterPanel.showProgress = Add<CapterPanel.ShowProgress>(progressTF);
 		capterPanel.showProgress.Progress = progressTF.GetComponent<Button>();
 
-		capterPanel.capter = Add<CapterPanel.Capter>(capTF, "CapterFa");
-
 		Transform bossTF = NewScreen("BossChapter", capTF);
 		Add<InfoBossChapter>(bossTF);
 		capterPanel.bossChapter = Add<CapterPanel.BossChapter>(bossTF);
@@ -370,13 +371,14 @@ public partial class UiMgr
 	{
 		Transform coinTF = NewScreen("VipCoinChapterPanel", transform);
 		BuildChapterStrip(coinTF.Find("CapterFa/Capter"), 10);
-		Add<InfoChapter_Coin>(coinTF);
-		vipCoinChapterPanel = Add<VipCoinChapterPanel.VipCoinChapterPanel>(coinTF);
-		VipCoinChapterPanel.VipCoinChapter capter = Add<VipCoinChapterPanel.VipCoinChapter>(coinTF, "CapterFa");
+		// 关卡条要在 InfoChapter_Coin.OnEnable 滚动它之前醒来
+		VipCoinChapterPanel.VipCoinChapter capter = Add<VipCoinChapterPanel.VipCoinChapter>(coinTF);
 		capter.capterRTF = RT(coinTF, "CapterFa/Capter");
 		capter.capterFaRTF = RT(coinTF, "CapterFa");
 		capter.stars = new Sprite[2];
 		capter.capterSprite = new Sprite[2];
+		Add<InfoChapter_Coin>(coinTF);
+		vipCoinChapterPanel = Add<VipCoinChapterPanel.VipCoinChapterPanel>(coinTF);
 		vipCoinChapterPanel.capter = capter;
 	}
 
@@ -386,19 +388,28 @@ public partial class UiMgr
 		gameTF.Find("RoleAppearPanel").gameObject.SetActive(false);
 		Add<InfoGamePanel>(gameTF);
 		gamePanel = Add<GamePanel>(gameTF);
+		gamePanel.runAttackMove = Add<RunAttackMove>(gameTF, "CtrlBtn/RunAttack");
+		Transform stopTF = NewScreen("StopPanel", gameTF);
+		Add<InfoStop>(stopTF);
+		gamePanel.stopPanel = stopTF.gameObject;
+
+		Transform loadTF = NewScreen("LoadPanel", transform);
+		Add<InfoLoad>(loadTF);
+		ChapterMgr.self.loadPanel = loadTF.gameObject;
 
 		Transform winTF = NewScreen("WinPanel", transform);
 		Add<InfoWin>(winTF);
 		winPanel = Add<WinPanel.WinPanel>(winTF);
-
-		Transform deadTF = NewScreen("DeadPanel", transform);
-		Add<InfoDead>(deadTF);
-		Add<DeadPanel>(deadTF);
-		DeadPanelTF = deadTF;
+		winPanel.box = Add<WinPanel.Box>(winTF, "Box");
 
 		Transform deadGiftTF = NewScreen("DeadGiftBoxUI", transform);
 		Add<InfoDeadGift>(deadGiftTF);
-		Add<DeadGiftBoxUI>(deadGiftTF);
+		DeadGiftBoxUI deadGift = Add<DeadGiftBoxUI>(deadGiftTF);
+
+		Transform deadTF = NewScreen("DeadPanel", transform);
+		Add<InfoDead>(deadTF);
+		Add<DeadPanel>(deadTF).deadGiftBoxUI = deadGift;
+		DeadPanelTF = deadTF;
 
 		Transform endlessTF = NewScreen("AttackEndlessPanel", transform);
 		Add<InfoEndless>(endlessTF);
@@ -427,6 +438,13 @@ public partial class UiMgr
 		Transform shop2TF = NewScreen("Player2ShopPanel", transform);
 		Add<InfoPlayerShop_ytls>(shop2TF);
 		player2ShopPanel = Add<Player2ShopPanel>(shop2TF);
+
+		// 双倍金币礼包: 推送它的管理器一直在, 提示界面隐藏
+		Transform doubleGiftTF = NewScreen("DoubleGiftTip", transform);
+		Add<InfoBuyDoubleGiftTip>(doubleGiftTF);
+		GameObject doubleGiftGO = new GameObject("DoubleGiftBoxManager");
+		doubleGiftGO.transform.SetParent(transform, false);
+		doubleGiftGO.AddComponent<DoubleGiftBoxManager>().tipPanel = doubleGiftTF.gameObject;
 
 		Transform skill4TF = NewScreen("Skill4BuyItemPanel", transform);
 		Add<InfoBuySpecialSkill>(skill4TF);
@@ -515,16 +533,36 @@ public partial class UiMgr
 		Add<InfoBuyPetsTip_1>(petPackTF);
 		petPackPanel = Add<PetPackPanel>(petPackTF);
 		SetSerialized(petPackPanel, "PetBagId", 24);
+		petPackPanel.buyUUCBtn.gameObject.SetActive(false);
 
 		Transform treasureTF = NewScreen("TreasureBuyBag", transform);
 		Add<InfoBuyGoldTip>(treasureTF);
 		treasureBuyBag = Add<TreasureBuyBag>(treasureTF);
 		treasureBuyBag.buyBtn = treasureTF.Find("button/BuyBtn");
+		// 按商店的金币钻石包 0..4
+		ShopPanel.CoinDiamond coinDiamond = shopPanel.coinDiamond;
+		int bundleCount = coinDiamond.sdkIds.Length;
+		treasureBuyBag.OneVipId = coinDiamond.sdkIds;
+		treasureBuyBag.wingPriceNums = new string[] { "2", "6", "15", "10", "24" };
+		treasureBuyBag.wingTitleStrings = new string[bundleCount];
+		treasureBuyBag.wingDetailStrings = new string[bundleCount];
+		for (int i = 0; i < bundleCount; i++)
+		{
+			treasureBuyBag.wingTitleStrings[i] = coinDiamond.coinNums[i] > 0 ? coinDiamond.coinNums[i] + "金币" : coinDiamond.diamondNums[i] + "钻石";
+			treasureBuyBag.wingDetailStrings[i] = "购买" + treasureBuyBag.wingTitleStrings[i];
+		}
 
 		Transform pack1TF = NewScreen("Player1PackPanel", transform);
 		Add<InfoBuyRoleTip_nw>(pack1TF);
 		player1PackPanel = Add<Player1PackPanel>(pack1TF);
 		player1PackPanel.LavaBagId = 10;
+		// 购买按钮的父物体会跳动(DoScale)
+		pack1TF.Find("button").gameObject.AddComponent<DoScale>();
+		player1PackPanel.closeBtn = Btn(pack1TF, "CloseButton");
+		player1PackPanel.buyBtn = pack1TF.Find("button/BuyButton");
+		player1PackPanel.buyUUCBtn = pack1TF.Find("button/BuyUUCButton");
+		player1PackPanel.receiveBtn = pack1TF.Find("button/ReceiveButton");
+		player1PackPanel.buyUUCBtn.gameObject.SetActive(false);
 
 		Transform pack2TF = NewScreen("Player2PackPanel", transform);
 		Add<InfoBuyRoleTip_ytls>(pack2TF);
@@ -533,6 +571,7 @@ public partial class UiMgr
 		player2PackPanel.buyBtn = Btn(pack2TF, "BuyButton");
 		player2PackPanel.buyUUCBtn = Btn(pack2TF, "BuyUUCButton");
 		player2PackPanel.receiveBtn = Btn(pack2TF, "ReceiveButton");
+		player2PackPanel.buyUUCBtn.gameObject.SetActive(false);
 
 		Transform greenTF = NewScreen("GreenBag", transform);
 		Add<InfoBuyNoviceGiftTip>(greenTF);

@@ -12,10 +12,10 @@ namespace RoleUpgrade
     {
         public event EventHandler SuccessAction;
 
-        public int coinBase = 1000;
-        public int coinAddWithLevel = 500;
-        public int diamondBase = 10;
-        public int diamondAddWithLevel = 5;
+        public int coinBase = 300;
+        public int coinAddWithLevel = 100;
+        public int diamondBase = 5;
+        public int diamondAddWithLevel = 1;
 
         public Text upgradeCost;   // 升级需要的金币
 

@@ -10,10 +10,10 @@ namespace WeaponUpPanel
     /// </summary>
     public class IntensifyAndAdvance : SingletonPattern<IntensifyAndAdvance>
     {
-        public int coinBase = 500;
-        public int coinAddWithLevel = 300;
-        public int diamondBase = 5;
-        public int diamondAddWithLevel = 3;
+        public int coinBase = 200;
+        public int coinAddWithLevel = 100;
+        public int diamondBase = 4;
+        public int diamondAddWithLevel = 1;
         // 一键满级武器的sdk id
         public int sdkId = 20;
 

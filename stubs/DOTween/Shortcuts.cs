@@ -14,13 +14,7 @@ namespace DG.Tweening
 		public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.independent = isIndependentUpdate; return t; }
 		public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = t.delayLeft = delay; return t; }
 		public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
-		public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
 		public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-		public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
-		public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
-		public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
-		public static T Pause<T>(this T t) where T : Tween { t.playing = false; return t; }
-		public static T Play<T>(this T t) where T : Tween { t.playing = true; return t; }
 	}
 
 	public static class ShortcutExtensions
@@ -43,13 +37,9 @@ namespace DG.Tweening
 
 		// ---- Transform ----
 		public static Tweener DOMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) { return Make(t, () => t.position, v => t.position = v, endValue, duration, V3); }
-		public static Tweener DOMoveX(this Transform t, float endValue, float duration, bool snapping = false) { return Make(t, () => t.position.x, v => { var p = t.position; p.x = v; t.position = p; }, endValue, duration, F); }
-		public static Tweener DOMoveY(this Transform t, float endValue, float duration, bool snapping = false) { return Make(t, () => t.position.y, v => { var p = t.position; p.y = v; t.position = p; }, endValue, duration, F); }
-		public static Tweener DOMoveZ(this Transform t, float endValue, float duration, bool snapping = false) { return Make(t, () => t.position.z, v => { var p = t.position; p.z = v; t.position = p; }, endValue, duration, F); }
 		public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) { return Make(t, () => t.localPosition, v => t.localPosition = v, endValue, duration, V3); }
 		public static Tweener DOLocalMoveX(this Transform t, float endValue, float duration, bool snapping = false) { return Make(t, () => t.localPosition.x, v => { var p = t.localPosition; p.x = v; t.localPosition = p; }, endValue, duration, F); }
 		public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration, bool snapping = false) { return Make(t, () => t.localPosition.y, v => { var p = t.localPosition; p.y = v; t.localPosition = p; }, endValue, duration, F); }
-		public static Tweener DOLocalMoveZ(this Transform t, float endValue, float duration, bool snapping = false) { return Make(t, () => t.localPosition.z, v => { var p = t.localPosition; p.z = v; t.localPosition = p; }, endValue, duration, F); }
 		public static Tweener DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
 		{
 			return Make(t, () => t.eulerAngles, v => t.eulerAngles = v, endValue, duration, V3, mode == RotateMode.Fast ? Shortest : null);
@@ -63,10 +53,7 @@ namespace DG.Tweening
 
 		// ---- RectTransform ----
 		public static Tweener DOAnchorPos(this RectTransform t, Vector2 endValue, float duration, bool snapping = false) { return Make(t, () => t.anchoredPosition, v => t.anchoredPosition = v, endValue, duration, V2); }
-		public static Tweener DOAnchorPosX(this RectTransform t, float endValue, float duration, bool snapping = false) { return Make(t, () => t.anchoredPosition.x, v => t.anchoredPosition = new Vector2(v, t.anchoredPosition.y), endValue, duration, F); }
-		public static Tweener DOAnchorPosY(this RectTransform t, float endValue, float duration, bool snapping = false) { return Make(t, () => t.anchoredPosition.y, v => t.anchoredPosition = new Vector2(t.anchoredPosition.x, v), endValue, duration, F); }
 		public static Tweener DOAnchorPos3D(this RectTransform t, Vector3 endValue, float duration, bool snapping = false) { return Make(t, () => t.anchoredPosition3D, v => t.anchoredPosition3D = v, endValue, duration, V3); }
-		public static Tweener DOSizeDelta(this RectTransform t, Vector2 endValue, float duration, bool snapping = false) { return Make(t, () => t.sizeDelta, v => t.sizeDelta = v, endValue, duration, V2); }
 
 		// ---- UI graphics (Image, Text) ----
 		public static Tweener DOColor(this Graphic g, Color endValue, float duration) { return Make(g, () => g.color, v => g.color = v, endValue, duration, C); }
@@ -75,6 +62,5 @@ namespace DG.Tweening
 
 		// ---- by target ----
 		public static int DOKill(this Component target, bool complete = false) { return DOTween.Kill(target, complete); }
-		public static int DOComplete(this Component target) { return DOTween.Complete(target); }
 	}
 }

@@ -7,8 +7,8 @@ using UnityEngine;
 namespace DG.Tweening
 {
 	public delegate void TweenCallback();
-	public delegate T DOGetter<out T>();
-	public delegate void DOSetter<in T>(T value);
+	internal delegate T DOGetter<out T>();
+	internal delegate void DOSetter<in T>(T value);
 
 	public enum LoopType { Restart, Yoyo, Incremental }
 	public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
@@ -28,25 +28,22 @@ namespace DG.Tweening
 		internal LoopType loopType;
 		internal Ease ease = Ease.OutQuad;
 		internal bool independent, autoKill = true;
-		internal TweenCallback onComplete, onStart, onUpdate, onKill;
+		internal TweenCallback onComplete;
 		internal Sequence owner;
-		internal bool active = true, playing = true, started, completed, delayDone;
+		internal bool active = true, started, completed, delayDone;
 		internal float elapsed;
 		internal int lastLoop;
 
 		internal float FullDuration { get { return delay + duration * Math.Max(loops, 1); } }
 
 		public bool IsActive() { return active; }
-		public bool IsPlaying() { return active && playing && !completed; }
+		public bool IsPlaying() { return active && !completed; }
 		public bool IsComplete() { return completed; }
-		public float Duration(bool includeLoops = true) { return includeLoops ? duration * Math.Max(loops, 1) : duration; }
 		public void Kill(bool complete = false)
 		{
 			if (!active) return;
 			if (complete) Complete();
-			if (!active) return;
 			active = false;
-			DOTween.Fire(onKill);
 		}
 		public void Complete()
 		{
@@ -72,7 +69,6 @@ namespace DG.Tweening
 			started = true;
 			delayDone = true;
 			Startup();
-			DOTween.Fire(onStart);
 		}
 
 		// Advances by dt; true when the last loop has ended.
@@ -87,9 +83,7 @@ namespace DG.Tweening
 			}
 			EnsureStarted();
 			elapsed += dt;
-			bool done = Render(elapsed);
-			DOTween.Fire(onUpdate);
-			return done;
+			return Render(elapsed);
 		}
 
 		internal void Finish()
@@ -97,7 +91,7 @@ namespace DG.Tweening
 			if (completed) return;
 			completed = true;
 			DOTween.Fire(onComplete);
-			if (autoKill && owner == null) { active = false; DOTween.Fire(onKill); }
+			if (autoKill && owner == null) active = false;
 		}
 
 		// Shows the tween at pos seconds after its delay.
@@ -167,30 +161,15 @@ namespace DG.Tweening
 
 		public Sequence Append(Tween t) { lastAppendAt = duration; return Insert(duration, t); }
 		public Sequence Join(Tween t) { return Insert(lastAppendAt, t); }
-		public Sequence Prepend(Tween t)
-		{
-			float d = t.FullDuration;
-			foreach (Item i in items) i.at += d;
-			duration += d;
-			items.Insert(0, new Item { at = 0f, tween = Adopt(t) });
-			return this;
-		}
 		public Sequence Insert(float atPosition, Tween t)
 		{
-			items.Add(new Item { at = atPosition, tween = Adopt(t) });
+			t.owner = this;
+			items.Add(new Item { at = atPosition, tween = t });
 			duration = Math.Max(duration, atPosition + t.FullDuration);
 			return this;
 		}
 		public Sequence AppendInterval(float interval) { lastAppendAt = duration; duration += interval; return this; }
-		public Sequence PrependInterval(float interval) { foreach (Item i in items) i.at += interval; duration += interval; return this; }
 		public Sequence AppendCallback(TweenCallback callback) { items.Add(new Item { at = duration, callback = callback }); return this; }
-		public Sequence InsertCallback(float atPosition, TweenCallback callback) { items.Add(new Item { at = atPosition, callback = callback }); duration = Math.Max(duration, atPosition); return this; }
-
-		Tween Adopt(Tween t)
-		{
-			t.owner = this;
-			return t;
-		}
 
 		internal override void Startup() { }
 		internal override void NewLoop()
@@ -228,62 +207,28 @@ namespace DG.Tweening
 
 	internal static class Easing
 	{
-		const float Back = 1.70158f;
+		// The power curves (Quad 2 .. Quint 5), Sine and Back; the other eases run linear.
 		public static float Evaluate(Ease e, float t)
 		{
-			const float PI = (float)Math.PI;
 			switch (e)
 			{
-				case Ease.InSine: return 1f - (float)Math.Cos(t * PI / 2f);
-				case Ease.OutSine: return (float)Math.Sin(t * PI / 2f);
-				case Ease.InOutSine: return -((float)Math.Cos(PI * t) - 1f) / 2f;
-				case Ease.InQuad: return t * t;
-				case Ease.Unset:
-				case Ease.OutQuad: return 1f - (1f - t) * (1f - t);
-				case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
-				case Ease.InCubic: return t * t * t;
-				case Ease.OutCubic: return 1f - Pow(1f - t, 3);
-				case Ease.InOutCubic: return t < 0.5f ? 4f * t * t * t : 1f - Pow(-2f * t + 2f, 3) / 2f;
-				case Ease.InQuart: return Pow(t, 4);
-				case Ease.OutQuart: return 1f - Pow(1f - t, 4);
-				case Ease.InOutQuart: return t < 0.5f ? 8f * Pow(t, 4) : 1f - Pow(-2f * t + 2f, 4) / 2f;
-				case Ease.InQuint: return Pow(t, 5);
-				case Ease.OutQuint: return 1f - Pow(1f - t, 5);
-				case Ease.InOutQuint: return t < 0.5f ? 16f * Pow(t, 5) : 1f - Pow(-2f * t + 2f, 5) / 2f;
-				case Ease.InExpo: return t <= 0f ? 0f : Pow(2f, 10f * t - 10f);
-				case Ease.OutExpo: return t >= 1f ? 1f : 1f - Pow(2f, -10f * t);
-				case Ease.InOutExpo: return t <= 0f ? 0f : t >= 1f ? 1f : t < 0.5f ? Pow(2f, 20f * t - 10f) / 2f : (2f - Pow(2f, -20f * t + 10f)) / 2f;
-				case Ease.InCirc: return 1f - (float)Math.Sqrt(1f - t * t);
-				case Ease.OutCirc: return (float)Math.Sqrt(1f - (t - 1f) * (t - 1f));
-				case Ease.InOutCirc: return t < 0.5f ? (1f - (float)Math.Sqrt(1f - 4f * t * t)) / 2f : ((float)Math.Sqrt(1f - Pow(-2f * t + 2f, 2)) + 1f) / 2f;
-				case Ease.InBack: return (Back + 1f) * t * t * t - Back * t * t;
-				case Ease.OutBack: return 1f + (Back + 1f) * Pow(t - 1f, 3) + Back * Pow(t - 1f, 2);
-				case Ease.InOutBack:
-					{
-						const float c = Back * 1.525f;
-						return t < 0.5f ? Pow(2f * t, 2) * ((c + 1f) * 2f * t - c) / 2f : (Pow(2f * t - 2f, 2) * ((c + 1f) * (t * 2f - 2f) + c) + 2f) / 2f;
-					}
-				case Ease.InElastic: return t <= 0f ? 0f : t >= 1f ? 1f : -Pow(2f, 10f * t - 10f) * (float)Math.Sin((t * 10f - 10.75f) * (2f * PI / 3f));
-				case Ease.OutElastic: return t <= 0f ? 0f : t >= 1f ? 1f : Pow(2f, -10f * t) * (float)Math.Sin((t * 10f - 0.75f) * (2f * PI / 3f)) + 1f;
-				case Ease.InOutElastic:
-					return t <= 0f ? 0f : t >= 1f ? 1f : t < 0.5f
-						? -(Pow(2f, 20f * t - 10f) * (float)Math.Sin((20f * t - 11.125f) * (2f * PI / 4.5f))) / 2f
-						: Pow(2f, -20f * t + 10f) * (float)Math.Sin((20f * t - 11.125f) * (2f * PI / 4.5f)) / 2f + 1f;
-				case Ease.InBounce: return 1f - OutBounce(1f - t);
-				case Ease.OutBounce: return OutBounce(t);
-				case Ease.InOutBounce: return t < 0.5f ? (1f - OutBounce(1f - 2f * t)) / 2f : (1f + OutBounce(2f * t - 1f)) / 2f;
-				default: return t;
+				case Ease.InSine: return 1f - (float)Math.Cos(t * Math.PI / 2);
+				case Ease.OutSine: return (float)Math.Sin(t * Math.PI / 2);
+				case Ease.InOutSine: return (1f - (float)Math.Cos(t * Math.PI)) / 2f;
+				case Ease.InBack: return t * t * (2.70158f * t - 1.70158f);
+				case Ease.OutBack: t -= 1f; return 1f + t * t * (2.70158f * t + 1.70158f);
+				case Ease.InOutBack: return t < 0.5f ? Evaluate(Ease.InBack, t * 2f) / 2f : 0.5f + Evaluate(Ease.OutBack, t * 2f - 1f) / 2f;
+				case Ease.Unset: return Evaluate(Ease.OutQuad, t);
 			}
-		}
-		static float Pow(float a, float b) { return (float)Math.Pow(a, b); }
-		static float OutBounce(float t)
-		{
-			const float n = 7.5625f, d = 2.75f;
-			if (t < 1f / d) return n * t * t;
-			if (t < 2f / d) { t -= 1.5f / d; return n * t * t + 0.75f; }
-			if (t < 2.5f / d) { t -= 2.25f / d; return n * t * t + 0.9375f; }
-			t -= 2.625f / d;
-			return n * t * t + 0.984375f;
+			int n = (int)e - (int)Ease.InQuad;
+			if (n < 0 || n >= 12) return t;
+			float p = 2 + n / 3;
+			switch (n % 3)
+			{
+				case 0: return (float)Math.Pow(t, p);
+				case 1: return 1f - (float)Math.Pow(1f - t, p);
+				default: return t < 0.5f ? (float)Math.Pow(2f * t, p) / 2f : 1f - (float)Math.Pow(2f - 2f * t, p) / 2f;
+			}
 		}
 	}
 
@@ -297,7 +242,6 @@ namespace DG.Tweening
 	{
 		static readonly List<Tween> s_tweens = new List<Tween>();
 		static DOTweenComponent s_runner;
-		public static Ease defaultEaseType = Ease.OutQuad;
 
 		internal static T Add<T>(T t) where T : Tween
 		{
@@ -309,7 +253,6 @@ namespace DG.Tweening
 				UnityEngine.Object.DontDestroyOnLoad(go);
 				s_runner = go.AddComponent<DOTweenComponent>();
 			}
-			if (!(t is Sequence)) t.ease = defaultEaseType;
 			s_tweens.Add(t);
 			return t;
 		}
@@ -325,7 +268,7 @@ namespace DG.Tweening
 		{
 			foreach (Tween t in s_tweens.ToArray())
 			{
-				if (!t.active || t.owner != null || t.completed || !t.playing) continue;
+				if (!t.active || t.owner != null || t.completed) continue;
 				if (t.target is UnityEngine.Object o && o == null) { t.active = false; continue; }
 				try
 				{
@@ -337,34 +280,12 @@ namespace DG.Tweening
 		}
 
 		public static Sequence Sequence() { return Add(new Sequence()); }
-		public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
-		{
-			return Add(new TweenerCore<float>(null, getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t));
-		}
 		public static int Kill(object targetOrId, bool complete = false)
 		{
 			int n = 0;
 			foreach (Tween t in s_tweens.ToArray())
 				if (t.active && t.owner == null && ReferenceEquals(t.target, targetOrId)) { t.Kill(complete); n++; }
 			return n;
-		}
-		public static int KillAll(bool complete = false)
-		{
-			int n = 0;
-			foreach (Tween t in s_tweens.ToArray()) if (t.active && t.owner == null) { t.Kill(complete); n++; }
-			return n;
-		}
-		public static int Complete(object targetOrId)
-		{
-			int n = 0;
-			foreach (Tween t in s_tweens.ToArray())
-				if (t.active && t.owner == null && ReferenceEquals(t.target, targetOrId)) { t.Complete(); n++; }
-			return n;
-		}
-		public static bool IsTweening(object targetOrId)
-		{
-			foreach (Tween t in s_tweens) if (t.active && !t.completed && t.owner == null && ReferenceEquals(t.target, targetOrId)) return true;
-			return false;
 		}
 	}
 }

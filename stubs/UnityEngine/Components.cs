@@ -10,10 +10,6 @@ namespace UnityEngine
 	{
 		internal static readonly List<Camera> s_all = new List<Camera>();
 		public float fieldOfView = 60f;
-		public float orthographicSize = 5f;
-		public bool orthographic;
-		public float depth;
-		public int cullingMask = -1;
 
 		public Camera() { s_all.Add(this); }
 
@@ -34,26 +30,16 @@ namespace UnityEngine
 			Vector3 c = transform.position;
 			return new Vector3(Screen.width / 2f + (p.x - c.x), Screen.height / 2f + (p.y - c.y), p.z - c.z);
 		}
-		public Vector3 ScreenToWorldPoint(Vector3 p)
-		{
-			Vector3 c = transform.position;
-			return new Vector3(p.x - Screen.width / 2f + c.x, p.y - Screen.height / 2f + c.y, p.z + c.z);
-		}
 		internal override void AfterClone() { s_all.Add(this); }
 	}
 
-	public struct AnimatorStateInfo
-	{
-		public float normalizedTime { get; set; }
-		public bool IsName(string name) { return false; }
-	}
+	public struct AnimatorStateInfo { }
 
 	// Keeps its parameters; there is no state machine, so a trigger stays set until ResetTrigger.
 	public sealed class Animator : Behaviour
 	{
 		Dictionary<string, object> m_params = new Dictionary<string, object>();
 		internal string m_lastTrigger;
-		public float speed = 1f;
 
 		public void SetTrigger(string name) { m_params[name] = true; m_lastTrigger = name; }
 		public void ResetTrigger(string name) { m_params[name] = false; }
@@ -63,10 +49,6 @@ namespace UnityEngine
 		public int GetInteger(string name) { return m_params.TryGetValue(name, out object v) && v is int i ? i : 0; }
 		public void SetFloat(string name, float value) { m_params[name] = value; }
 		public float GetFloat(string name) { return m_params.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-		public void Play(string stateName) { }
-		public void Play(string stateName, int layer) { }
-		public void Play(string stateName, int layer, float normalizedTime) { }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return default; }
 		internal override void AfterClone() { m_params = new Dictionary<string, object>(m_params); }
 	}
 
@@ -79,14 +61,12 @@ namespace UnityEngine
 	{
 		bool m_playing;
 		public AudioClip clip;
-		public bool mute, loop, playOnAwake = true;
-		public float volume = 1f, pitch = 1f;
+		public bool mute, loop;
+		public float volume = 1f;
 		public bool isPlaying { get { return m_playing && enabled; } }
 		public void Play() { m_playing = true; }
 		public void Play(ulong delay) { m_playing = true; }
 		public void Stop() { m_playing = false; }
-		public void Pause() { m_playing = false; }
-		public void UnPause() { m_playing = true; }
 		public void PlayOneShot(AudioClip clip) { }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
@@ -103,16 +83,9 @@ namespace UnityEngine
 		bool m_playing = true;
 		public float time;
 		public bool isPlaying { get { return m_playing; } }
-		public void Simulate(float t) { Simulate(t, true, true); }
-		public void Simulate(float t, bool withChildren) { Simulate(t, withChildren, true); }
-		public void Simulate(float t, bool withChildren, bool restart) { time = restart ? t : time + t; }
-		public void Simulate(float t, bool withChildren, bool restart, bool fixedTimeStep) { Simulate(t, withChildren, restart); }
-		public void Play() { m_playing = true; }
-		public void Play(bool withChildren) { m_playing = true; }
-		public void Stop() { m_playing = false; }
-		public void Stop(bool withChildren) { m_playing = false; }
-		public void Pause() { m_playing = false; }
-		public void Clear() { time = 0f; }
+		public void Simulate(float t, bool withChildren = true, bool restart = true) { time = restart ? t : time + t; }
+		public void Play(bool withChildren = true) { m_playing = true; }
+		public void Stop(bool withChildren = true) { m_playing = false; }
 	}
 
 	public class Collider : Component

@@ -158,45 +158,5 @@ namespace UnityEngine
 			foreach (Component c in go.m_components) if (!c.m_destroyed && c is T t) list.Add(t);
 			foreach (Transform child in go.m_transform.m_children) AllInChildren(child.m_go, includeInactive, list);
 		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = m_transform; t != null; t = t.m_parent)
-			{
-				Component c = t.m_go.m_activeInHierarchy ? t.m_go.FindComponent(typeof(T)) : null;
-				if (c != null) return (T)(object)c;
-			}
-			return default;
-		}
-
-		// ---- scene lookups ----
-		public static GameObject Find(string name)
-		{
-			if (name.Contains('/'))
-			{
-				string[] parts = name.Trim('/').Split('/');
-				foreach (Transform r in World.roots)
-				{
-					if (r.m_go.m_destroyed || !r.m_go.m_activeInHierarchy || r.m_go.m_name != parts[0]) continue;
-					Transform t = r;
-					for (int i = 1; i < parts.Length && t != null; i++) t = t.FindExisting(parts[i]);
-					if (t != null && t.m_go.m_activeInHierarchy) return t.m_go;
-				}
-				return null;
-			}
-			foreach (GameObject go in World.objects)
-				if (!go.m_destroyed && go.m_activeInHierarchy && go.m_name == name) return go;
-			return null;
-		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (GameObject go in World.objects)
-				if (!go.m_destroyed && go.m_activeInHierarchy && go.tag == tag) return go;
-			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return World.objects.FindAll(go => !go.m_destroyed && go.m_activeInHierarchy && go.tag == tag).ToArray();
-		}
 	}
 }

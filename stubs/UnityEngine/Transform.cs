@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public enum Space { World, Self }
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform m_parent;
 		internal readonly List<Transform> m_children = new List<Transform>();
@@ -98,7 +98,6 @@ namespace UnityEngine
 		}
 		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
 
 		// ---- placement (world = parent's world + local; rotation composes, scale is ignored) ----
 		public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
@@ -124,18 +123,12 @@ namespace UnityEngine
 			get { return m_parent == null ? localEulerAngles : rotation.eulerAngles; }
 			set { if (m_parent == null) localEulerAngles = value; else rotation = Quaternion.Euler(value); }
 		}
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-		public void Rotate(Vector3 eulers, Space relativeTo)
+		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
 		{
 			if (relativeTo == Space.Self) localRotation = m_localRotation * Quaternion.Euler(eulers);
 			else rotation = Quaternion.Euler(eulers) * rotation;
 		}
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(Vector3 translation) { position += rotation * translation; }
-		public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.Self ? rotation * translation : translation; }
 
 		internal virtual void CopyFrom(Transform src)
 		{
@@ -161,7 +154,6 @@ namespace UnityEngine
 			set { m_localPosition = new Vector3(value.x, value.y, m_localPosition.z); }
 		}
 		public Vector3 anchoredPosition3D { get { return m_localPosition; } set { m_localPosition = value; } }
-		public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
 
 		internal override void CopyFrom(Transform src)
 		{

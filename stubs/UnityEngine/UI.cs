@@ -47,28 +47,16 @@ namespace UnityEngine.EventSystems
 		public static EventSystem current { get; set; }
 	}
 
-	public abstract class AbstractEventData
-	{
-		public bool used { get; private set; }
-		public void Use() { used = true; }
-		public void Reset() { used = false; }
-	}
-
-	public class BaseEventData : AbstractEventData
+	public class BaseEventData
 	{
 		public BaseEventData(EventSystem eventSystem) { }
-		public GameObject selectedObject { get; set; }
 	}
 
 	public class PointerEventData : BaseEventData
 	{
-		public enum InputButton { Left, Right, Middle }
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 		public Vector2 position { get; set; }
 		public Vector2 delta { get; set; }
-		public Vector2 pressPosition { get; set; }
-		public InputButton button { get; set; }
-		public GameObject pointerPress { get; set; }
 	}
 }
 
@@ -80,11 +68,6 @@ namespace UnityEngine.UI
 	public abstract class Graphic : UIBehaviour
 	{
 		public Color color = Color.white;
-		public bool raycastTarget = true;
-		public Material material;
-		public RectTransform rectTransform { get { return (RectTransform)transform; } }
-		public void SetNativeSize() { }
-		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { color.a = alpha; }
 	}
 
 	public abstract class MaskableGraphic : Graphic { }
@@ -92,25 +75,17 @@ namespace UnityEngine.UI
 	public class Text : MaskableGraphic
 	{
 		public string text = "";
-		public int fontSize = 14;
-		public bool supportRichText = true;
 	}
 
 	public class Image : MaskableGraphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
 		public Sprite sprite;
-		public Sprite overrideSprite;
-		public Type type;
 		public float fillAmount = 1f;
-		public bool preserveAspect;
 	}
 
 	public class Selectable : UIBehaviour
 	{
 		public bool interactable = true;
-		public Graphic targetGraphic;
-		public void Select() { }
 	}
 
 	public class Button : Selectable
@@ -122,16 +97,8 @@ namespace UnityEngine.UI
 
 	public class ScrollRect : UIBehaviour
 	{
-		RectTransform m_content;
-		public bool horizontal = true, vertical = true;
 		public Vector2 velocity;
 		public Vector2 normalizedPosition = new Vector2(0f, 1f);
-		// The scene held a content object; here one is made under the scroll view when first asked for.
-		public RectTransform content
-		{
-			get { if (m_content == null) m_content = (RectTransform)transform.Find("Viewport/Content"); return m_content; }
-			set { m_content = value; }
-		}
 		public float horizontalNormalizedPosition { get { return normalizedPosition.x; } set { normalizedPosition.x = value; } }
 		public float verticalNormalizedPosition { get { return normalizedPosition.y; } set { normalizedPosition.y = value; } }
 		public void StopMovement() { velocity = Vector2.zero; }

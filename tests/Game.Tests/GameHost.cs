@@ -24,6 +24,7 @@ namespace Game.Tests
 			}
 			EngineDriver.SetPersistentDataPath(SaveDir);
 			PaymentSDK.getInstance.SetPaidForTest(false);
+			PaymentSDK.getInstance.SetBwcForTest(false);
 			GameObject root = new GameObject("UiRoot");
 			UiMgr mgr = root.AddComponent<UiMgr>();
 			Frames(2);
