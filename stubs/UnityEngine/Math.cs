@@ -119,7 +119,7 @@ namespace UnityEngine
 			}
 			set { this = Euler(value); }
 		}
-		static float Norm(float a) { a %= 360f; if (a < 0) a += 360f; return a >= 359.9999f ? 0 : a; }
+		internal static float Norm(float a) { a %= 360f; if (a < 0) a += 360f; return a >= 359.9999f ? 0 : a; }
 	}
 
 	public struct Color

@@ -116,7 +116,7 @@ namespace UnityEngine
 		public Vector3 localEulerAngles
 		{
 			get { return m_eulerHint ?? m_localRotation.eulerAngles; }
-			set { m_localRotation = Quaternion.Euler(value); m_eulerHint = value; }
+			set { m_localRotation = Quaternion.Euler(value); m_eulerHint = new Vector3(Quaternion.Norm(value.x), Quaternion.Norm(value.y), Quaternion.Norm(value.z)); }
 		}
 		public Vector3 eulerAngles
 		{

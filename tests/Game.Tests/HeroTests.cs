@@ -51,6 +51,15 @@ namespace Game.Tests
 			Data.self.saveDiamond = diamond;
 		}
 
+		// The "spend RMB?" confirmation (isShowSecondMoney): Fall (0), hidden diamond (1), Sure (2).
+		static void ConfirmTip()
+		{
+			Assert.Equal(PanelEnum.BuyVipTip, GameHost.Top);
+			GameHost.Press(KeyCode.DownArrow);
+			GameHost.Press(KeyCode.RightArrow);
+			GameHost.Press(KeyCode.Return);
+		}
+
 		static bool Unpaid(int sdkId)
 		{
 			return EngineDriver.Log.Contains("Log: Payment: " + sdkId + " unpaid");
@@ -145,6 +154,7 @@ namespace Game.Tests
 			GameHost.Press(KeyCode.RightArrow);
 			Assert.Equal(2, Mgr.currentButton);
 			GameHost.Press(KeyCode.Return);
+			ConfirmTip();
 			Assert.True(Unpaid(21));
 			Assert.Equal(lvl, Data.self.savePlayers[0].level);
 			GameHost.Press(KeyCode.Escape);
@@ -157,6 +167,7 @@ namespace Game.Tests
 			Assert.Equal(PanelEnum.BuySpecialSkill, GameHost.Top);
 			GameHost.Press(KeyCode.RightArrow);
 			GameHost.Press(KeyCode.Return);
+			ConfirmTip();
 			Assert.True(Unpaid(ui.skill4BuyItemPanel.sdkId));
 			GameHost.Press(KeyCode.Escape);
 			Assert.Equal(PanelEnum.SelectRole, GameHost.Top);
@@ -225,8 +236,10 @@ namespace Game.Tests
 			GameHost.Press(KeyCode.RightArrow);
 			Assert.Equal(1, Mgr.currentButton);
 			GameHost.Press(KeyCode.Return);
+			Assert.Equal(PanelEnum.TipPanel, GameHost.Top);
 			Assert.Equal(max, Data.self.savePlayers[0].level);
 			Assert.Equal(100000, Data.self.saveCoin);
+			GameHost.Press(KeyCode.Escape);
 			GameHost.Press(KeyCode.Escape);
 
 			GameHost.Press(KeyCode.UpArrow);
