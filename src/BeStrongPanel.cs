@@ -38,12 +38,12 @@ public class BeStrongPanel : MonoBehaviour
         UiMgr.self.roleUpgrade.OpenPanel();
     }
 
-    /* 翅膀 */
+    /* 翅膀升级 */
     public void goWingUp()
     {
         UiMgr.self.isFromStrong = true;
-        pageLog("翅膀选择界面");
-        UiMgr.self.wingUpPanel.gameObject.SetActive(true);
+        pageLog("翅膀升级");
+        UiMgr.self.wingUpgrade.OpenPanel();
     }
 
     /* 武器强化 */

@@ -39,9 +39,8 @@ namespace UnityEngine
 	public sealed class Animator : Behaviour
 	{
 		Dictionary<string, object> m_params = new Dictionary<string, object>();
-		internal string m_lastTrigger;
 
-		public void SetTrigger(string name) { m_params[name] = true; m_lastTrigger = name; }
+		public void SetTrigger(string name) { m_params[name] = true; }
 		public void ResetTrigger(string name) { m_params[name] = false; }
 		public void SetBool(string name, bool value) { m_params[name] = value; }
 		public bool GetBool(string name) { return m_params.TryGetValue(name, out object v) && v is bool b && b; }

@@ -1,9 +1,7 @@
 // Stand-in for the Unity engine: UnityEngine.Object (null semantics of destroyed objects,
 // Destroy, Instantiate, FindObjectOfType). Written from the game's calls, not from Unity's source.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {

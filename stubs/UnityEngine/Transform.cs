@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: Transform and RectTransform. There is no scene file, so Find,
 // FindChild and GetChild create the child a path names when it is missing.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine

@@ -127,10 +127,14 @@ namespace Game.Tests
 		[Fact]
 		public void BeStrongReachesEachUpgradeScreen()
 		{
-			UiMgr ui = OpenSelectRole();
+			// Be strong is opened from the chapter map.
+			UiMgr ui = GameHost.Start();
+			Data.self.savePassChapterI = 0;
+			ui.startPanel.gameObject.SetActive(false);
+			ui.capterPanel.gameObject.SetActive(true);
 			ui.capterPanel.beStrong();
 			Assert.Equal(PanelEnum.BeStrong, GameHost.Top);
-			PanelEnum[] screens = { PanelEnum.RoleGradeUp, PanelEnum.WingSelect, PanelEnum.WeaponUp, PanelEnum.PetSelect };
+			PanelEnum[] screens = { PanelEnum.RoleGradeUp, PanelEnum.WingUpGrade, PanelEnum.WeaponUp, PanelEnum.PetSelect };
 			for (int i = 0; i < screens.Length; i++)
 			{
 				for (int r = 0; r < i; r++)
@@ -142,7 +146,8 @@ namespace Game.Tests
 				Assert.Equal(PanelEnum.BeStrong, GameHost.Top);
 			}
 			GameHost.Press(KeyCode.Escape);
-			Assert.Equal(PanelEnum.SelectRole, GameHost.Top);
+			Assert.Equal(PanelEnum.Chapter, GameHost.Top);
+			Assert.False(ui.selectRolePanel.gameObject.activeSelf);
 		}
 
 		[Fact]

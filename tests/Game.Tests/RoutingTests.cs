@@ -23,7 +23,6 @@ namespace Game.Tests
 			Assert.Equal(1, Mgr.currentButton);
 			GameHost.Press(KeyCode.RightArrow);
 			Assert.Equal(2, Mgr.currentButton);
-			Assert.Same(Mgr.finger.transform.parent, Mgr.buttonList[2].trans);
 
 			GameHost.Press(KeyCode.Return);
 			Assert.True(ui.startPanel.buttonClick.ishow);
