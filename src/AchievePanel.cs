@@ -46,11 +46,18 @@ public class AchievePanel : MonoBehaviour
 		achieve.type = type;
 		achieve.num = num;
 		achieves.Add(achieve);
-		gameObject.SetActive(true);
 		if (achieves.Count == 1)
 		{
 			showAchieve();
+			Tool.SetCoroutine(UiMgr.self, showNextFrame());
 		}
+	}
+
+	/* 下一帧才显示：调用者先关掉自己的面板，奖励面板才在遥控栈的最上面 */
+	System.Collections.IEnumerator showNextFrame()
+	{
+		yield return null;
+		gameObject.SetActive(true);
 	}
 
 	/* 队列显示完后隐藏 */

@@ -71,6 +71,11 @@ namespace WingUpgrade
             UiMgr.self.setFightingPower();
             Data.self.SetPlayEffectAC(UiMgr.self.upGradeAudioClip);
             showNeed();
+            // 下面的翅膀选择界面也显示新的等级和消耗
+            if (UiMgr.self.wingUpPanel.gameObject.activeSelf)
+            {
+                UiMgr.self.wingUpPanel.wingselect.ShowAll(Data.self.savePlayers[Data.self.curPlayerI].normalWingI, false);
+            }
             if (SuccessAction != null)
                 SuccessAction(this, EventArgs.Empty);
         }

@@ -233,7 +233,7 @@ namespace DG.Tweening
 	}
 
 	// Moves every live tween once a frame, from the hidden "[DOTween]" object's Update.
-	public sealed class DOTweenComponent : MonoBehaviour
+	internal sealed class DOTweenComponent : MonoBehaviour
 	{
 		void Update() { DOTween.UpdateAll(); }
 	}

@@ -92,7 +92,13 @@ namespace UnityEngine
 				if (!moved)
 				{
 					c.m_stack.Pop();
-					if (c.m_stack.Count == 0) { Finish(c); return; }
+					if (c.m_stack.Count == 0)
+					{
+						Finish(c);
+						// Coroutines that yielded this one go on at once, as in Unity.
+						foreach (Coroutine p in coroutines.ToArray()) if (p.m_wait == c && !p.m_done) Step(p);
+						return;
+					}
 					continue;
 				}
 				object y = top.Current;
@@ -114,7 +120,7 @@ namespace UnityEngine
 			if (w is Coroutine other) return other.m_done;
 			if (c.m_frame >= Time.frameCount) return false;
 			if (w == null) return true;
-			if (w is WaitForSeconds) return Time.time >= c.m_until;
+			if (w is WaitForSeconds) return Time.time + TimeSlack >= c.m_until;
 			if (w is CustomYieldInstruction cy)
 			{
 				try { return !cy.keepWaiting; }

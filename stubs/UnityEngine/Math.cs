@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: value types and math helpers (Vector2/3, Quaternion, Color, Rect,
-// Mathf, Random, LayerMask).
+// Stand-in for the Unity engine: value types and math helpers (Vector2/3, Quaternion, Color, Mathf,
+// Random, LayerMask).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -142,12 +142,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Color c && this == c; }
 		public override int GetHashCode() { return r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ a.GetHashCode(); }
 		public override string ToString() { return "RGBA(" + r.ToString("F3", CultureInfo.InvariantCulture) + ", " + g.ToString("F3", CultureInfo.InvariantCulture) + ", " + b.ToString("F3", CultureInfo.InvariantCulture) + ", " + a.ToString("F3", CultureInfo.InvariantCulture) + ")"; }
-	}
-
-	public struct Rect
-	{
-		public float x, y, width, height;
-		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 	}
 
 	public static class Mathf

@@ -41,6 +41,8 @@ namespace UnityEngine
 		static readonly List<MonoBehaviour> s_lateUpdaters = new List<MonoBehaviour>();
 		internal static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		static bool s_dirty;
+		// Float time drifts a little frame by frame; a wait due within this much is due.
+		internal const float TimeSlack = 1e-4f;
 
 		internal static bool IsEngineType(Type t) { return t.Assembly == EngineAssembly; }
 		internal static bool IsAutoAddable(Type t)
@@ -94,9 +96,9 @@ namespace UnityEngine
 			StepCoroutines(true);
 			for (int guard = 0; guard < 10 && destroyQueue.Count > 0; guard++)
 			{
-				var due = destroyQueue.FindAll(kv => kv.Value <= Time.time);
+				var due = destroyQueue.FindAll(kv => kv.Value <= Time.time + TimeSlack);
 				if (due.Count == 0) break;
-				destroyQueue.RemoveAll(kv => kv.Value <= Time.time);
+				destroyQueue.RemoveAll(kv => kv.Value <= Time.time + TimeSlack);
 				foreach (var kv in due) DestroyNow(kv.Key);
 			}
 			if (s_dirty)
@@ -148,7 +150,7 @@ namespace UnityEngine
 			if (s_invokes.Count == 0) return;
 			foreach (InvokeEntry e in s_invokes.ToArray())
 			{
-				if (e.cancelled || e.due > Time.time) continue;
+				if (e.cancelled || e.due > Time.time + TimeSlack) continue;
 				if (e.repeat > 0f) e.due += e.repeat;
 				else { e.cancelled = true; e.owner.m_invokes?.Remove(e); }
 				if (!e.owner.m_destroyed) Call(e.method, e.owner);

@@ -195,6 +195,7 @@ namespace Game.Tests
 			ui.achievePanel.SetShowAndAddAchieve(achieveType.Coin, 2000, 0);
 			ui.achievePanel.SetShowAndAddAchieve(achieveType.Wing, 1, 0);
 			ui.achievePanel.SetHideAchieve();
+			GameHost.Frames(1);
 			Assert.Equal(PanelEnum.Achieves, GameHost.Top);
 			Assert.Equal(coin + 2000, Data.self.saveCoin);
 			Assert.Equal(diamond + 20, Data.self.saveDiamond);

@@ -97,6 +97,7 @@ namespace Game.Tests
 			Assert.Equal(100 - (8 + 3), Data.self.saveOrderWingDebs[0]);
 			Assert.Equal("2", ui.wingUpgrade.level.levelText.text);
 			Assert.Equal("89", ui.wingUpgrade.feather.featherNum.text);
+			Assert.Equal((800 + 2 * 150).ToString(), WingUpPanel.BtnAndNeed.self.intensifyCost.text);
 		}
 
 		[Fact]
@@ -107,9 +108,15 @@ namespace Game.Tests
 			GameHost.Press(KeyCode.RightArrow);
 			GameHost.Press(KeyCode.UpArrow);
 			Assert.Equal(5, Mgr.currentButton);
+			GameHost.Press(KeyCode.Return);
+			// The price is confirmed first, then billing is asked and answers unpaid.
+			Assert.Equal(PanelEnum.BuyVipTip, GameHost.Top);
+			GameHost.Press(KeyCode.DownArrow);
+			GameHost.Press(KeyCode.RightArrow);
 			EngineDriver.Log.Clear();
 			GameHost.Press(KeyCode.Return);
 			Assert.Contains(EngineDriver.Log, l => l.Contains("红莲业火"));
+			Assert.Contains(EngineDriver.Log, l => l.Contains("Payment: 12 unpaid"));
 			Assert.Equal(0, Data.self.saveNormalWings[2].stageLevel);
 			Assert.Equal(PanelEnum.WingSelect, GameHost.Top);
 		}
@@ -176,7 +183,26 @@ namespace Game.Tests
 			Assert.Equal(PanelEnum.BuyPetsTip, GameHost.Top);
 			GameHost.Press(KeyCode.DownArrow);
 			GameHost.Press(KeyCode.Return);
+			Assert.Contains(EngineDriver.Log, l => l.Contains("Payment: 15 unpaid"));
 			Assert.Equal(0, Data.self.savePetLevels[0]);
+			GameHost.Press(KeyCode.Escape);
+			Assert.Equal(PanelEnum.PetSelect, GameHost.Top);
+		}
+
+		// The pet pack offers every locked pet; its buy (whichever one shows) reaches billing.
+		[Fact]
+		public void PetPackOpensAndItsBuyIsRefusedAsUnpaid()
+		{
+			UiMgr ui = OpenPets();
+			GameHost.Press(KeyCode.DownArrow);
+			Assert.Equal(6, Mgr.currentButton);
+			GameHost.Press(KeyCode.Return);
+			Assert.Equal(PanelEnum.BuyPetsTip_1, GameHost.Top);
+			GameHost.Press(KeyCode.DownArrow);
+			Assert.True(Mgr.buttonList[Mgr.currentButton].trans.gameObject.activeSelf);
+			GameHost.Press(KeyCode.Return);
+			Assert.Contains(EngineDriver.Log, l => l.Contains("Payment: 24 unpaid"));
+			Assert.Equal(0, Data.self.savePetLevels[4]);
 			GameHost.Press(KeyCode.Escape);
 			Assert.Equal(PanelEnum.PetSelect, GameHost.Top);
 		}

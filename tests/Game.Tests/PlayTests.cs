@@ -1,0 +1,301 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Chapter map, boss and coin chapters, endless, loading, in-game controls, pause, win and death.
+	/// </summary>
+	public class PlayTests
+	{
+		static IptvGameManager Mgr { get { return IptvGameManager.Instance; } }
+
+		static void Keys(params KeyCode[] keys)
+		{
+			foreach (KeyCode key in keys)
+			{
+				GameHost.Press(key);
+			}
+		}
+
+		// Title, select role, wing, chapter map, with chapter 0 passed (so no tutorial).
+		static UiMgr OpenMap()
+		{
+			UiMgr ui = GameHost.Start();
+			Data.self.savePassChapterI = 0;
+			Keys(KeyCode.Return, KeyCode.Return, KeyCode.DownArrow, KeyCode.Return);
+			Assert.Equal(PanelEnum.Chapter, GameHost.Top);
+			return ui;
+		}
+
+		// Chapter 1 (the first not passed) through the load screen into play, after the hero's intro.
+		static UiMgr Play()
+		{
+			UiMgr ui = OpenMap();
+			GameHost.Press(KeyCode.Return);
+			GameHost.Frames(70);
+			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
+			return ui;
+		}
+
+		// Map with mode buttons (2 passed): the pointer on mode button i (31..33).
+		static UiMgr OpenModes(int button)
+		{
+			UiMgr ui = OpenMap();
+			Data.self.savePassChapterI = 2;
+			GameHost.Frames(2);
+			ToMode(button);
+			return ui;
+		}
+
+		static void ToMode(int button)
+		{
+			Keys(KeyCode.DownArrow, KeyCode.RightArrow);
+			for (int i = 31; i < button; i++)
+			{
+				GameHost.Press(KeyCode.UpArrow);
+			}
+			Assert.Equal(button, Mgr.currentButton);
+		}
+
+		static bool Logged(string text)
+		{
+			return EngineDriver.Log.Exists(l => l.Contains(text));
+		}
+
+		[Fact]
+		public void OnlyChaptersUpToOnePastTheLastPassedOpen()
+		{
+			UiMgr ui = OpenMap();
+			Assert.Equal(1, Mgr.currentButton);
+			GameHost.Press(KeyCode.RightArrow);
+			GameHost.Press(KeyCode.Return);
+			Assert.Equal(PanelEnum.Chapter, GameHost.Top);
+			Assert.True(Logged("关卡未打开"));
+			Assert.False(ui.capterPanel.transform.Find("CapterFa/Capter").GetChild(2).Find("capBtn").GetComponent<UnityEngine.UI.Button>().enabled);
+
+			Keys(KeyCode.LeftArrow, KeyCode.Return);
+			Assert.Equal(PanelEnum.Load, GameHost.Top);
+			Assert.Equal(1, ui.capterPanel.selectLevel);
+		}
+
+		[Fact]
+		public void BossChapterAsksFirstAndSweepsOncePassed()
+		{
+			UiMgr ui = OpenMap();
+			Data.self.savePassChapterI = 3;
+			Keys(KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.Return);
+			Assert.Equal(PanelEnum.BossChapter, GameHost.Top);
+			Assert.False(ui.capterPanel.bossChapter.transform.Find("Btn/Sweep").gameObject.activeSelf);
+			GameHost.Press(KeyCode.Return);
+			Assert.Equal(PanelEnum.Load, GameHost.Top);
+			GameHost.Frames(35);
+			Assert.Equal(4, Data.self.curChapterI);
+
+			ui = OpenMap();
+			Data.self.savePassChapterI = 4;
+			int coin = Data.self.saveCoin;
+			Keys(KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.Return, KeyCode.RightArrow, KeyCode.Return);
+			Assert.Equal(PanelEnum.Win, GameHost.Top);
+			Assert.True(Data.self.saveCoin >= coin + 300);
+			Assert.True(Player.self == null);
+			GameHost.Press(KeyCode.Escape);
+			Assert.Equal(PanelEnum.Chapter, GameHost.Top);
+		}
+
+		[Fact]
+		public void CoinChaptersNeedVip()
+		{
+			UiMgr ui = OpenModes(32);
+			GameHost.Press(KeyCode.Return);
+			Assert.Equal(PanelEnum.BuyVipTip, GameHost.Top);
+			Assert.False(ui.vipCoinChapterPanel.gameObject.activeSelf);
+			GameHost.Press(KeyCode.Escape);
+
+			Data.self.saveIsVip3 = true;
+			ToMode(32);
+			GameHost.Press(KeyCode.Return);
+			Assert.Equal(PanelEnum.Chapter_Coin, GameHost.Top);
+			GameHost.Press(KeyCode.Return);
+			GameHost.Frames(35);
+			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
+			Assert.Equal(30, Data.self.curChapterI);
+			Assert.Equal(ChapterMode.CoinGain, Data.self.curChapterMode);
+		}
+
+		[Fact]
+		public void EndlessStartsFromItsDialog()
+		{
+			UiMgr ui = OpenModes(33);
+			GameHost.Press(KeyCode.Return);
+			Assert.Equal(PanelEnum.Endless, GameHost.Top);
+			GameHost.Press(KeyCode.Return);
+			GameHost.Frames(35);
+			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
+			Assert.Equal(GameMode.AttackEndless, Data.self.curGameMode);
+			Assert.Equal(Data.self.curAttackEndless.playerMoveSpeedBase, Player.self.curMoveSpeed);
+			Assert.False(ui.capterPanel.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void ChapterLoadsThenPlaysWithTheCameraOnTheHero()
+		{
+			UiMgr ui = OpenMap();
+			GameHost.Press(KeyCode.Return);
+			Assert.True(ChapterMgr.self.loadPanel.activeSelf);
+			Assert.True(Player.self == null);
+			GameHost.Frames(70);
+			Assert.False(ChapterMgr.self.loadPanel.activeSelf);
+			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
+			Assert.Equal(1, Data.self.curChapterI);
+			Assert.Equal(GameMode.Run, Data.self.curGameMode);
+			Assert.Equal(Data.self.players[0].maxHpBase + Data.self.players[0].maxHpAddWithLevel, Player.self.curHp);
+			Assert.Equal(Player.self.myTF, Camera.main.GetComponent<CameraMove>().lookTarget);
+			Assert.False(ui.gamePanel.transform.Find("RoleAppearPanel").gameObject.activeSelf);
+
+			// The hero runs; at the end of the run the fight room starts.
+			GameHost.Frames(200);
+			Assert.Equal(GameMode.RunAttack, Data.self.curGameMode);
+			Assert.True(Camera.main.transform.position.z > 25);
+		}
+
+		[Fact]
+		public void KeysReachTheControlsAndSkillsWaitOutTheirCooldown()
+		{
+			UiMgr ui = Play();
+			GameHost.Press(KeyCode.UpArrow);
+			Assert.False(Player.self.curIsCollideGround);
+			GameHost.Frames(200);
+			Assert.Equal(GameMode.RunAttack, Data.self.curGameMode);
+
+			// Down takes the highest skill that is ready, then falls back to skill 0.
+			Keys(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow);
+			Assert.True(GamePanel.Self.skillIsInCD[2] > 7);
+			Assert.True(GamePanel.Self.skillIsInCD[1] > 4);
+			Assert.True(GamePanel.Self.skillIsInCD[0] > 2);
+			GameHost.Press(KeyCode.DownArrow);
+			Assert.True(GamePanel.Self.skillIsInCD[0] > 2 && GamePanel.Self.skillIsInCD[0] < 3);
+			GameHost.Frames(240);
+			Assert.Equal(0, GamePanel.Self.skillIsInCD[2]);
+			GameHost.Press(KeyCode.DownArrow);
+			Assert.True(GamePanel.Self.skillIsInCD[2] > 7);
+
+			GameHost.Press(KeyCode.UpArrow);
+			Assert.True(GamePanel.Self.skillIsInCD[3] > 0);
+			GameHost.Press(KeyCode.Return);
+			Assert.Equal(Player.AniStateII.Attack, Player.self.curAniState);
+
+			// Left is held: the hero walks back until it is let go.
+			float z = Player.self.myTF.position.z;
+			EngineDriver.PressKey(KeyCode.LeftArrow);
+			GameHost.Frames(10);
+			EngineDriver.ReleaseKey(KeyCode.LeftArrow);
+			GameHost.Frames(1);
+			float z2 = Player.self.myTF.position.z;
+			Assert.True(z2 < z - 1);
+			GameHost.Frames(10);
+			Assert.Equal(z2, Player.self.myTF.position.z);
+		}
+
+		[Fact]
+		public void PauseContinuesRestartsAndExits()
+		{
+			UiMgr ui = Play();
+			GameHost.Press(KeyCode.Escape);
+			Assert.Equal(PanelEnum.Stop, GameHost.Top);
+			Assert.Equal(0, Time.timeScale);
+			GameHost.Press(KeyCode.Return);
+			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
+			Assert.Equal(1, Time.timeScale);
+
+			Player first = Player.self;
+			Keys(KeyCode.Escape, KeyCode.DownArrow, KeyCode.Return);
+			Assert.Equal(PanelEnum.Load, GameHost.Top);
+			Assert.Equal(1, Time.timeScale);
+			GameHost.Frames(70);
+			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
+			Assert.NotSame(first, Player.self);
+
+			Keys(KeyCode.Escape, KeyCode.UpArrow, KeyCode.Return);
+			Assert.Equal(PanelEnum.Chapter, GameHost.Top);
+			Assert.Equal(1, Time.timeScale);
+			Assert.False(ui.gamePanel.gameObject.activeSelf);
+			Assert.True(Player.self == null);
+		}
+
+		[Fact]
+		public void WinningAddsTheRewardsSavesAndOpensTheNextChapter()
+		{
+			UiMgr ui = Play();
+			int coin = Data.self.saveCoin;
+			WinPoint winPoint = new GameObject("WinPoint").AddComponent<WinPoint>();
+			typeof(WinPoint).GetMethod("OnTriggerEnter", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(winPoint, new object[] { Player.self.gameObject.AddComponent<Collider>() });
+			Assert.Equal(PanelEnum.Win, GameHost.Top);
+			Assert.True(Data.self.saveCoin >= coin + 150);
+			Assert.Equal(1, Data.self.savePassChapterI);
+
+			// Back on the map the double-coin offer is pushed once (the random bag offers are off).
+			ui.isShowGreenBagChapter = ui.isShowSaleBagChapter = ui.isShowHeroBagChapter = false;
+			GameHost.Press(KeyCode.Return);
+			Assert.Equal(PanelEnum.BuyDoubleGiftTip, GameHost.Top);
+			GameHost.Press(KeyCode.Escape);
+			Assert.Equal(PanelEnum.Chapter, GameHost.Top);
+			Assert.Equal(2, Mgr.currentButton);
+			GameHost.Press(KeyCode.Return);
+			Assert.Equal(PanelEnum.Load, GameHost.Top);
+
+			int won = Data.self.saveCoin;
+			GameHost.Start(keepSave: true);
+			Assert.Equal(1, Data.self.savePassChapterI);
+			Assert.Equal(won, Data.self.saveCoin);
+		}
+
+		[Fact]
+		public void DeathShowsTheDeathScreenAndReliveRestoresHp()
+		{
+			UiMgr ui = Play();
+			Player.self.SetReceiveAttack(100, Vector3.zero);
+			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
+			Player.self.SetReceiveAttack(Player.self.curHp, Vector3.zero);
+			Assert.True(Player.self.isDead);
+			Assert.True(ui.DeadPanelTF.gameObject.activeSelf);
+			Assert.Equal(PanelEnum.Dead, GameHost.Top);
+
+			Keys(KeyCode.UpArrow, KeyCode.Return);
+			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
+			Assert.False(Player.self.isDead);
+			Assert.Equal(Player.self.maxHp, Player.self.curHp);
+
+			Player.self.SetReceiveAttack(Player.self.curHp, Vector3.zero);
+			GameHost.Press(KeyCode.Escape);
+			Assert.Equal(PanelEnum.Chapter, GameHost.Top);
+			Assert.False(ui.DeadPanelTF.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void DeadGiftRevivesOnlyWhenPaid()
+		{
+			UiMgr ui = Play();
+			Player.self.SetReceiveAttack(Player.self.curHp, Vector3.zero);
+			Keys(KeyCode.DownArrow, KeyCode.Return);
+			Assert.Equal(PanelEnum.DeadGift, GameHost.Top);
+			Assert.Equal(1, Mgr.currentButton);
+			Assert.False(DeadGiftBoxUI.self.transform.Find("BtnClick").gameObject.activeSelf);
+
+			GameHost.Press(KeyCode.Return);
+			Assert.Equal(PanelEnum.DeadGift, GameHost.Top);
+			Assert.True(Player.self.isDead);
+			GameHost.Press(KeyCode.Escape);
+			Assert.Equal(PanelEnum.Dead, GameHost.Top);
+
+			PaymentSDK.getInstance.SetPaidForTest(true);
+			Keys(KeyCode.DownArrow, KeyCode.Return, KeyCode.Return);
+			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
+			Assert.False(Player.self.isDead);
+			Assert.False(ui.DeadPanelTF.gameObject.activeSelf);
+			Assert.True(Logged("ChargeLog: " + DeadGiftBoxUI.self.giftId));
+		}
+	}
+}
