@@ -6,6 +6,7 @@ using UnityEngine;
 /// <summary>
 /// 关卡管理器。关卡世界(赛道、敌人、物理)不在这份代码里: 载入一关就是显示加载界面, 设好Data里的关卡和玩法,
 /// 从Data.self.players创建主角(Player.self)和跟随它的游戏相机, 再显示游戏界面。
+/// 关卡只剩它的形状: 先跑一段(runLength), 再进战斗房间(roomLength), 房间尽头是终点。
 /// mainChapters 从数据文件读取: 0..29为主线关卡, 30..39为金币关卡。
 /// </summary>
 public class ChapterMgr : MonoBehaviour
@@ -40,6 +41,8 @@ public class ChapterMgr : MonoBehaviour
     public float loadTime = 1f;
     /*跑酷段的长度, 跑完进入战斗房间(RunAttack)*/
     public float runLength = 30f;
+    /*战斗房间的长度, 尽头是终点*/
+    public float roomLength = 20f;
     /*主角跑动速度*/
     public float playerMoveSpeed = 5f;
 

@@ -88,10 +88,15 @@ public class Player : Biont
         }
         bodyCenterV3 = myTF.position;
         SetShadow();
-        // 跑完跑酷段进入战斗房间(新手引导教跑酷按键时不进)
+        // 跑完跑酷段进入战斗房间(新手引导教跑酷按键时不进), 走到房间尽头就是终点
         if (Data.self.curGameMode == GameMode.Run && myTF.position.z >= ChapterMgr.self.runLength && !UiMgr.self.teachPanel.isTeaching)
         {
             GamePanel.Self.SetRunAttackMode();
+        }
+        else if (Data.self.curGameMode == GameMode.RunAttack && myTF.position.z >= ChapterMgr.self.runLength + ChapterMgr.self.roomLength)
+        {
+            Data.self.isGameWin = true;
+            SetWinState();
         }
     }
 

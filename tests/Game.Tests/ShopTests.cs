@@ -182,6 +182,9 @@ namespace Game.Tests
 			Keys(KeyCode.DownArrow, KeyCode.RightArrow, KeyCode.Return);   // StartBag
 			Assert.Equal(PanelEnum.BuyNoviceGiftTip, GameHost.Top);
 			Keys(KeyCode.DownArrow, KeyCode.Return);
+			// The closed bag leaves the key stack before the reward shows on top of it.
+			Assert.Equal(PanelEnum.Achieves, GameHost.Top);
+			Assert.Equal(PanelEnum.Shop, IptvGameManager.Instance.PanelList[IptvGameManager.Instance.PanelList.Count - 2].currentPanel);
 			Settle();
 			Assert.Equal(PanelEnum.Shop, GameHost.Top);
 			Assert.False(Shown(ui.shopPanel, "StartBag"));
