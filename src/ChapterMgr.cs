@@ -70,7 +70,6 @@ public class ChapterMgr : MonoBehaviour
     /// </summary>
     public IEnumerator SetLoadPureAttackScene(int startProgress, bool isContinue, int progress, int enemyLevelI)
     {
-        Data.self.savePureAttackProgress = progress;
         Data.self.curEnemyLevelI = enemyLevelI;
         yield return SetLoadScene(Data.self.curChapterMode == ChapterMode.AttackEndless ? GameMode.AttackEndless : GameMode.Attack);
     }

@@ -139,7 +139,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ChapterLoadsThenPlaysWithTheCameraOnTheHero()
+		public void ChapterLoadsThenPlaysThroughTheRoomToTheGoal()
 		{
 			UiMgr ui = OpenMap();
 			GameHost.Press(KeyCode.Return);
@@ -154,10 +154,16 @@ namespace Game.Tests
 			Assert.Equal(Player.self.myTF, Camera.main.GetComponent<CameraMove>().lookTarget);
 			Assert.False(ui.gamePanel.transform.Find("RoleAppearPanel").gameObject.activeSelf);
 
-			// The hero runs; at the end of the run the fight room starts.
+			// The hero runs; at the end of the run the fight room starts, at its far end the goal.
 			GameHost.Frames(200);
 			Assert.Equal(GameMode.RunAttack, Data.self.curGameMode);
 			Assert.True(Camera.main.transform.position.z > 25);
+			EngineDriver.PressKey(KeyCode.RightArrow);
+			GameHost.Frames(130);
+			EngineDriver.ReleaseKey(KeyCode.RightArrow);
+			GameHost.Frames(1);
+			Assert.Equal(PanelEnum.Win, GameHost.Top);
+			Assert.True(Data.self.isGameWin);
 		}
 
 		[Fact]
