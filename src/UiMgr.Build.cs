@@ -426,6 +426,8 @@ public partial class UiMgr
 		shopPanel.recommend = Add<ShopPanel.Recommend>(shopTF, "RecommendGoods");
 		shopPanel.coinDiamond = Add<ShopPanel.CoinDiamond>(shopTF, "CoinDiamond");
 		Add<ShopPanel.StartBag>(shopTF, "StartBag");
+		// 五个金币钻石商品依次滑入
+		Add<DoShopMove>(shopTF).GoodsItems = RTs(shopTF.Find("CoinDiamond"), "", 5);
 
 		Transform giftTF = NewScreen("GiftPanel", transform);
 		Add<InfoVip>(giftTF);

@@ -105,7 +105,8 @@ namespace WeaponUpPanel
             }
             else
             {
-                UiMgr.self.tipPanel.SetTip("金币不足");
+                // 金币和钻石都不够: 推荐金币包
+                UiMgr.self.treasureBuyBag.showTreasureBag(0);
             }
         }
 

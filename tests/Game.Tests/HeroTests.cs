@@ -196,7 +196,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void UpgradeShortOfCoinsAsksForDiamondsOrSaysSo()
+		public void UpgradeShortOfCoinsAsksForDiamondsOrOffersCoins()
 		{
 			UiMgr ui = OpenRoleUpgrade();
 			RoleUpgrade.BtnCtl btn = ui.roleUpgrade.btnCtl;
@@ -205,10 +205,13 @@ namespace Game.Tests
 			SetMoney(btn.coinBase - 1, diamonds - 1);
 			GameHost.Press(KeyCode.DownArrow);
 			GameHost.Press(KeyCode.Return);
-			Assert.Equal(PanelEnum.TipPanel, GameHost.Top);
+			Assert.Equal(PanelEnum.BuyGoldTip, GameHost.Top);
 			Assert.Equal(lvl, Data.self.savePlayers[0].level);
 			Assert.Equal(btn.coinBase - 1, Data.self.saveCoin);
-			GameHost.Press(KeyCode.Escape);
+			GameHost.Press(KeyCode.DownArrow);
+			GameHost.Press(KeyCode.Return);
+			Assert.Contains("Log: Payment: 1 unpaid", EngineDriver.Log);
+			Assert.Equal(btn.coinBase - 1, Data.self.saveCoin);
 
 			SetMoney(btn.coinBase - 1, diamonds);
 			GameHost.Press(KeyCode.DownArrow);
