@@ -272,8 +272,9 @@ public partial class UiMgr
 	void BuildWeaponUp()
 	{
 		Transform weaponTF = NewScreen("WeaponUpPanel", transform);
-		Add<InfoWeaponUp>(weaponTF);
+		// 界面脚本在前: 它隐藏新手引导(出栈)之后, InfoWeaponUp 才入栈
 		WeaponUpPanelTF = Add<WeaponUpPanel.WeaponUpPanel>(weaponTF);
+		Add<InfoWeaponUp>(weaponTF);
 		Add<WeaponUpPanel.IntensifyAndAdvance>(weaponTF, "IntensifyAndAdvance");
 
 		// 当前武器和下一把武器
@@ -296,8 +297,8 @@ public partial class UiMgr
 	void BuildRoleUpgrade()
 	{
 		Transform roleUpTF = NewScreen("RoleUpgrade", transform);
-		Add<InfoRoleGradeUp>(roleUpTF);
 		roleUpgrade = Add<RoleUpgrade.RoleUpgrade>(roleUpTF);
+		Add<InfoRoleGradeUp>(roleUpTF);
 		roleUpgrade.GrowEffect = growEffectPre;
 		roleUpgrade.btnCtl = Add<RoleUpgrade.BtnCtl>(roleUpTF, "BtnCtl");
 		Add<RoleUpgrade.property>(roleUpTF, "Property");
@@ -458,8 +459,8 @@ public partial class UiMgr
 	{
 		Transform oneVipTF = NewScreen("OneVipPanel", transform);
 		oneVipTF.Find("button").gameObject.AddComponent<DoScale>();
-		Add<InfoVip_yiyuan>(oneVipTF);
 		oneVipPanel = Add<OneVipPanel>(oneVipTF);
+		Add<InfoVip_yiyuan>(oneVipTF);
 		oneVipPanel.buyBtn = oneVipTF.Find("button/BuyBtn");
 		oneVipPanel.receiveBtn = oneVipTF.Find("button/ReceiveBtn");
 		oneVipPanel.goOnPlayBtn = Btn(oneVipTF, "button/GoOn");
@@ -555,8 +556,8 @@ public partial class UiMgr
 		}
 
 		Transform pack1TF = NewScreen("Player1PackPanel", transform);
-		Add<InfoBuyRoleTip_nw>(pack1TF);
 		player1PackPanel = Add<Player1PackPanel>(pack1TF);
+		Add<InfoBuyRoleTip_nw>(pack1TF);
 		player1PackPanel.LavaBagId = 10;
 		// 购买按钮的父物体会跳动(DoScale)
 		pack1TF.Find("button").gameObject.AddComponent<DoScale>();
