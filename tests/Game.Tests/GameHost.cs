@@ -31,12 +31,18 @@ namespace Game.Tests
 			return mgr;
 		}
 
-		public static void Press(KeyCode key)
+		/// <summary>
+		/// Each key in turn: down for one frame, then up for one.
+		/// </summary>
+		public static void Press(params KeyCode[] keys)
 		{
-			EngineDriver.PressKey(key);
-			EngineDriver.RunFrame();
-			EngineDriver.ReleaseKey(key);
-			EngineDriver.RunFrame();
+			foreach (KeyCode key in keys)
+			{
+				EngineDriver.PressKey(key);
+				EngineDriver.RunFrame();
+				EngineDriver.ReleaseKey(key);
+				EngineDriver.RunFrame();
+			}
 		}
 
 		public static void Frames(int n)

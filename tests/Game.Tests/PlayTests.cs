@@ -11,20 +11,12 @@ namespace Game.Tests
 	{
 		static IptvGameManager Mgr { get { return IptvGameManager.Instance; } }
 
-		static void Keys(params KeyCode[] keys)
-		{
-			foreach (KeyCode key in keys)
-			{
-				GameHost.Press(key);
-			}
-		}
-
 		// Title, select role, wing, chapter map, with chapter 0 passed (so no tutorial).
 		static UiMgr OpenMap()
 		{
 			UiMgr ui = GameHost.Start();
 			Data.self.savePassChapterI = 0;
-			Keys(KeyCode.Return, KeyCode.Return, KeyCode.DownArrow, KeyCode.Return);
+			GameHost.Press(KeyCode.Return, KeyCode.Return, KeyCode.DownArrow, KeyCode.Return);
 			Assert.Equal(PanelEnum.Chapter, GameHost.Top);
 			return ui;
 		}
@@ -51,7 +43,7 @@ namespace Game.Tests
 
 		static void ToMode(int button)
 		{
-			Keys(KeyCode.DownArrow, KeyCode.RightArrow);
+			GameHost.Press(KeyCode.DownArrow, KeyCode.RightArrow);
 			for (int i = 31; i < button; i++)
 			{
 				GameHost.Press(KeyCode.UpArrow);
@@ -75,7 +67,7 @@ namespace Game.Tests
 			Assert.True(Logged("关卡未打开"));
 			Assert.False(ui.capterPanel.transform.Find("CapterFa/Capter").GetChild(2).Find("capBtn").GetComponent<UnityEngine.UI.Button>().enabled);
 
-			Keys(KeyCode.LeftArrow, KeyCode.Return);
+			GameHost.Press(KeyCode.LeftArrow, KeyCode.Return);
 			Assert.Equal(PanelEnum.Load, GameHost.Top);
 			Assert.Equal(1, ui.capterPanel.selectLevel);
 		}
@@ -85,7 +77,7 @@ namespace Game.Tests
 		{
 			UiMgr ui = OpenMap();
 			Data.self.savePassChapterI = 3;
-			Keys(KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.Return);
+			GameHost.Press(KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.Return);
 			Assert.Equal(PanelEnum.BossChapter, GameHost.Top);
 			Assert.False(ui.capterPanel.bossChapter.transform.Find("Btn/Sweep").gameObject.activeSelf);
 			GameHost.Press(KeyCode.Return);
@@ -96,7 +88,7 @@ namespace Game.Tests
 			ui = OpenMap();
 			Data.self.savePassChapterI = 4;
 			int coin = Data.self.saveCoin;
-			Keys(KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.Return, KeyCode.RightArrow, KeyCode.Return);
+			GameHost.Press(KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.Return, KeyCode.RightArrow, KeyCode.Return);
 			Assert.Equal(PanelEnum.Win, GameHost.Top);
 			Assert.True(Data.self.saveCoin >= coin + 300);
 			Assert.True(Player.self == null);
@@ -176,7 +168,7 @@ namespace Game.Tests
 			Assert.Equal(GameMode.RunAttack, Data.self.curGameMode);
 
 			// Down takes the highest skill that is ready, then falls back to skill 0.
-			Keys(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow);
+			GameHost.Press(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow);
 			Assert.True(GamePanel.Self.skillIsInCD[2] > 7);
 			Assert.True(GamePanel.Self.skillIsInCD[1] > 4);
 			Assert.True(GamePanel.Self.skillIsInCD[0] > 2);
@@ -216,14 +208,14 @@ namespace Game.Tests
 			Assert.Equal(1, Time.timeScale);
 
 			Player first = Player.self;
-			Keys(KeyCode.Escape, KeyCode.DownArrow, KeyCode.Return);
+			GameHost.Press(KeyCode.Escape, KeyCode.DownArrow, KeyCode.Return);
 			Assert.Equal(PanelEnum.Load, GameHost.Top);
 			Assert.Equal(1, Time.timeScale);
 			GameHost.Frames(70);
 			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
 			Assert.NotSame(first, Player.self);
 
-			Keys(KeyCode.Escape, KeyCode.UpArrow, KeyCode.Return);
+			GameHost.Press(KeyCode.Escape, KeyCode.UpArrow, KeyCode.Return);
 			Assert.Equal(PanelEnum.Chapter, GameHost.Top);
 			Assert.Equal(1, Time.timeScale);
 			Assert.False(ui.gamePanel.gameObject.activeSelf);
@@ -269,7 +261,7 @@ namespace Game.Tests
 			Assert.True(ui.DeadPanelTF.gameObject.activeSelf);
 			Assert.Equal(PanelEnum.Dead, GameHost.Top);
 
-			Keys(KeyCode.UpArrow, KeyCode.Return);
+			GameHost.Press(KeyCode.UpArrow, KeyCode.Return);
 			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
 			Assert.False(Player.self.isDead);
 			Assert.Equal(Player.self.maxHp, Player.self.curHp);
@@ -285,7 +277,7 @@ namespace Game.Tests
 		{
 			UiMgr ui = Play();
 			Player.self.SetReceiveAttack(Player.self.curHp, Vector3.zero);
-			Keys(KeyCode.DownArrow, KeyCode.Return);
+			GameHost.Press(KeyCode.DownArrow, KeyCode.Return);
 			Assert.Equal(PanelEnum.DeadGift, GameHost.Top);
 			Assert.Equal(1, Mgr.currentButton);
 			Assert.False(DeadGiftBoxUI.self.transform.Find("BtnClick").gameObject.activeSelf);
@@ -297,7 +289,7 @@ namespace Game.Tests
 			Assert.Equal(PanelEnum.Dead, GameHost.Top);
 
 			PaymentSDK.getInstance.SetPaidForTest(true);
-			Keys(KeyCode.DownArrow, KeyCode.Return, KeyCode.Return);
+			GameHost.Press(KeyCode.DownArrow, KeyCode.Return, KeyCode.Return);
 			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
 			Assert.False(Player.self.isDead);
 			Assert.False(ui.DeadPanelTF.gameObject.activeSelf);

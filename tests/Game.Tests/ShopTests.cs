@@ -25,14 +25,6 @@ namespace Game.Tests
 			return ui;
 		}
 
-		static void Keys(params KeyCode[] keys)
-		{
-			foreach (KeyCode key in keys)
-			{
-				GameHost.Press(key);
-			}
-		}
-
 		// the reward pop-up plays its queue, then hides and hands the keys back
 		static void Settle()
 		{
@@ -60,7 +52,7 @@ namespace Game.Tests
 			Assert.False(Shown(ui.shopPanel, "StartBag"));
 
 			// Close -down-> Pack/Pet -right-> StartBag, hidden, so on to RecommendGoods/2
-			Keys(KeyCode.DownArrow, KeyCode.RightArrow);
+			GameHost.Press(KeyCode.DownArrow, KeyCode.RightArrow);
 			Assert.Equal(3, Mgr.currentButton);
 			Assert.Same(Mgr.finger.transform.parent, ui.shopPanel.transform.Find("RecommendGoods/2"));
 
@@ -75,22 +67,22 @@ namespace Game.Tests
 			UiMgr ui = GameHost.Start();
 			ui.shopPanel.SetShowShop();
 			GameHost.Frames(1);
-			Keys(KeyCode.DownArrow, KeyCode.RightArrow, KeyCode.LeftArrow, KeyCode.Return);   // CoinDiamond/4
-			Keys(KeyCode.LeftArrow, KeyCode.DownArrow, KeyCode.Return);                       // RecommendGoods/2
-			Keys(KeyCode.DownArrow, KeyCode.UpArrow, KeyCode.Return);                         // Pack/PackBtn
+			GameHost.Press(KeyCode.DownArrow, KeyCode.RightArrow, KeyCode.LeftArrow, KeyCode.Return);   // CoinDiamond/4
+			GameHost.Press(KeyCode.LeftArrow, KeyCode.DownArrow, KeyCode.Return);                       // RecommendGoods/2
+			GameHost.Press(KeyCode.DownArrow, KeyCode.UpArrow, KeyCode.Return);                         // Pack/PackBtn
 			Assert.Equal(PanelEnum.BuyRoleTip_nw, GameHost.Top);
-			Keys(KeyCode.DownArrow, KeyCode.Return, KeyCode.Escape, KeyCode.Escape);
+			GameHost.Press(KeyCode.DownArrow, KeyCode.Return, KeyCode.Escape, KeyCode.Escape);
 			Assert.Equal(PanelEnum.MainMenu, GameHost.Top);
 
 			ui.giftPanel.gameObject.SetActive(true);
 			GameHost.Frames(1);
-			Keys(KeyCode.DownArrow, KeyCode.Return, KeyCode.RightArrow, KeyCode.Return, KeyCode.Escape);
+			GameHost.Press(KeyCode.DownArrow, KeyCode.Return, KeyCode.RightArrow, KeyCode.Return, KeyCode.Escape);
 			ui.greenBag.showGreenBag(true);
 			GameHost.Frames(1);
-			Keys(KeyCode.DownArrow, KeyCode.Return, KeyCode.Escape);
+			GameHost.Press(KeyCode.DownArrow, KeyCode.Return, KeyCode.Escape);
 			ui.saleBag.showSaleBag(true);
 			GameHost.Frames(1);
-			Keys(KeyCode.DownArrow, KeyCode.Return);
+			GameHost.Press(KeyCode.DownArrow, KeyCode.Return);
 
 			foreach (int id in new[] { 5, 25, 10, 7, 8, 6, 22 })
 			{
@@ -112,17 +104,17 @@ namespace Game.Tests
 			UiMgr ui = StartPaid();
 			ui.shopPanel.SetShowShop();
 			GameHost.Frames(1);
-			Keys(KeyCode.DownArrow, KeyCode.RightArrow, KeyCode.LeftArrow, KeyCode.Return);   // CoinDiamond/4
+			GameHost.Press(KeyCode.DownArrow, KeyCode.RightArrow, KeyCode.LeftArrow, KeyCode.Return);   // CoinDiamond/4
 			Settle();
 			Assert.Equal(240, Data.self.saveDiamond);
 			Assert.Equal(PanelEnum.Shop, GameHost.Top);
 
 			// back from the reward the pointer is on Close again
-			Keys(KeyCode.DownArrow, KeyCode.RightArrow, KeyCode.RightArrow);                  // RecommendGoods/2
+			GameHost.Press(KeyCode.DownArrow, KeyCode.RightArrow, KeyCode.RightArrow);                  // RecommendGoods/2
 			Assert.False(Shown(ui.shopPanel, "RecommendGoods/2/Buied"));
 			GameHost.Press(KeyCode.Return);
 			Settle();
-			Keys(KeyCode.DownArrow, KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.Return);
+			GameHost.Press(KeyCode.DownArrow, KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.Return);
 			Assert.Equal(PanelEnum.Shop, GameHost.Top);
 			Assert.Equal(1, Data.self.savePlayers[2].level);
 			Assert.True(Shown(ui.shopPanel, "RecommendGoods/2/Buied"));
@@ -141,9 +133,9 @@ namespace Game.Tests
 			UiMgr ui = StartPaid();
 			ui.shopPanel.SetShowShop();
 			GameHost.Frames(1);
-			Keys(KeyCode.DownArrow, KeyCode.RightArrow, KeyCode.LeftArrow, KeyCode.LeftArrow, KeyCode.UpArrow);   // Pack/PackBtn
+			GameHost.Press(KeyCode.DownArrow, KeyCode.RightArrow, KeyCode.LeftArrow, KeyCode.LeftArrow, KeyCode.UpArrow);   // Pack/PackBtn
 			Assert.False(Shown(ui.shopPanel, "Pack/PackBtn/0"));
-			Keys(KeyCode.Return, KeyCode.DownArrow, KeyCode.Return);
+			GameHost.Press(KeyCode.Return, KeyCode.DownArrow, KeyCode.Return);
 			Settle();
 			Assert.Equal(PanelEnum.Shop, GameHost.Top);
 			Assert.True(Shown(ui.shopPanel, "Pack/PackBtn/0"));
@@ -161,7 +153,7 @@ namespace Game.Tests
 			UiMgr ui = StartPaid();
 			ui.giftPanel.gameObject.SetActive(true);
 			GameHost.Frames(1);
-			Keys(KeyCode.DownArrow, KeyCode.Return, KeyCode.Return);
+			GameHost.Press(KeyCode.DownArrow, KeyCode.Return, KeyCode.Return);
 			Assert.True(ui.giftPanel.RechargeV2);
 			Assert.True(Shown(ui.giftPanel, "SuperVip/Buied"));
 			Assert.Equal(1, Count("ChargeLog: 7"));
@@ -179,9 +171,9 @@ namespace Game.Tests
 			UiMgr ui = StartPaid();
 			ui.shopPanel.SetShowShop();
 			GameHost.Frames(1);
-			Keys(KeyCode.DownArrow, KeyCode.RightArrow, KeyCode.Return);   // StartBag
+			GameHost.Press(KeyCode.DownArrow, KeyCode.RightArrow, KeyCode.Return);   // StartBag
 			Assert.Equal(PanelEnum.BuyNoviceGiftTip, GameHost.Top);
-			Keys(KeyCode.DownArrow, KeyCode.Return);
+			GameHost.Press(KeyCode.DownArrow, KeyCode.Return);
 			// The closed bag leaves the key stack before the reward shows on top of it.
 			Assert.Equal(PanelEnum.Achieves, GameHost.Top);
 			Assert.Equal(PanelEnum.Shop, IptvGameManager.Instance.PanelList[IptvGameManager.Instance.PanelList.Count - 2].currentPanel);
@@ -203,17 +195,17 @@ namespace Game.Tests
 			ui.player2ShopPanel.gameObject.SetActive(true);
 			GameHost.Frames(1);
 			Assert.Equal(PanelEnum.PlayerShop_ytls, GameHost.Top);
-			Keys(KeyCode.DownArrow, KeyCode.Return);                       // WingP/BuyBtn
+			GameHost.Press(KeyCode.DownArrow, KeyCode.Return);                       // WingP/BuyBtn
 			Assert.Equal(PanelEnum.BuyWingTip, GameHost.Top);
-			Keys(KeyCode.Escape, KeyCode.UpArrow, KeyCode.Return);         // Pack/PackButton
+			GameHost.Press(KeyCode.Escape, KeyCode.UpArrow, KeyCode.Return);         // Pack/PackButton
 			Assert.Equal(PanelEnum.BuyRoleTip_ytls, GameHost.Top);
-			Keys(KeyCode.DownArrow, KeyCode.Return);
+			GameHost.Press(KeyCode.DownArrow, KeyCode.Return);
 			Settle();
 			Assert.Equal(PanelEnum.PlayerShop_ytls, GameHost.Top);
 			Assert.False(Shown(ui.player2ShopPanel, "PlayerP/BuyBtn"));
 			Assert.False(Shown(ui.player2ShopPanel, "WingP/BuyBtn"));
 			Assert.False(Shown(ui.player2ShopPanel, "PetBuyP/BuyBtn"));
-			Keys(KeyCode.DownArrow);                                       // every group bought: on to the pack
+			GameHost.Press(KeyCode.DownArrow);                                       // every group bought: on to the pack
 			Assert.Equal(1, Mgr.currentButton);
 		}
 
@@ -224,7 +216,7 @@ namespace Game.Tests
 			ui.recommdItemPanel.gameObject.SetActive(true);
 			GameHost.Frames(1);
 			Assert.Equal(PanelEnum.RecommendItem, GameHost.Top);
-			Keys(KeyCode.RightArrow, KeyCode.Return);
+			GameHost.Press(KeyCode.RightArrow, KeyCode.Return);
 			Settle();
 			Assert.Equal(1, Data.self.savePlayers[2].level);
 			Assert.Equal(PanelEnum.MainMenu, GameHost.Top);
