@@ -12,8 +12,6 @@ namespace DG.Tweening
 		public static T SetLoops<T>(this T t, int loops) where T : Tween { t.loops = loops == 0 ? 1 : loops < 0 ? -1 : loops; return t; }
 		public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loopType = loopType; return t.SetLoops(loops); }
 		public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.independent = isIndependentUpdate; return t; }
-		public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = t.delayLeft = delay; return t; }
-		public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
 		public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
 	}
 
@@ -37,28 +35,19 @@ namespace DG.Tweening
 
 		// ---- Transform ----
 		public static Tweener DOMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) { return Make(t, () => t.position, v => t.position = v, endValue, duration, V3); }
-		public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) { return Make(t, () => t.localPosition, v => t.localPosition = v, endValue, duration, V3); }
-		public static Tweener DOLocalMoveX(this Transform t, float endValue, float duration, bool snapping = false) { return Make(t, () => t.localPosition.x, v => { var p = t.localPosition; p.x = v; t.localPosition = p; }, endValue, duration, F); }
 		public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration, bool snapping = false) { return Make(t, () => t.localPosition.y, v => { var p = t.localPosition; p.y = v; t.localPosition = p; }, endValue, duration, F); }
 		public static Tweener DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
 		{
 			return Make(t, () => t.eulerAngles, v => t.eulerAngles = v, endValue, duration, V3, mode == RotateMode.Fast ? Shortest : null);
 		}
-		public static Tweener DOLocalRotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
-		{
-			return Make(t, () => t.localEulerAngles, v => t.localEulerAngles = v, endValue, duration, V3, mode == RotateMode.Fast ? Shortest : null);
-		}
 		public static Tweener DOScale(this Transform t, Vector3 endValue, float duration) { return Make(t, () => t.localScale, v => t.localScale = v, endValue, duration, V3); }
-		public static Tweener DOScale(this Transform t, float endValue, float duration) { return t.DOScale(new Vector3(endValue, endValue, endValue), duration); }
 
 		// ---- RectTransform ----
 		public static Tweener DOAnchorPos(this RectTransform t, Vector2 endValue, float duration, bool snapping = false) { return Make(t, () => t.anchoredPosition, v => t.anchoredPosition = v, endValue, duration, V2); }
 		public static Tweener DOAnchorPos3D(this RectTransform t, Vector3 endValue, float duration, bool snapping = false) { return Make(t, () => t.anchoredPosition3D, v => t.anchoredPosition3D = v, endValue, duration, V3); }
 
-		// ---- UI graphics (Image, Text) ----
+		// ---- UI graphics ----
 		public static Tweener DOColor(this Graphic g, Color endValue, float duration) { return Make(g, () => g.color, v => g.color = v, endValue, duration, C); }
-		public static Tweener DOFade(this Graphic g, float endValue, float duration) { return Make(g, () => g.color.a, v => g.color = new Color(g.color.r, g.color.g, g.color.b, v), endValue, duration, F); }
-		public static Tweener DOFillAmount(this Image image, float endValue, float duration) { return Make(image, () => image.fillAmount, v => image.fillAmount = Mathf.Clamp01(v), endValue, duration, F); }
 
 		// ---- by target ----
 		public static int DOKill(this Component target, bool complete = false) { return DOTween.Kill(target, complete); }

@@ -10,35 +10,27 @@ namespace DG.Tweening
 	internal delegate T DOGetter<out T>();
 	internal delegate void DOSetter<in T>(T value);
 
-	public enum LoopType { Restart, Yoyo, Incremental }
-	public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
-	public enum Ease
-	{
-		Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic,
-		InQuart, OutQuart, InOutQuart, InQuint, OutQuint, InOutQuint, InExpo, OutExpo, InOutExpo,
-		InCirc, OutCirc, InOutCirc, InElastic, OutElastic, InOutElastic, InBack, OutBack, InOutBack,
-		InBounce, OutBounce, InOutBounce, Flash, InFlash, OutFlash, InOutFlash
-	}
+	public enum LoopType { Restart, Yoyo }
+	public enum RotateMode { Fast }
+	// DOTween's numbers: Easing counts the power curves from InQuad.
+	public enum Ease { Linear = 1, InQuad = 5, OutQuad = 6, InCubic = 8 }
 
 	public abstract class Tween
 	{
 		internal object target;
-		internal float duration, delay, delayLeft;
+		internal float duration;
 		internal int loops = 1;
 		internal LoopType loopType;
 		internal Ease ease = Ease.OutQuad;
-		internal bool independent, autoKill = true;
+		internal bool independent;
 		internal TweenCallback onComplete;
 		internal Sequence owner;
-		internal bool active = true, started, completed, delayDone;
+		internal bool active = true, started, completed;
 		internal float elapsed;
 		internal int lastLoop;
 
-		internal float FullDuration { get { return delay + duration * Math.Max(loops, 1); } }
+		internal float FullDuration { get { return duration * Math.Max(loops, 1); } }
 
-		public bool IsActive() { return active; }
-		public bool IsPlaying() { return active && !completed; }
-		public bool IsComplete() { return completed; }
 		public void Kill(bool complete = false)
 		{
 			if (!active) return;
@@ -52,35 +44,16 @@ namespace DG.Tweening
 			Render(duration * loops);
 			Finish();
 		}
-		// Yielded from a coroutine, waits until the tween has completed or was killed.
-		public YieldInstruction WaitForCompletion() { return new TweenWait(this); }
-		sealed class TweenWait : YieldInstruction, System.Collections.IEnumerator
-		{
-			readonly Tween t;
-			public TweenWait(Tween t) { this.t = t; }
-			public object Current { get { return null; } }
-			public bool MoveNext() { return t.active && !t.completed; }
-			public void Reset() { }
-		}
-
 		internal void EnsureStarted()
 		{
 			if (started) return;
 			started = true;
-			delayDone = true;
 			Startup();
 		}
 
 		// Advances by dt; true when the last loop has ended.
 		internal bool Advance(float dt)
 		{
-			if (!delayDone)
-			{
-				delayLeft -= dt;
-				if (delayLeft > 0f) return false;
-				dt = -delayLeft;
-				delayDone = true;
-			}
 			EnsureStarted();
 			elapsed += dt;
 			return Render(elapsed);
@@ -91,10 +64,10 @@ namespace DG.Tweening
 			if (completed) return;
 			completed = true;
 			DOTween.Fire(onComplete);
-			if (autoKill && owner == null) active = false;
+			if (owner == null) active = false;
 		}
 
-		// Shows the tween at pos seconds after its delay.
+		// Shows the tween at pos seconds after its start.
 		internal bool Render(float pos)
 		{
 			int loop;
@@ -111,12 +84,12 @@ namespace DG.Tweening
 		void ApplyLoop(int loop, float t)
 		{
 			if (loopType == LoopType.Yoyo && loop % 2 == 1) t = 1f - t;
-			Apply(Easing.Evaluate(ease, t), loopType == LoopType.Incremental ? loop : 0);
+			Apply(Easing.Evaluate(ease, t));
 		}
 
 		internal virtual void NewLoop() { }
 		internal abstract void Startup();
-		internal abstract void Apply(float eased, int increment);
+		internal abstract void Apply(float eased);
 	}
 
 	public abstract class Tweener : Tween { }
@@ -144,18 +117,18 @@ namespace DG.Tweening
 			startValue = getter();
 			if (adjustEnd != null) endValue = adjustEnd(startValue, endValue);
 		}
-		internal override void Apply(float eased, int increment)
+		internal override void Apply(float eased)
 		{
 			if (target is UnityEngine.Object o && o == null) return;
-			setter(lerp(startValue, endValue, eased + increment));
+			setter(lerp(startValue, endValue, eased));
 		}
 	}
 
 	public sealed class Sequence : Tween
 	{
-		sealed class Item { public float at; public Tween tween; public TweenCallback callback; }
+		sealed class Item { public float at; public Tween tween; }
 		readonly List<Item> items = new List<Item>();
-		float lastAppendAt, lastPos = -1f;
+		float lastAppendAt;
 
 		internal Sequence() { ease = Ease.Linear; }
 
@@ -168,58 +141,39 @@ namespace DG.Tweening
 			duration = Math.Max(duration, atPosition + t.FullDuration);
 			return this;
 		}
-		public Sequence AppendInterval(float interval) { lastAppendAt = duration; duration += interval; return this; }
-		public Sequence AppendCallback(TweenCallback callback) { items.Add(new Item { at = duration, callback = callback }); return this; }
 
 		internal override void Startup() { }
 		internal override void NewLoop()
 		{
-			lastPos = -1f;
 			for (int i = items.Count - 1; i >= 0; i--)
 			{
 				Tween t = items[i].tween;
-				if (t == null || !t.started) continue;
+				if (!t.started) continue;
 				t.completed = false;
 				t.lastLoop = 0;
 				t.Render(0f);
 			}
 		}
-		internal override void Apply(float eased, int increment)
+		internal override void Apply(float eased)
 		{
 			float pos = eased * duration;
 			foreach (Item i in items)
 			{
 				float lp = pos - i.at;
-				if (i.callback != null)
-				{
-					if (i.at <= pos && i.at > lastPos) DOTween.Fire(i.callback);
-					continue;
-				}
 				Tween t = i.tween;
 				if (!t.active) continue;
-				if (lp < t.delay) { if (t.started) t.Render(0f); continue; }
+				if (lp < 0f) { if (t.started) t.Render(0f); continue; }
 				t.EnsureStarted();
-				if (t.Render(Math.Min(lp - t.delay, t.duration * Math.Max(t.loops, 1)))) t.Finish();
+				if (t.Render(Math.Min(lp, t.duration * Math.Max(t.loops, 1)))) t.Finish();
 			}
-			lastPos = Math.Max(lastPos, pos);
 		}
 	}
 
 	internal static class Easing
 	{
-		// The power curves (Quad 2 .. Quint 5), Sine and Back; the other eases run linear.
+		// The power curves (Quad 2, Cubic 3); Linear runs linear.
 		public static float Evaluate(Ease e, float t)
 		{
-			switch (e)
-			{
-				case Ease.InSine: return 1f - (float)Math.Cos(t * Math.PI / 2);
-				case Ease.OutSine: return (float)Math.Sin(t * Math.PI / 2);
-				case Ease.InOutSine: return (1f - (float)Math.Cos(t * Math.PI)) / 2f;
-				case Ease.InBack: return t * t * (2.70158f * t - 1.70158f);
-				case Ease.OutBack: t -= 1f; return 1f + t * t * (2.70158f * t + 1.70158f);
-				case Ease.InOutBack: return t < 0.5f ? Evaluate(Ease.InBack, t * 2f) / 2f : 0.5f + Evaluate(Ease.OutBack, t * 2f - 1f) / 2f;
-				case Ease.Unset: return Evaluate(Ease.OutQuad, t);
-			}
 			int n = (int)e - (int)Ease.InQuad;
 			if (n < 0 || n >= 12) return t;
 			float p = 2 + n / 3;

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: plain engine components and assets that keep what is set on them
-// (Camera, Animator, AudioSource, ParticleSystem, Collider, AudioClip, Sprite, Material), and the
-// inspector attributes.
+// (Camera, Animator, AudioSource, ParticleSystem, Collider, AudioClip, Sprite), and the inspector
+// attributes.
 using System;
 using System.Collections.Generic;
 
@@ -35,114 +35,43 @@ namespace UnityEngine
 
 	public struct AnimatorStateInfo { }
 
-	// Keeps its parameters; there is no state machine, so a trigger stays set until ResetTrigger.
+	// Keeps its parameters; there is no state machine, so a trigger stays set.
 	public sealed class Animator : Behaviour
 	{
 		Dictionary<string, object> m_params = new Dictionary<string, object>();
 
 		public void SetTrigger(string name) { m_params[name] = true; }
-		public void ResetTrigger(string name) { m_params[name] = false; }
-		public void SetBool(string name, bool value) { m_params[name] = value; }
-		public bool GetBool(string name) { return m_params.TryGetValue(name, out object v) && v is bool b && b; }
 		public void SetInteger(string name, int value) { m_params[name] = value; }
-		public int GetInteger(string name) { return m_params.TryGetValue(name, out object v) && v is int i ? i : 0; }
-		public void SetFloat(string name, float value) { m_params[name] = value; }
-		public float GetFloat(string name) { return m_params.TryGetValue(name, out object v) && v is float f ? f : 0f; }
 		internal override void AfterClone() { m_params = new Dictionary<string, object>(m_params); }
 	}
 
-	public sealed class AudioClip : Object
-	{
-		public float length { get { return 0f; } }
-	}
+	public sealed class AudioClip : Object { }
 
 	public sealed class AudioSource : Behaviour
 	{
-		bool m_playing;
 		public AudioClip clip;
-		public bool mute, loop;
-		public float volume = 1f;
-		public bool isPlaying { get { return m_playing && enabled; } }
-		public void Play() { m_playing = true; }
-		public void Play(ulong delay) { m_playing = true; }
-		public void Stop() { m_playing = false; }
+		public bool mute;
+		public void Play() { }
+		public void Stop() { }
 		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 
 	public sealed class Sprite : Object { }
 
-	public sealed class Material : Object
-	{
-		public Color color = Color.white;
-	}
-
 	public sealed class ParticleSystem : Component
 	{
-		bool m_playing = true;
-		public float time;
-		public bool isPlaying { get { return m_playing; } }
-		public void Simulate(float t, bool withChildren = true, bool restart = true) { time = restart ? t : time + t; }
-		public void Play(bool withChildren = true) { m_playing = true; }
-		public void Stop(bool withChildren = true) { m_playing = false; }
+		public void Simulate(float t, bool withChildren = true, bool restart = true) { }
 	}
 
-	public class Collider : Component
-	{
-		public bool enabled = true;
-		public bool isTrigger;
-	}
+	public class Collider : Component { }
 
-	// ---- inspector attributes (no effect here, except RequireComponent on AddComponent) ----
+	// ---- inspector attributes (no effect here) ----
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class RangeAttribute : Attribute
 	{
-		public readonly float min, max;
-		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
-	}
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-	public sealed class HeaderAttribute : Attribute
-	{
-		public readonly string header;
-		public HeaderAttribute(string header) { this.header = header; }
-	}
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class TooltipAttribute : Attribute
-	{
-		public readonly string tooltip;
-		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
-	}
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-	public sealed class SpaceAttribute : Attribute
-	{
-		public readonly float height;
-		public SpaceAttribute() { height = 8f; }
-		public SpaceAttribute(float height) { this.height = height; }
-	}
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class MultilineAttribute : Attribute
-	{
-		public readonly int lines;
-		public MultilineAttribute() { lines = 3; }
-		public MultilineAttribute(int lines) { this.lines = lines; }
-	}
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class TextAreaAttribute : Attribute
-	{
-		public readonly int minLines, maxLines;
-		public TextAreaAttribute() { minLines = 3; maxLines = 3; }
-		public TextAreaAttribute(int minLines, int maxLines) { this.minLines = minLines; this.maxLines = maxLines; }
-	}
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute
-	{
-		public Type m_Type0, m_Type1, m_Type2;
-		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
+		public RangeAttribute(float min, float max) { }
 	}
 }

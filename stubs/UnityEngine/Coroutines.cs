@@ -1,46 +1,25 @@
 // Stand-in for the Unity engine: coroutines and what they may yield (WaitForSeconds, nested
-// IEnumerator, Coroutine, WWW and other CustomYieldInstructions, WaitForEndOfFrame).
+// IEnumerator, Coroutine, WWW).
 using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float m_Seconds;
 		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public abstract class CustomYieldInstruction
 	{
 		public abstract bool keepWaiting { get; }
 	}
 
-	public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		float m_until = -1f;
-		public float waitTime { get; set; }
-		public WaitForSecondsRealtime(float time) { waitTime = time; }
-		public override bool keepWaiting
-		{
-			get
-			{
-				if (m_until < 0f) m_until = Time.realtimeSinceStartup + waitTime;
-				return Time.realtimeSinceStartup < m_until;
-			}
-		}
-	}
-
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour m_owner;
-		internal IEnumerator m_routine;
-		internal string m_method;
 		internal readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
 		internal bool m_done;
 		internal object m_wait;      // what the last yield waits on
@@ -52,11 +31,10 @@ namespace UnityEngine
 	internal static partial class World
 	{
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly object EndOfFrameMark = new object();
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var c = new Coroutine { m_owner = owner, m_routine = routine, m_method = method };
+			var c = new Coroutine { m_owner = owner };
 			if (routine == null) { c.m_done = true; return c; }
 			if (!owner.m_go.m_activeInHierarchy || owner.m_destroyed)
 			{
@@ -106,17 +84,14 @@ namespace UnityEngine
 				c.m_wait = null;
 				if (y is IEnumerator nested && !(y is CustomYieldInstruction)) { c.m_stack.Push(nested); continue; }
 				if (y is WaitForSeconds w) { c.m_wait = w; c.m_until = Time.time + w.m_Seconds; }
-				else if (y is WaitForEndOfFrame) c.m_wait = EndOfFrameMark;
 				else if (y is Coroutine || y is CustomYieldInstruction) c.m_wait = y;
 				return;
 			}
 		}
 
-		static bool Ready(Coroutine c, bool endOfFrame)
+		static bool Ready(Coroutine c)
 		{
 			object w = c.m_wait;
-			if (endOfFrame) return w == EndOfFrameMark;
-			if (w == EndOfFrameMark) return false;
 			if (w is Coroutine other) return other.m_done;
 			if (c.m_frame >= Time.frameCount) return false;
 			if (w == null) return true;
@@ -129,11 +104,11 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal static void StepCoroutines(bool endOfFrame)
+		internal static void StepCoroutines()
 		{
 			if (coroutines.Count == 0) return;
 			foreach (Coroutine c in coroutines.ToArray())
-				if (!c.m_done && Ready(c, endOfFrame)) Step(c);
+				if (!c.m_done && Ready(c)) Step(c);
 			coroutines.RemoveAll(c => c.m_done);
 		}
 	}

@@ -11,7 +11,7 @@ namespace UnityEngine
 		// Set by Application.Quit().
 		public static bool QuitRequested { get; set; }
 
-		// Forgets every object (without calling their scripts), coroutine, Invoke, key, log line and
+		// Forgets every object (without calling their scripts), coroutine, key, log line and
 		// timer; time and time scale start again; PlayerPrefs are read again from their file.
 		public static void Reset()
 		{
@@ -34,7 +34,7 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key) { Input.Queue(key, true); }
 		public static void ReleaseKey(KeyCode key) { Input.Queue(key, false); }
 
-		// One frame of 1/30 s: input, time, Start, Update, Invoke, coroutines, LateUpdate, Destroy.
+		// One frame of 1/30 s: input, time, Start, Update, coroutines, LateUpdate, Destroy.
 		public static void RunFrame()
 		{
 			Input.BeginFrame();

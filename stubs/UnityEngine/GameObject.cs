@@ -15,10 +15,6 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
-		public GameObject(string name, params Type[] components) : this(name, true)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 		internal GameObject(string name, bool inScene)
 		{
 			m_name = name ?? "";
@@ -39,7 +35,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return m_activeSelf; } }
 		public bool activeInHierarchy { get { return m_activeInHierarchy; } }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value)
 		{
@@ -90,9 +85,6 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			if (typeof(Transform).IsAssignableFrom(type)) return m_transform;
-			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (req != null && FindComponent(req) == null) AddComponent(req);
 			World.constructingFor = this;
 			Component c;
 			try { c = (Component)Activator.CreateInstance(type, true); }
@@ -119,14 +111,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetOrAdd(typeof(T)); }
-		public Component GetComponent(Type type) { return GetOrAdd(type); }
-		public T[] GetComponents<T>()
-		{
-			var list = new List<T>();
-			foreach (Component c in m_components) if (!c.m_destroyed && c is T t) list.Add(t);
-			return list.ToArray();
-		}
-		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive)
 		{
 			Component c = FindInChildren(this, typeof(T), includeInactive);
@@ -145,7 +129,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			var list = new List<T>();

@@ -10,20 +10,14 @@ namespace UnityEngine
 	// Unity's numbers, so that (KeyCode)10 stays apart from Return.
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32,
-		A = 97, D = 100, S = 115, W = 119,
-		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Menu = 319,
+		Return = 13, Escape = 27, W = 119,
+		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
 		JoystickButton0 = 330, Joystick1Button0 = 350,
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
 	public struct Touch
 	{
-		public int fingerId { get; set; }
-		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public TouchPhase phase { get; set; }
+		public Vector2 position { get; }
 	}
 
 	public static class Input
@@ -61,7 +55,6 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get; private set; } = FrameTime;
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static int frameCount { get; private set; }
 		public static float timeScale { get { return s_timeScale; } set { s_timeScale = Math.Max(0f, value); } }
 
@@ -82,7 +75,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
+	public enum RuntimePlatform { Android = 11, LinuxPlayer = 13 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public static class Application
@@ -91,7 +84,6 @@ namespace UnityEngine
 		public static string persistentDataPath { get { Directory.CreateDirectory(s_dataPath); return s_dataPath; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-		public static bool isPlaying { get { return true; } }
 		public static void Quit() { EngineDriver.QuitRequested = true; }
 	}
 
@@ -105,16 +97,9 @@ namespace UnityEngine
 	{
 		static string Str(object m) { return m == null ? "Null" : m.ToString(); }
 		public static void Log(object message) { EngineDriver.Log.Add("Log: " + Str(message)); }
-		public static void Log(object message, Object context) { Log(message); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
 		public static void LogWarning(object message) { EngineDriver.Log.Add("Warning: " + Str(message)); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
-		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
 		public static void LogError(object message) { EngineDriver.Log.Add("Error: " + Str(message)); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
 		public static void LogException(Exception exception) { LogError(Describe(exception)); }
-		public static void LogException(Exception exception, Object context) { LogException(exception); }
 
 		// "Type: message (at Class.Method, at Class.Method)", the top two frames of the script's stack.
 		internal static string Describe(Exception e)
@@ -132,25 +117,13 @@ namespace UnityEngine
 		}
 	}
 
-	public struct Ray
-	{
-		public Vector3 origin, direction;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-	}
-
 	public struct RaycastHit
 	{
-		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
-		public float distance { get; set; }
-		public Collider collider { get { return null; } }
-		public Transform transform { get { return null; } }
+		public Vector3 point { get; }
 	}
 
 	public static class Physics
 	{
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = -5) { return false; }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = -5) { hitInfo = default; return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = -5) { hitInfo = default; return false; }
 	}
 }

@@ -16,7 +16,6 @@ namespace UnityEngine
 		internal virtual string GetName() { return m_name; }
 		internal virtual void SetName(string value) { m_name = value ?? ""; }
 
-		public int GetInstanceID() { return m_id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override int GetHashCode() { return m_id; }
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && !Alive(this); }
@@ -40,8 +39,6 @@ namespace UnityEngine
 			if (!Alive(obj)) return;
 			World.destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + Math.Max(0f, t)));
 		}
-		public static void DestroyImmediate(Object obj) { World.DestroyNow(obj); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { World.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target) { }
 
 		// ---- Find ----
@@ -56,36 +53,14 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			var list = new List<Object>();
-			foreach (GameObject go in World.objects)
-			{
-				if (go.m_destroyed || !go.m_activeInHierarchy) continue;
-				foreach (Component c in go.m_components)
-					if (!c.m_destroyed && type.IsInstanceOfType(c)) list.Add(c);
-			}
-			return list.ToArray();
-		}
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
-		}
 
 		// ---- Instantiate ----
-		public static Object Instantiate(Object original) { return Clone(original, null, false, false, default, default); }
-		public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, false, default, default); }
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone(original, parent, instantiateInWorldSpace, false, default, default); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, false, true, position, rotation); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, parent, false, true, position, rotation); }
+		public static Object Instantiate(Object original) { return Clone(original, false, default, default); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, true, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 
-		static Object Clone(Object original, Transform parent, bool worldStays, bool placed, Vector3 pos, Quaternion rot)
+		static Object Clone(Object original, bool placed, Vector3 pos, Quaternion rot)
 		{
 			if (!Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject srcGo = original as GameObject ?? (original as Component)?.m_go;
@@ -103,9 +78,8 @@ namespace UnityEngine
 			foreach (Component c in pairs) World.RemapFields(c, map);
 			foreach (Component c in pairs) c.AfterClone();
 			if (placed) { clone.m_transform.m_localPosition = pos; clone.m_transform.localRotation = rot; }
-			else if (parent == null || worldStays) { clone.m_transform.m_localPosition = srcGo.m_transform.position; clone.m_transform.localRotation = srcGo.m_transform.rotation; }
-			if (parent != null) clone.m_transform.Attach(parent, worldStays || placed);
-			else clone.m_transform.Attach(null, false);
+			else { clone.m_transform.m_localPosition = srcGo.m_transform.position; clone.m_transform.localRotation = srcGo.m_transform.rotation; }
+			clone.m_transform.Attach(null, false);
 			return map[original] as Object;
 		}
 

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
-
 	public class Transform : Component
 	{
 		internal Transform m_parent;
@@ -20,8 +18,7 @@ namespace UnityEngine
 		internal Transform() { }
 
 		// ---- hierarchy ----
-		public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
-		public Transform root { get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
+		public Transform parent { get { return m_parent; } }
 		public int childCount { get { return m_children.Count; } }
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
 
@@ -95,8 +92,6 @@ namespace UnityEngine
 			if (!list.Remove(this)) return;
 			list.Insert(Math.Clamp(index, 0, list.Count), this);
 		}
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
 		// ---- placement (world = parent's world + local; rotation composes, scale is ignored) ----
 		public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
@@ -122,12 +117,6 @@ namespace UnityEngine
 			get { return m_parent == null ? localEulerAngles : rotation.eulerAngles; }
 			set { if (m_parent == null) localEulerAngles = value; else rotation = Quaternion.Euler(value); }
 		}
-		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-		{
-			if (relativeTo == Space.Self) localRotation = m_localRotation * Quaternion.Euler(eulers);
-			else rotation = Quaternion.Euler(eulers) * rotation;
-		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
 
 		internal virtual void CopyFrom(Transform src)
 		{
@@ -141,9 +130,6 @@ namespace UnityEngine
 	public sealed class RectTransform : Transform
 	{
 		public Vector2 sizeDelta = new Vector2(100, 100);
-		public Vector2 pivot = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
 
 		internal RectTransform() { }
 
@@ -157,7 +143,7 @@ namespace UnityEngine
 		internal override void CopyFrom(Transform src)
 		{
 			base.CopyFrom(src);
-			if (src is RectTransform r) { sizeDelta = r.sizeDelta; pivot = r.pivot; anchorMin = r.anchorMin; anchorMax = r.anchorMax; }
+			if (src is RectTransform r) { sizeDelta = r.sizeDelta; }
 		}
 	}
 

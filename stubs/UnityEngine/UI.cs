@@ -7,31 +7,13 @@ using System.Collections.Generic;
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
-	public delegate void UnityAction<T0>(T0 arg0);
-	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
 	[Serializable]
-	public abstract class UnityEventBase
+	public class UnityEvent
 	{
-		internal readonly List<Delegate> m_calls = new List<Delegate>();
-		public void RemoveAllListeners() { m_calls.Clear(); }
-		public int GetPersistentEventCount() { return 0; }
-	}
-
-	[Serializable]
-	public class UnityEvent : UnityEventBase
-	{
-		public void AddListener(UnityAction call) { m_calls.Add(call); }
-		public void RemoveListener(UnityAction call) { m_calls.Remove(call); }
-		public void Invoke() { foreach (UnityAction a in m_calls.ToArray()) a(); }
-	}
-
-	[Serializable]
-	public class UnityEvent<T0> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0> call) { m_calls.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { m_calls.Remove(call); }
-		public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in m_calls.ToArray()) a(arg0); }
+		readonly List<UnityAction> m_Calls = new List<UnityAction>();
+		public void AddListener(UnityAction call) { m_Calls.Add(call); }
+		public void Invoke() { foreach (UnityAction call in m_Calls.ToArray()) call(); }
 	}
 }
 
@@ -42,22 +24,7 @@ namespace UnityEngine.EventSystems
 		public virtual bool IsActive() { return isActiveAndEnabled; }
 	}
 
-	public class EventSystem : UIBehaviour
-	{
-		public static EventSystem current { get; set; }
-	}
-
-	public class BaseEventData
-	{
-		public BaseEventData(EventSystem eventSystem) { }
-	}
-
-	public class PointerEventData : BaseEventData
-	{
-		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-		public Vector2 position { get; set; }
-		public Vector2 delta { get; set; }
-	}
+	public class BaseEventData { }
 }
 
 namespace UnityEngine.UI
@@ -70,37 +37,25 @@ namespace UnityEngine.UI
 		public Color color = Color.white;
 	}
 
-	public abstract class MaskableGraphic : Graphic { }
-
-	public class Text : MaskableGraphic
+	public class Text : Graphic
 	{
 		public string text = "";
 	}
 
-	public class Image : MaskableGraphic
+	public class Image : Graphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1f;
 	}
 
-	public class Selectable : UIBehaviour
-	{
-		public bool interactable = true;
-	}
-
-	public class Button : Selectable
+	public class Button : UIBehaviour
 	{
 		[Serializable] public class ButtonClickedEvent : UnityEvent { }
 		ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-		public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+		public ButtonClickedEvent onClick { get { return m_OnClick; } }
 	}
 
 	public class ScrollRect : UIBehaviour
 	{
-		public Vector2 velocity;
-		public Vector2 normalizedPosition = new Vector2(0f, 1f);
-		public float horizontalNormalizedPosition { get { return normalizedPosition.x; } set { normalizedPosition.x = value; } }
-		public float verticalNormalizedPosition { get { return normalizedPosition.y; } set { normalizedPosition.y = value; } }
-		public void StopMovement() { velocity = Vector2.zero; }
+		public void StopMovement() { }
 	}
 }

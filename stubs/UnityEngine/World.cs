@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the scene and the player loop behind EngineDriver (object
-// registry, message dispatch by reflection, serialized-field defaults, Invoke, Destroy).
+// registry, message dispatch by reflection, serialized-field defaults, Destroy).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -89,11 +89,9 @@ namespace UnityEngine
 			s_unstarted.RemoveAll(mb => mb.m_started || mb.m_destroyed);
 			foreach (MonoBehaviour mb in s_updaters.ToArray())
 				if (mb.m_started && !mb.m_destroyed && mb.isActiveAndEnabled) Call(mb.m_info.update, mb);
-			RunInvokes();
-			StepCoroutines(false);
+			StepCoroutines();
 			foreach (MonoBehaviour mb in s_lateUpdaters.ToArray())
 				if (mb.m_started && !mb.m_destroyed && mb.isActiveAndEnabled) Call(mb.m_info.lateUpdate, mb);
-			StepCoroutines(true);
 			for (int guard = 0; guard < 10 && destroyQueue.Count > 0; guard++)
 			{
 				var due = destroyQueue.FindAll(kv => kv.Value <= Time.time + TimeSlack);
@@ -118,44 +116,9 @@ namespace UnityEngine
 				foreach (Component c in go.m_components) c.m_destroyed = true;
 			}
 			foreach (Coroutine c in coroutines) c.m_done = true;
-			foreach (InvokeEntry e in s_invokes) e.cancelled = true;
 			objects.Clear(); roots.Clear(); s_unstarted.Clear(); s_updaters.Clear(); s_lateUpdaters.Clear();
-			coroutines.Clear(); s_invokes.Clear(); destroyQueue.Clear(); Camera.s_all.Clear();
+			coroutines.Clear(); destroyQueue.Clear(); Camera.s_all.Clear();
 			s_dirty = false;
-		}
-
-		// ---- Invoke ----
-		internal sealed class InvokeEntry
-		{
-			public MonoBehaviour owner;
-			public string name;
-			public MethodInfo method;
-			public float due, repeat;
-			public bool cancelled;
-		}
-		static readonly List<InvokeEntry> s_invokes = new List<InvokeEntry>();
-
-		internal static void AddInvoke(MonoBehaviour owner, string name, float delay, float repeat)
-		{
-			MethodInfo m = FindMethod(owner.GetType(), name, 0);
-			if (m == null) { Debug.LogError("Trying to Invoke method: " + owner.GetType().Name + "." + name + " couldn't be called."); return; }
-			if (!owner.m_go.m_activeInHierarchy) return;
-			var e = new InvokeEntry { owner = owner, name = name, method = m, due = Time.time + delay, repeat = repeat };
-			(owner.m_invokes ??= new List<InvokeEntry>()).Add(e);
-			s_invokes.Add(e);
-		}
-
-		static void RunInvokes()
-		{
-			if (s_invokes.Count == 0) return;
-			foreach (InvokeEntry e in s_invokes.ToArray())
-			{
-				if (e.cancelled || e.due > Time.time + TimeSlack) continue;
-				if (e.repeat > 0f) e.due += e.repeat;
-				else { e.cancelled = true; e.owner.m_invokes?.Remove(e); }
-				if (!e.owner.m_destroyed) Call(e.method, e.owner);
-			}
-			s_invokes.RemoveAll(e => e.cancelled);
 		}
 
 		// ---- Destroy ----
@@ -316,7 +279,7 @@ namespace UnityEngine
 				foreach (object e in (IList)v) copy.Add(Remap(e, map));
 				return copy;
 			}
-			if (v is Events.UnityEventBase) return Activator.CreateInstance(t);
+			if (v is Events.UnityEvent) return Activator.CreateInstance(t);
 			if (IsSerializableClass(t))
 			{
 				object copy = s_memberwiseClone.Invoke(v, null);
