@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 变强之力: leads to the hero, wing, weapon and pet upgrade screens, which open on top of it.
+/// The get-stronger screen: leads to the hero, wing, weapon and pet upgrade screens, which open on top of it.
 /// </summary>
 public class BeStrongPanel : MonoBehaviour
 {

@@ -179,15 +179,7 @@ public class Data : MonoBehaviour
         string save = PlayerPrefs.GetString(saveKey, "");
         if (save != "")
         {
-            try
-            {
-                SetFields(JsonMapper.ToObject(save), saveKeys);
-            }
-            catch (Exception)
-            {
-                Debug.LogWarning("存档无法读取，开始新游戏");
-                SetFields(gameData, saveKeys);
-            }
+            SetFields(JsonMapper.ToObject(save), saveKeys);
         }
         SetPlayers();
         // Inactive until a download starts (UpdateGame.SetDataUpdate shows it).

@@ -106,7 +106,6 @@ public class PetsBuyBag : MonoBehaviour
         else
         {
             // Summon path shows the achievement popup and then closes this pop-up.
-            UiMgr.self.achievePanel.gameObject.SetActive(true);
             UiMgr.self.achievePanel.SetShowAndAddAchieve(achieveType.Pet, 1, tempSelectNum);
             UiMgr.self.achievePanel.SetHideAchieve();
                 close();

@@ -88,8 +88,8 @@ public class Player : Biont
         }
         bodyCenterV3 = myTF.position;
         SetShadow();
-        // 跑完跑酷段进入战斗房间(新手引导教跑酷按键时不进), 走到房间尽头就是终点
-        if (Data.self.curGameMode == GameMode.Run && myTF.position.z >= ChapterMgr.self.runLength && !UiMgr.self.teachPanel.isTeaching)
+        // 跑完跑酷段进入战斗房间(新手引导还在教跑酷按键时不进), 走到房间尽头就是终点
+        if (Data.self.curGameMode == GameMode.Run && myTF.position.z >= ChapterMgr.self.runLength && !UiMgr.self.teachPanel.isRunTeaching)
         {
             GamePanel.Self.SetRunAttackMode();
         }

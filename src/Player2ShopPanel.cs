@@ -60,7 +60,7 @@ public class Player2ShopPanel : MonoBehaviour
 
     public void SetBuyPet()
     {
-        UiMgr.self.petSelect = petI;
+        UiMgr.self.PetPanelTF.midPetCtl.showAvatar(petI);
         UiMgr.self.petsBuyBag.showSaleBag(false);
     }
 

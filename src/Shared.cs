@@ -3,7 +3,7 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// 遥控按钮信息: the button and the indices of its neighbours in the same list.
+/// A remote-control button: the button and the indices of its neighbours in the same list.
 /// </summary>
 public class ButtonInfo
 {
@@ -47,7 +47,7 @@ public static class TimeMgr
 
 public static class TimeScaleTool
 {
-	//暂停计数: each pause must be matched by one resume
+	//暂停计数, 每次暂停都要有一次恢复 must be matched by one resume
 	static int pauseCount;
 
 	public static void SetPause(bool pause)
@@ -73,14 +73,14 @@ namespace KV.UIDepth
 
 		public void SetRendersDepth(GameObject uiPanel, GameObject model)
 		{
-			//没有渲染器: the models are placeholders, so only the layer follows the panel
+			//模型是占位物体, 没有渲染器, 只让它跟界面在同一层
 			model.layer = uiPanel.layer;
 		}
 	}
 }
 
 /// <summary>
-/// 旋转: spins its object while enabled (the download spinner).
+/// Spins its object while enabled (the download spinner).
 /// </summary>
 public class DoRotate : MonoBehaviour
 {
@@ -99,7 +99,7 @@ public class DoRotate : MonoBehaviour
 }
 
 /// <summary>
-/// 缩放: pulses its object's scale while enabled (buy buttons, the tutorial hand).
+/// Pulses its object's scale while enabled (buy buttons, the tutorial hand).
 /// </summary>
 public class DoScale : MonoBehaviour
 {
@@ -120,7 +120,7 @@ public class DoScale : MonoBehaviour
 }
 
 /// <summary>
-/// 武器挂点: the weapon mount points of a hero model.
+/// The weapon mount points of a hero model.
 /// </summary>
 public class FindPos : MonoBehaviour
 {

@@ -2,12 +2,12 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// 购买特效参考面板: offers the current hero's special skill. "Buy" shows in the strict UI and
+/// The special-skill offer: offers the current hero's special skill. "Buy" shows in the strict UI and
 /// for special users, "Receive" otherwise; both confirm the purchase.
 /// </summary>
 public class Skill4BuyItemPanel : MonoBehaviour
 {
-    // 特殊技能的sdk id
+    // 特殊技能的计费点
     public int sdkId = 23;
 
     void OnEnable()

@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// 新手引导（物体名 Teachpanel，和选人、选关、游戏界面同级）。A new game is walked from the role
-/// screen into the first chapter and its controls. Child 1 is the current target, named as
-/// InfoTeaching acts on it; FingerTip carries the pointing hand (handDoScale).
+/// The tutorial (object "Teachpanel", a sibling of the select-role, chapter and game screens). A
+/// new game is walked from the role screen into the first chapter and its controls. Child 1 is the
+/// current target, named as InfoTeaching acts on it; FingerTip carries the pointing hand
+/// (handDoScale).
 /// </summary>
 public class TeachPanel : MonoBehaviour
 {
@@ -62,8 +63,8 @@ public class TeachPanel : MonoBehaviour
 	void SetNextTeach()
 	{
 		teachI++;
-		// 关卡里跳过当前玩法用不到的键
-		while (teachI >= gameTeachI && teachI < teachNames.Length && !IsGameTeachCan(teachI))
+		// 没带宠物就跳过宠物技能; 别的键等到它的玩法(进了战斗房间)再教
+		if (teachI < teachNames.Length && teachNames[teachI] == "PetIma" && Data.self.curPetI < 0)
 		{
 			teachI++;
 		}
@@ -75,12 +76,16 @@ public class TeachPanel : MonoBehaviour
 		showTeach();
 	}
 
-	/* 这一步的动作在当前玩法下可用(宠物技能要带着宠物) */
+	/* 这一步的动作在当前玩法下可用 */
 	bool IsGameTeachCan(int i)
 	{
-		if (Data.self.curGameMode != gameModes[i - gameTeachI])
-			return false;
-		return teachNames[i] != "PetIma" || Data.self.curPetI >= 0;
+		return Data.self.curGameMode == gameModes[i - gameTeachI];
+	}
+
+	/* 还在教跑酷段的键: 这时主角不进战斗房间 */
+	public bool isRunTeaching
+	{
+		get { return isTeaching && (teachI < gameTeachI || gameModes[teachI - gameTeachI] == GameMode.Run); }
 	}
 
 	void showTeach()

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 确认对话框（取消 Fall、第三个按钮 GameObject/diamond、确定 GameObject/Sure）。Like SecondSure it
+/// The confirm dialog (cancel "Fall", third button "GameObject/diamond", sure "GameObject/Sure"). Like SecondSure it
 /// hides itself before it calls back, so a callback may open it again.
 /// </summary>
 public class TipMessage : MonoBehaviour

@@ -3,7 +3,7 @@ namespace SelectRolePanel
     using UnityEngine;
 
     /// <summary>
-    /// 选人界面: the hero carousel and the buttons around it. Back returns to the title; the wing
+    /// The select-role screen: the hero carousel and the buttons around it. Back returns to the title; the wing
     /// button leads on towards the chapters.
     /// </summary>
     public class SelectRolePanel : MonoBehaviour
@@ -76,7 +76,7 @@ namespace SelectRolePanel
         }
 
         /// <summary>
-        /// 进入翅膀选择（去选关的路上）; a hero not yet owned is offered for sale instead.
+        /// Opens the wing screen, on the way to the chapters; a hero not yet owned is offered for sale instead.
         /// </summary>
         public void showWingPanel()
         {

@@ -17,7 +17,6 @@ namespace Start
 		void Awake()
 		{
 			// 开始时收起
-			ishow = false;
 			UiMgr.self.startPanel.transform.Find("Setting/ButtonParent").gameObject.SetActive(false);
 		}
 
@@ -25,8 +24,6 @@ namespace Start
 		{
 			ishow = !ishow;
 			UiMgr.self.startPanel.transform.Find("Setting/ButtonParent").gameObject.SetActive(ishow);
-			// 展开时图标左右翻转
-			UiMgr.self.startPanel.transform.Find("Setting/SettingButton").localScale = new Vector3(ishow ? -1 : 1, 1, 1);
 			Data.self.SetPlayEffectAC(UiMgr.self.uiBtnAudioClip[1]);
 		}
 

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Start
 {
 	/// <summary>
-	/// 在线礼包：领取需要联网。The game cannot switch the network on itself, so "open mobile
+	/// The online gift: claiming it needs the network. The game cannot switch the network on itself, so "open mobile
 	/// network" tells the player to do it and closes the panel.
 	/// </summary>
 	public class OnlinePackPanel : MonoBehaviour

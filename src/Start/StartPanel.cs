@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Start
 {
 	/// <summary>
-	/// 主菜单（标题界面）: start leads to the select-role screen, close ends the game.
+	/// The title screen: start leads to the select-role screen, close ends the game.
 	/// </summary>
 	public class StartPanel : MonoBehaviour
 	{

@@ -195,6 +195,12 @@ namespace Game.Tests
 			ui.player2ShopPanel.gameObject.SetActive(true);
 			GameHost.Frames(1);
 			Assert.Equal(PanelEnum.PlayerShop_ytls, GameHost.Top);
+			GameHost.Press(KeyCode.UpArrow, KeyCode.RightArrow, KeyCode.Return);     // PetBuyP/BuyBtn
+			Assert.Equal(PanelEnum.BuyPetsTip, GameHost.Top);
+			GameHost.Press(KeyCode.DownArrow, KeyCode.Return);
+			Settle();
+			Assert.Equal(3, Data.self.savePetI);                                       // the bought pet goes to fight
+			Assert.Equal(PanelEnum.PlayerShop_ytls, GameHost.Top);
 			GameHost.Press(KeyCode.DownArrow, KeyCode.Return);                       // WingP/BuyBtn
 			Assert.Equal(PanelEnum.BuyWingTip, GameHost.Top);
 			GameHost.Press(KeyCode.Escape, KeyCode.UpArrow, KeyCode.Return);         // Pack/PackButton

@@ -237,11 +237,17 @@ namespace Game.Tests
 			GameHost.Press(KeyCode.Return);
 			GameHost.Frames(150);
 			Assert.True(ui.gamePanel.gameObject.activeSelf);
-			for (int i = 0; i < 6 && ui.teachPanel.isTeaching; i++)
-			{
-				string target = Target(ui);
-				GameHost.Press(target == "Left" ? KeyCode.UpArrow : target.StartsWith("Skill") ? KeyCode.DownArrow : KeyCode.Return);
-			}
+			Assert.Equal("Right", Target(ui));
+			GameHost.Press(KeyCode.Return);
+			Assert.Equal("Left", Target(ui));
+			GameHost.Press(KeyCode.UpArrow);
+			// No pet is taken along, so the pet skill is left out; the skills wait for the fight room.
+			Assert.Equal("Skill0", Target(ui));
+			GameHost.Frames(200);
+			Assert.Equal(GameMode.RunAttack, Data.self.curGameMode);
+			GameHost.Press(KeyCode.DownArrow, KeyCode.DownArrow);
+			Assert.Equal("Skill2", Target(ui));
+			GameHost.Press(KeyCode.DownArrow);
 			Assert.False(ui.teachPanel.isTeaching);
 			Assert.False(ui.teachPanel.gameObject.activeSelf);
 			Assert.Equal(PanelEnum.GameScene, GameHost.Top);

@@ -185,7 +185,13 @@ namespace Game.Tests
 			GameHost.Press(KeyCode.Return);
 			Assert.Contains(EngineDriver.Log, l => l.Contains("Payment: 15 unpaid"));
 			Assert.Equal(0, Data.self.savePetLevels[0]);
-			GameHost.Press(KeyCode.Escape);
+
+			// Paid: the pet is owned, and the closed offer leaves the key stack before the reward shows.
+			PaymentSDK.getInstance.SetPaidForTest(true);
+			GameHost.Press(KeyCode.Return);
+			Assert.Equal(1, Data.self.savePetLevels[0]);
+			Assert.Equal(PanelEnum.Achieves, GameHost.Top);
+			GameHost.Frames(150);
 			Assert.Equal(PanelEnum.PetSelect, GameHost.Top);
 		}
 
