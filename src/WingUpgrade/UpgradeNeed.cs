@@ -56,7 +56,8 @@ namespace WingUpgrade
             int feather = featherCost(wingI, level);
             if (Data.self.saveCoin < coin)
             {
-                UiMgr.self.tipPanel.SetTip("金币不足");
+                // 金币不够: 推荐金币包
+                UiMgr.self.treasureBuyBag.showTreasureBag(0);
                 return;
             }
             if (Data.self.saveOrderWingDebs[0] < feather)
