@@ -6,7 +6,8 @@ using UnityEngine;
 /// <summary>
 /// 关卡管理器。关卡世界(赛道、敌人、物理)不在这份代码里: 载入一关就是显示加载界面, 设好Data里的关卡和玩法,
 /// 从Data.self.players创建主角(Player.self)和跟随它的游戏相机, 再显示游戏界面。
-/// 关卡只剩它的形状: 先跑一段(runLength), 再进战斗房间(roomLength), 房间尽头是终点。
+/// 关卡只剩它的形状: 先跑一段(runLength), 再进战斗房间(roomLength), 房间尽头是终点(WinPoint)。
+/// 战斗房间和纯战斗里, 敌人每隔enemyAttackInterval秒打主角enemyAttack(新手引导时不打)。
 /// mainChapters 从数据文件读取: 0..29为主线关卡, 30..39为金币关卡。
 /// </summary>
 public class ChapterMgr : MonoBehaviour
@@ -45,6 +46,13 @@ public class ChapterMgr : MonoBehaviour
     public float roomLength = 20f;
     /*主角跑动速度*/
     public float playerMoveSpeed = 5f;
+    /*敌人的攻击力和攻击间隔: 直接走过战斗房间能活下来, 在房间里停留十来秒就会死*/
+    public int enemyAttack = 100;
+    public float enemyAttackInterval = 1f;
+    float curEnemyAttackTime;
+    /*终点, 载入关卡时放在战斗房间的尽头*/
+    [NonSerialized]
+    public WinPoint winPoint;
 
     void Awake()
     {
@@ -52,6 +60,23 @@ public class ChapterMgr : MonoBehaviour
         // 数据文件里奖励类型写枚举名
         JsonMapper.RegisterImporter<string, Chapter.ThingType>(s => (Chapter.ThingType)Enum.Parse(typeof(Chapter.ThingType), s));
         mainChapters = JsonMapper.ToObject<Chapter[]>(Data.gameData["mainChapters"].ToJson());
+    }
+
+    void Update()
+    {
+        GameMode mode = Data.self.curGameMode;
+        if (Player.self == null || Player.self.isDead || Player.self.curIsDisControl || UiMgr.self.teachPanel.isTeaching
+            || (mode != GameMode.RunAttack && mode != GameMode.Attack && mode != GameMode.AttackEndless))
+        {
+            curEnemyAttackTime = enemyAttackInterval;
+            return;
+        }
+        curEnemyAttackTime -= Time.deltaTime;
+        if (curEnemyAttackTime <= 0)
+        {
+            curEnemyAttackTime = enemyAttackInterval;
+            Player.self.SetReceiveAttack(enemyAttack, Vector3.zero);
+        }
     }
 
     /// <summary>
@@ -87,6 +112,9 @@ public class ChapterMgr : MonoBehaviour
         // 主角
         Player player = (Player)Instantiate(Data.self.players[Data.self.curPlayerI], Vector3.zero, Quaternion.identity);
         player.gameObject.layer = Data.self.playerLayer;
+        player.gameObject.AddComponent<Collider>();
+        winPoint = new GameObject("WinPoint").AddComponent<WinPoint>();
+        winPoint.transform.position = Vector3.forward * (runLength + roomLength);
         if (gameMode == GameMode.AttackEndless)
         {
             player.curMoveSpeed = Data.self.curAttackEndless.playerMoveSpeedBase + Data.self.curAttackEndless.addPlayerMoveSpeedWithLevel * Data.self.curEnemyLevelI;
@@ -147,12 +175,17 @@ public class ChapterMgr : MonoBehaviour
         UiMgr.self.capterPanel.capter.goSelectChapter();
     }
 
-    /*删除上一次的主角*/
+    /*删除上一次的主角(它这一帧不再动)和终点*/
     void SetClearScene()
     {
         if (Player.self != null)
         {
+            Player.self.curIsDisControl = true;
             Destroy(Player.self.gameObject);
+        }
+        if (winPoint != null)
+        {
+            Destroy(winPoint.gameObject);
         }
     }
 }

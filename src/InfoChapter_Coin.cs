@@ -109,13 +109,19 @@ public class InfoChapter_Coin : InfoManager<InfoChapter_Coin>
     {
         base.Left();
 
-        UiMgr.self.vipCoinChapterPanel.capter.adjustCapterRTFPosition(IptvGameManager.Instance.currentButton);
+        if (IptvGameManager.Instance.currentButton < 10)
+        {
+            UiMgr.self.vipCoinChapterPanel.capter.adjustCapterRTFPosition(IptvGameManager.Instance.currentButton);
+        }
     }
 
     public override void Right()
     {
         base.Right();
 
-        UiMgr.self.vipCoinChapterPanel.capter.adjustCapterRTFPosition(IptvGameManager.Instance.currentButton);
+        if (IptvGameManager.Instance.currentButton < 10)
+        {
+            UiMgr.self.vipCoinChapterPanel.capter.adjustCapterRTFPosition(IptvGameManager.Instance.currentButton);
+        }
     }
 }

@@ -88,15 +88,14 @@ public class Player : Biont
         }
         bodyCenterV3 = myTF.position;
         SetShadow();
-        // 跑完跑酷段进入战斗房间(新手引导还在教跑酷按键时不进), 走到房间尽头就是终点
+        // 跑完跑酷段进入战斗房间(新手引导还在教跑酷按键时不进), 走到房间尽头就进了终点(WinPoint)的触发区
         if (Data.self.curGameMode == GameMode.Run && myTF.position.z >= ChapterMgr.self.runLength && !UiMgr.self.teachPanel.isRunTeaching)
         {
             GamePanel.Self.SetRunAttackMode();
         }
-        else if (Data.self.curGameMode == GameMode.RunAttack && myTF.position.z >= ChapterMgr.self.runLength + ChapterMgr.self.roomLength)
+        else if (Data.self.curGameMode == GameMode.RunAttack && myTF.position.z >= ChapterMgr.self.winPoint.transform.position.z)
         {
-            Data.self.isGameWin = true;
-            SetWinState();
+            ChapterMgr.self.winPoint.SendMessage("OnTriggerEnter", GetComponent<Collider>());
         }
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Component, Behaviour and MonoBehaviour (coroutines).
+// Stand-in for the Unity engine: Component (SendMessage), Behaviour and MonoBehaviour (coroutines).
 // The message methods (Awake, OnEnable, Start, Update, ...) are the scripts' own and are called
 // by reflection from World; these base classes declare none of them.
 using System.Collections;
@@ -24,6 +24,14 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() { return m_go.GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return m_go.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_go.GetComponentsInChildren<T>(includeInactive); }
+
+		// Calls the one-argument method methodName on every script of this object, as Unity's
+		// messages (OnTriggerEnter, ...) are called.
+		public void SendMessage(string methodName, object value)
+		{
+			foreach (Component c in m_go.m_components.ToArray())
+				if (c.m_info != null && !c.m_destroyed) World.Call(World.FindMethod(c.GetType(), methodName, 1), c, value);
+		}
 
 		internal virtual bool IsEnabledFlag { get { return true; } }
 

@@ -70,10 +70,10 @@ namespace UnityEngine
 		}
 
 		// Calls a message; an exception is logged and the frame goes on.
-		internal static object Call(MethodInfo m, object target)
+		internal static object Call(MethodInfo m, object target, params object[] args)
 		{
 			if (m == null) return null;
-			try { return m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null); }
+			try { return m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null); }
 			catch (Exception e) { Debug.LogException(e); return null; }
 		}
 

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -49,6 +48,29 @@ namespace Game.Tests
 				GameHost.Press(KeyCode.UpArrow);
 			}
 			Assert.Equal(button, Mgr.currentButton);
+		}
+
+		// From the run into the fight room, then Right held through it until the win screen.
+		static void WalkToGoal()
+		{
+			GameHost.Frames(200);
+			EngineDriver.PressKey(KeyCode.RightArrow);
+			for (int i = 0; i < 200 && GameHost.Top != PanelEnum.Win; i++)
+			{
+				GameHost.Frames(1);
+			}
+			EngineDriver.ReleaseKey(KeyCode.RightArrow);
+			GameHost.Frames(1);
+		}
+
+		// Idle in the fight room until the enemies kill the hero.
+		static void DieInTheFightRoom()
+		{
+			for (int i = 0; i < 1000 && !Player.self.isDead; i++)
+			{
+				GameHost.Frames(1);
+			}
+			Assert.Equal(PanelEnum.Dead, GameHost.Top);
 		}
 
 		static bool Logged(string text)
@@ -109,11 +131,23 @@ namespace Game.Tests
 			ToMode(32);
 			GameHost.Press(KeyCode.Return);
 			Assert.Equal(PanelEnum.Chapter_Coin, GameHost.Top);
-			GameHost.Press(KeyCode.Return);
+			// Left and Right on Back do not scroll the strip.
+			GameHost.Press(KeyCode.DownArrow, KeyCode.LeftArrow, KeyCode.RightArrow);
+			Assert.Equal(10, Mgr.currentButton);
+			Assert.False(Logged("Exception"));
+			GameHost.Press(KeyCode.UpArrow, KeyCode.Return);
 			GameHost.Frames(35);
 			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
 			Assert.Equal(30, Data.self.curChapterI);
 			Assert.Equal(ChapterMode.CoinGain, Data.self.curChapterMode);
+
+			// A coin chapter won counts among the coin chapters only.
+			int coin = Data.self.saveCoin;
+			WalkToGoal();
+			Assert.Equal(PanelEnum.Win, GameHost.Top);
+			Assert.True(Data.self.saveCoin > coin);
+			Assert.Equal(0, Data.self.saveCoinPassChapterI);
+			Assert.Equal(2, Data.self.savePassChapterI);
 		}
 
 		[Fact]
@@ -156,6 +190,8 @@ namespace Game.Tests
 			GameHost.Frames(1);
 			Assert.Equal(PanelEnum.Win, GameHost.Top);
 			Assert.True(Data.self.isGameWin);
+			// The enemies hit the hero on the way, not enough to kill it.
+			Assert.True(Player.self.curHp < Player.self.maxHp);
 		}
 
 		[Fact]
@@ -207,6 +243,9 @@ namespace Game.Tests
 			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
 			Assert.Equal(1, Time.timeScale);
 
+			// Restart from the fight room starts the chapter again from its run.
+			GameHost.Frames(200);
+			Assert.Equal(GameMode.RunAttack, Data.self.curGameMode);
 			Player first = Player.self;
 			GameHost.Press(KeyCode.Escape, KeyCode.DownArrow, KeyCode.Return);
 			Assert.Equal(PanelEnum.Load, GameHost.Top);
@@ -214,6 +253,8 @@ namespace Game.Tests
 			GameHost.Frames(70);
 			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
 			Assert.NotSame(first, Player.self);
+			Assert.Equal(GameMode.Run, Data.self.curGameMode);
+			Assert.True(Player.self.myTF.position.z < ChapterMgr.self.runLength);
 
 			GameHost.Press(KeyCode.Escape, KeyCode.UpArrow, KeyCode.Return);
 			Assert.Equal(PanelEnum.Chapter, GameHost.Top);
@@ -227,9 +268,7 @@ namespace Game.Tests
 		{
 			UiMgr ui = Play();
 			int coin = Data.self.saveCoin;
-			WinPoint winPoint = new GameObject("WinPoint").AddComponent<WinPoint>();
-			typeof(WinPoint).GetMethod("OnTriggerEnter", BindingFlags.NonPublic | BindingFlags.Instance)
-				.Invoke(winPoint, new object[] { Player.self.gameObject.AddComponent<Collider>() });
+			WalkToGoal();
 			Assert.Equal(PanelEnum.Win, GameHost.Top);
 			Assert.True(Data.self.saveCoin >= coin + 150);
 			Assert.Equal(1, Data.self.savePassChapterI);
@@ -254,19 +293,18 @@ namespace Game.Tests
 		public void DeathShowsTheDeathScreenAndReliveRestoresHp()
 		{
 			UiMgr ui = Play();
-			Player.self.SetReceiveAttack(100, Vector3.zero);
-			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
-			Player.self.SetReceiveAttack(Player.self.curHp, Vector3.zero);
-			Assert.True(Player.self.isDead);
+			// No enemy hits the hero on the run.
+			GameHost.Frames(150);
+			Assert.Equal(Player.self.maxHp, Player.self.curHp);
+			DieInTheFightRoom();
 			Assert.True(ui.DeadPanelTF.gameObject.activeSelf);
-			Assert.Equal(PanelEnum.Dead, GameHost.Top);
 
 			GameHost.Press(KeyCode.UpArrow, KeyCode.Return);
 			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
 			Assert.False(Player.self.isDead);
 			Assert.Equal(Player.self.maxHp, Player.self.curHp);
 
-			Player.self.SetReceiveAttack(Player.self.curHp, Vector3.zero);
+			DieInTheFightRoom();
 			GameHost.Press(KeyCode.Escape);
 			Assert.Equal(PanelEnum.Chapter, GameHost.Top);
 			Assert.False(ui.DeadPanelTF.gameObject.activeSelf);
@@ -276,7 +314,7 @@ namespace Game.Tests
 		public void DeadGiftRevivesOnlyWhenPaid()
 		{
 			UiMgr ui = Play();
-			Player.self.SetReceiveAttack(Player.self.curHp, Vector3.zero);
+			DieInTheFightRoom();
 			GameHost.Press(KeyCode.DownArrow, KeyCode.Return);
 			Assert.Equal(PanelEnum.DeadGift, GameHost.Top);
 			Assert.Equal(1, Mgr.currentButton);

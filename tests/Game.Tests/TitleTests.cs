@@ -241,10 +241,12 @@ namespace Game.Tests
 			GameHost.Press(KeyCode.Return);
 			Assert.Equal("Left", Target(ui));
 			GameHost.Press(KeyCode.UpArrow);
-			// No pet is taken along, so the pet skill is left out; the skills wait for the fight room.
+			// No pet is taken along, so the pet skill is left out; the skills wait for the fight room,
+			// where no enemy hits the hero while the tutorial is teaching.
 			Assert.Equal("Skill0", Target(ui));
-			GameHost.Frames(200);
+			GameHost.Frames(600);
 			Assert.Equal(GameMode.RunAttack, Data.self.curGameMode);
+			Assert.Equal(Player.self.maxHp, Player.self.curHp);
 			GameHost.Press(KeyCode.DownArrow, KeyCode.DownArrow);
 			Assert.Equal("Skill2", Target(ui));
 			GameHost.Press(KeyCode.DownArrow);
