@@ -50,10 +50,9 @@ namespace Game.Tests
 			Assert.Equal(button, Mgr.currentButton);
 		}
 
-		// From the run into the fight room, then Right held through it until the win screen.
+		// In the fight room: Right held through it until the win screen.
 		static void WalkToGoal()
 		{
-			GameHost.Frames(200);
 			EngineDriver.PressKey(KeyCode.RightArrow);
 			for (int i = 0; i < 200 && GameHost.Top != PanelEnum.Win; i++)
 			{
@@ -143,6 +142,7 @@ namespace Game.Tests
 
 			// A coin chapter won counts among the coin chapters only.
 			int coin = Data.self.saveCoin;
+			GameHost.Frames(200);
 			WalkToGoal();
 			Assert.Equal(PanelEnum.Win, GameHost.Top);
 			Assert.True(Data.self.saveCoin > coin);
@@ -184,10 +184,7 @@ namespace Game.Tests
 			GameHost.Frames(200);
 			Assert.Equal(GameMode.RunAttack, Data.self.curGameMode);
 			Assert.True(Camera.main.transform.position.z > 25);
-			EngineDriver.PressKey(KeyCode.RightArrow);
-			GameHost.Frames(130);
-			EngineDriver.ReleaseKey(KeyCode.RightArrow);
-			GameHost.Frames(1);
+			WalkToGoal();
 			Assert.Equal(PanelEnum.Win, GameHost.Top);
 			Assert.True(Data.self.isGameWin);
 			// The enemies hit the hero on the way, not enough to kill it.
@@ -268,6 +265,7 @@ namespace Game.Tests
 		{
 			UiMgr ui = Play();
 			int coin = Data.self.saveCoin;
+			GameHost.Frames(200);
 			WalkToGoal();
 			Assert.Equal(PanelEnum.Win, GameHost.Top);
 			Assert.True(Data.self.saveCoin >= coin + 150);
