@@ -54,6 +54,7 @@ public class CameraMove : MonoBehaviour {
     [Range(0, 1)]
     float timescale = 0.4f;
     float duration = 0.9f;
+    float viewDuration = 0.9f;
     bool slerp = false;
     int targetView;
     bool isshack = false;
@@ -98,9 +99,9 @@ public class CameraMove : MonoBehaviour {
         }
         if (slerp)
         {
-            // Eases the main field of view by delta/duration each frame. For example, 0.02/0.9
+            // Eases the main field of view by delta/viewDuration each frame. For example, 0.02/0.9
             // closes about 2.2% of the gap.
-            Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, targetView, (1 / duration) * Time.deltaTime);
+            Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, targetView, (1 / viewDuration) * Time.deltaTime);
         }
         
         if (Data.self.curGameMode == GameMode.RunAttack)
@@ -230,11 +231,14 @@ public class CameraMove : MonoBehaviour {
     {
         // Damp speed is raised 4 times here and cut by 0.25 at the end to return to its value.
         cameraDampSpeed = cameraDampSpeed * 4;
-        boolnear = true;
         // The saved values are replaced by the current ones, so Start's values are no longer used
-        // after this.
-        savedeepth = deepth;
-        savewide = wide;
+        // after this; a call made while already near keeps the far values saved by the first.
+        if (!boolnear)
+        {
+            savedeepth = deepth;
+            savewide = wide;
+        }
+        boolnear = true;
 
         deepth = nearScale * savedeepth;
         wide = wideScale * savewide;
@@ -272,6 +276,7 @@ public class CameraMove : MonoBehaviour {
         
         slerp = true;
         targetView = end;
+        viewDuration = duration;
     }
 
     public void shakeScreen()

@@ -90,7 +90,7 @@ public class InfoMainMenu : InfoManager<InfoMainMenu>
         base.Down();
         if (!UiMgr.self.startPanel.buttonClick.ishow)
         {
-            if (IptvGameManager.Instance.currentButton == 5)
+            if (IptvGameManager.Instance.currentButton == 3)
             {
                 IptvGameManager.Instance.currentButton = 2;
             }

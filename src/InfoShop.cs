@@ -29,16 +29,11 @@ public class InfoShop:InfoManager<InfoShop>  {
         ButtonList.Add(InitButtonInfo(                  this.transform.Find("RecommendGoods/c"),                5, 1, 3, 11, 6));
 
         ButtonList.Add(InitButtonInfo(                  this.transform.Find("CoinDiamond/4"),                   6, 7, 0, 5, 11));
-        // This entry and the next three are registered with an index one less than their position
-        // in the list, and index 10 ("CoinDiamond/0") is never registered. Confirm cases 6 to 10
-        // assume index n is the nth coin pack, so check both before renumbering.
-        ButtonList.Add(InitButtonInfo(                  this.transform.Find("CoinDiamond/3"),                   6, 8, 6, 5, 11));
-        ButtonList.Add(InitButtonInfo(                  this.transform.Find("CoinDiamond/2"),                   7, 9, 7, 5, 11));
-        ButtonList.Add(InitButtonInfo(                  this.transform.Find("CoinDiamond/1"),                   8, 10, 8, 5, 11));
-        ButtonList.Add(InitButtonInfo(                  this.transform.Find("CoinDiamond/0"),                   9, 0, 9, 5, 11));
+        ButtonList.Add(InitButtonInfo(                  this.transform.Find("CoinDiamond/3"),                   7, 8, 6, 5, 11));
+        ButtonList.Add(InitButtonInfo(                  this.transform.Find("CoinDiamond/2"),                   8, 9, 7, 5, 11));
+        ButtonList.Add(InitButtonInfo(                  this.transform.Find("CoinDiamond/1"),                   9, 10, 8, 5, 11));
+        ButtonList.Add(InitButtonInfo(                  this.transform.Find("CoinDiamond/0"),                   10, 0, 9, 5, 11));
 
-        // StartBag uses 11 although it is the twelfth entry, so indices are not list positions
-        // here.
         ButtonList.Add(InitButtonInfo(                  this.transform.Find("StartBag"),                        11, 11, 11, 6, 3));
 		
 

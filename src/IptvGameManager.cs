@@ -372,6 +372,9 @@ public class IptvGameManager : SingletonPattern<IptvGameManager>
 			case PanelEnum.MainMenu:
 				InfoManager<InfoMainMenu>.Instance.Cancel();
 				break;
+			case PanelEnum.Teaching:
+				InfoManager<InfoTeaching>.Instance.Cancel();
+				break;
 		case PanelEnum.Help:
 			InfoManager<InfoHelpPanel>.Instance.Cancel();
 				break;

@@ -204,7 +204,7 @@ public class SelectPetPanel : MonoBehaviour {
         float[] weaponProperty = UiMgr.self.getWeaponProperty(Data.self.curPlayerI, Data.self.savePlayers[Data.self.curPlayerI].weaponI, Data.self.savePlayers[Data.self.curPlayerI].weaponsLevel, true);
         float[] allWing = UiMgr.self.getAllWingProperty(false);
         //宠物属性
-        float[] petBaseProperty = UiMgr.self.getPetProperty(Data.self.curPlayerI, Data.self.savePetLevels[Data.self.curPlayerI] + 1, true);
+        float[] petBaseProperty = UiMgr.self.getPetProperty(selectPetNum, Data.self.savePetLevels[selectPetNum] + 1, true);
         int hp = Data.self.players[Data.self.curPlayerI].maxHpBase + Data.self.savePlayers[Data.self.curPlayerI].level * Data.self.players[Data.self.curPlayerI].maxHpAddWithLevel;
         // Stats sum base, pet, all wings and the other pets' bonuses; getPetAddPro is rebuilt on
         // each use.

@@ -152,6 +152,7 @@ public class UpPanel : MonoBehaviour
         for (int i = 0; i < UiMgr.self.uselessData.Length; i++) { UiMgr.self.playerOldPower[i] = UiMgr.self.uselessData[i].FightingPower; }//保存旧的战力值
         for (int i = 0; i < lightSatrs.Length; i++) { lightSatrs[i].gameObject.SetActive(false); }//隐藏亮起文字图
         showStarNum = 0; isShowAdvance = false; exceedPanel.gameObject.SetActive(false);//隐藏超标人数
+        showNum = 0; showPlayerExceedNum = false;//数字顺序从头开始
     }
 
     [System.Serializable]

@@ -20,6 +20,7 @@ public class UpdateGame : MonoBehaviour
         // field allows a retry.
         if (downloadWWW != null && downloadWWW.error != null)
         {
+            downloadWWW.Dispose();
             downloadWWW = null;
             gameObject.SetActive(false);
             isDownload = IsDownload.fail;
@@ -60,6 +61,7 @@ public class UpdateGame : MonoBehaviour
         {
             isDownload = IsDownload.fail;
         }
+        downloadWWW.Dispose();
         downloadWWW = null;
         gameObject.SetActive(false);
     }

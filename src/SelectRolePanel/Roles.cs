@@ -319,7 +319,8 @@ namespace SelectRolePanel
 				}
 				LastMousePositionX = Input.mousePosition.x;
 			}
-			SetRoleAnimAndAudio();
+			if (Mathf.Abs(DiffenceValue) >= 100)
+				SetRoleAnimAndAudio();
 
 		}
 

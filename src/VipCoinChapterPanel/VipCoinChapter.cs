@@ -302,8 +302,7 @@ namespace VipCoinChapterPanel
             }
             adjustCapterRTFPosition(bossI);
 
-            // Passes the raw index, unlike button clicks which add 30.
-            SelectChapter(bossI);
+            SelectChapter(bossI + 30);
 
         }
         /// <summary>
@@ -347,7 +346,8 @@ namespace VipCoinChapterPanel
         }
         private void openOneVipPanel()
         {
-			goIntoLevel();
+            if (!SetCheckDataUpdate(selectLevel))
+                goIntoLevel();
         }
 
         /* 进入关卡 */

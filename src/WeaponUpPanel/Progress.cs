@@ -24,9 +24,8 @@ namespace WeaponUpPanel  //武器升级界面-武器进程
             if (selectWeaponLevel == 0) { setUpProgressBlack(); }//全部刷新为黑色
             else
             {
-                // Only lights dots; dots above the count are not darkened here, so a level that
-                // drops without reaching zero keeps older dots lit.
-                for (int i = 0; i < weaponUpProgress.Length; i++) { if (i < selectWeaponLevel) { weaponUpProgress[i].GetComponent<Image>().sprite = lightProgress[1]; } }//刷新对应个数
+                // Dots above the count are darkened, so a role with fewer steps shows only its own.
+                for (int i = 0; i < weaponUpProgress.Length; i++) { weaponUpProgress[i].GetComponent<Image>().sprite = lightProgress[i < selectWeaponLevel ? 1 : 0]; }//刷新对应个数
                 if (ShowScale) { weaponUpProgress[selectWeaponLevel - 1].DOScale(Vector3.one * 1.6f, 0.2f).SetLoops(2, LoopType.Yoyo).SetUpdate(true); }
             }
             // The first refresh after enabling skips the pulse, so only a level change made while

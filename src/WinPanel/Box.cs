@@ -70,9 +70,8 @@ namespace WinPanel
 			int goodThingNum = ChapterMgr.self.mainChapters[tempChapterI].winGains.Length;
 			for (int i = 0; i < goodThingNum; ++i)
 			{
-				// Random.Range with ints excludes the upper bound, so maxNum is never rolled.
-				// Equal min and max gives min.
-				int getThing = Random.Range(ChapterMgr.self.mainChapters[tempChapterI].winGains[i].minNum, ChapterMgr.self.mainChapters[tempChapterI].winGains[i].maxNum);
+				// From minNum to maxNum, both included (Random.Range with ints excludes its upper bound).
+				int getThing = Random.Range(ChapterMgr.self.mainChapters[tempChapterI].winGains[i].minNum, ChapterMgr.self.mainChapters[tempChapterI].winGains[i].maxNum + 1);
 				switch (ChapterMgr.self.mainChapters[tempChapterI].winGains[i].thingType)
 				{
 					case ChapterMgr.Chapter.ThingType.Coin:

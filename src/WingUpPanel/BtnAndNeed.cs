@@ -67,8 +67,7 @@ namespace WingUpPanel
             selectRoleNum = Data.self.curPlayerI;
             WingI = Data.self.savePlayers[selectRoleNum].normalWingI;
             WingStageLevel = Data.self.saveNormalWings[WingI].stageLevel;
-            // The level cap is always read from stage 0, whatever stage the wing is at.
-            maxStageLevel = Data.self.normalWings[WingI]._stages[0].maxLevel;
+            maxStageLevel = Data.self.normalWings[WingI]._stages[Data.self.saveNormalWings[WingI].stageI].maxLevel;
             if (WingStageLevel <= 0)
             {
                 intensifyBtn.GetComponent<Button>().enabled = true;

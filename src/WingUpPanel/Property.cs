@@ -76,7 +76,7 @@ namespace WingUpPanel
             {
                 Buff[] thisWingBuff = Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI]._buffs;
                 hp += (int)Data.self.GetBuffTotalNum(thisWingBuff, Buff.Type.MaxHp, WingStageLevel);
-                if (WingStageLevel >= Data.self.normalWings[Data.self.savePlayers[selectRoleNum].normalWingI]._stages[0].maxLevel)
+                if (WingStageLevel >= Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI].maxLevel)
                 {
                     hpNext = hp;
                 }
@@ -112,7 +112,7 @@ namespace WingUpPanel
             {
                 Buff[] thisWingBuff = Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI]._buffs;
                 attack += (int)Data.self.GetBuffTotalNum(thisWingBuff, Buff.Type.Attack, WingStageLevel);
-                if (WingStageLevel >= Data.self.normalWings[Data.self.savePlayers[selectRoleNum].normalWingI]._stages[0].maxLevel)
+                if (WingStageLevel >= Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI].maxLevel)
                 {
                     attackNext = attack;
                 }
@@ -145,7 +145,7 @@ namespace WingUpPanel
             {
                 Buff[] thisWingBuff = Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI]._buffs;
                 critical += Data.self.GetBuffTotalNum(thisWingBuff, Buff.Type.Critical, WingStageLevel);
-                if (WingStageLevel >= Data.self.normalWings[Data.self.savePlayers[selectRoleNum].normalWingI]._stages[0].maxLevel)
+                if (WingStageLevel >= Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI].maxLevel)
                 {
                     criticalNext = critical;
                 }
@@ -180,7 +180,7 @@ namespace WingUpPanel
             {
                 Buff[] thisWingBuff = Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI]._buffs;
                 def += (int)Data.self.GetBuffTotalNum(thisWingBuff, Buff.Type.Defense, WingStageLevel);
-                if (WingStageLevel >= Data.self.normalWings[Data.self.savePlayers[selectRoleNum].normalWingI]._stages[0].maxLevel)
+                if (WingStageLevel >= Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI].maxLevel)
                 {
                     defNext = def;
                 }

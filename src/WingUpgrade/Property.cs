@@ -55,8 +55,7 @@ namespace WingUpgrade
             {
                 cureWingBuffs = Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI]._buffs;
                 roleHpCur += (int)Data.self.GetBuffTotalNum(cureWingBuffs, Buff.Type.MaxHp, curLevel);
-                // The cap is always read from stage 0, while the buffs come from the saved stage.
-                if (curLevel < Data.self.normalWings[cureWingI]._stages[0].maxLevel)
+                if (curLevel < Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI].maxLevel)
                 {
                     roleHpNext = roleHpCur + (int)Data.self.GetBuffNumAddWithLevel(cureWingBuffs, Buff.Type.MaxHp);
                 }
@@ -92,7 +91,7 @@ namespace WingUpgrade
             {
                 cureWingBuffs = Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI]._buffs;
                 criAttackHurt += (int)Data.self.GetBuffTotalNum(cureWingBuffs, Buff.Type.Attack, curLevel);
-                if (curLevel < Data.self.normalWings[cureWingI]._stages[0].maxLevel)
+                if (curLevel < Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI].maxLevel)
                 {
                     nextCriAttackHurt = criAttackHurt + (int)Data.self.GetBuffNumAddWithLevel(cureWingBuffs, Buff.Type.Attack);
                 }
@@ -124,7 +123,7 @@ namespace WingUpgrade
             {
                 cureWingBuffs = Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI]._buffs;
                 cirticalHurt += Data.self.GetBuffTotalNum(cureWingBuffs, Buff.Type.Critical, curLevel);
-                if (curLevel < Data.self.normalWings[cureWingI]._stages[0].maxLevel)
+                if (curLevel < Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI].maxLevel)
                 {
                     nextCirticalHurt = cirticalHurt + Data.self.GetBuffNumAddWithLevel(cureWingBuffs, Buff.Type.Critical);
                 }
@@ -158,7 +157,7 @@ namespace WingUpgrade
             {
                 cureWingBuffs = Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI]._buffs;
                 roleDefCur += (int)Data.self.GetBuffTotalNum(cureWingBuffs, Buff.Type.Defense, curLevel);
-                if (curLevel < Data.self.normalWings[cureWingI]._stages[0].maxLevel)
+                if (curLevel < Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI].maxLevel)
                 {
                     roleDefNext = roleDefCur + (int)Data.self.GetBuffNumAddWithLevel(cureWingBuffs, Buff.Type.Defense);
                 }

@@ -46,8 +46,7 @@ namespace WingUpgrade
                 UiMgr.self.tipPanel.SetTip("请先解锁翅膀");
                 return;
             }
-            // 等级上限和其他地方一样取第0阶段
-            if (level >= Data.self.normalWings[wingI]._stages[0].maxLevel)
+            if (level >= Data.self.normalWings[wingI]._stages[Data.self.saveNormalWings[wingI].stageI].maxLevel)
             {
                 UiMgr.self.tipPanel.SetTip("已到满级");
                 return;

@@ -46,5 +46,7 @@ namespace UnityEngine
 		public float progress { get { return m_done ? 1f : 0f; } }
 		public string error { get { return m_done ? m_error : null; } }
 		public override bool keepWaiting { get { return !m_done; } }
+		// Nothing is kept here once the download is read, so there is nothing to free.
+		public void Dispose() { }
 	}
 }

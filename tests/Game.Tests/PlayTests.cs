@@ -134,7 +134,13 @@ namespace Game.Tests
 			GameHost.Press(KeyCode.DownArrow, KeyCode.LeftArrow, KeyCode.RightArrow);
 			Assert.Equal(10, Mgr.currentButton);
 			Assert.False(Logged("Exception"));
+			// Without the resource pack a coin chapter asks for it and stays on the strip.
 			GameHost.Press(KeyCode.UpArrow, KeyCode.Return);
+			Assert.Equal(PanelEnum.BuyVipTip, GameHost.Top);
+			Assert.True(ui.vipCoinChapterPanel.gameObject.activeSelf);
+			GameHost.Press(KeyCode.Escape);
+			Data.self.saveUpdateVersion = Data.self.willUpdateVersion;
+			GameHost.Press(KeyCode.Return);
 			GameHost.Frames(35);
 			Assert.Equal(PanelEnum.GameScene, GameHost.Top);
 			Assert.Equal(30, Data.self.curChapterI);
@@ -148,6 +154,13 @@ namespace Game.Tests
 			Assert.True(Data.self.saveCoin > coin);
 			Assert.Equal(0, Data.self.saveCoinPassChapterI);
 			Assert.Equal(2, Data.self.savePassChapterI);
+
+			// The boss shortcut loads a coin chapter too.
+			ui = GameHost.Start(keepSave: true);
+			Start.ModeSelectUI.Instance.SetEnterVipCoinChapter();
+			ui.vipCoinChapterPanel.capter.goBossChapter();
+			GameHost.Frames(35);
+			Assert.Equal(30, Data.self.curChapterI);
 		}
 
 		[Fact]
@@ -229,6 +242,20 @@ namespace Game.Tests
 			Assert.Equal(z2, Player.self.myTF.position.z);
 		}
 
+		// The camera's near effect, started again before it ends, gives the camera back its own distance.
+		[Fact]
+		public void CameraNearTwiceComesBackToItsDistance()
+		{
+			Play();
+			CameraMove.self.cameraNear();
+			GameHost.Frames(10);
+			CameraMove.self.cameraNear();
+			GameHost.Frames(120);
+			Assert.Equal(GameMode.Run, Data.self.curGameMode);
+			Assert.Equal(1, Time.timeScale);
+			Assert.Equal(-8f, CameraMove.self.deepth);
+		}
+
 		[Fact]
 		public void PauseContinuesRestartsAndExits()
 		{
@@ -270,6 +297,16 @@ namespace Game.Tests
 			Assert.Equal(PanelEnum.Win, GameHost.Top);
 			Assert.True(Data.self.saveCoin >= coin + 150);
 			Assert.Equal(1, Data.self.savePassChapterI);
+
+			// A gain's range includes its maximum: a 0 to 1 coin gain gives 1 on some opening of the chest.
+			ChapterMgr.self.mainChapters[1].winGains = new[] { new ChapterMgr.Chapter.WinGain { minNum = 0, maxNum = 1, thingType = ChapterMgr.Chapter.ThingType.Coin } };
+			coin = Data.self.saveCoin;
+			for (int i = 0; i < 30; i++)
+			{
+				ui.winPanel.box.gameObject.SetActive(false);
+				ui.winPanel.box.gameObject.SetActive(true);
+			}
+			Assert.True(Data.self.saveCoin > coin);
 
 			// Back on the map the double-coin offer is pushed once (the random bag offers are off).
 			ui.isShowGreenBagChapter = ui.isShowSaleBagChapter = ui.isShowHeroBagChapter = false;

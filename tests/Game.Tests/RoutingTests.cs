@@ -65,10 +65,8 @@ namespace Game.Tests
 		public void ConfirmOnAHiddenButtonIsDropped()
 		{
 			UiMgr ui = GameHost.Start();
-			GameHost.Press(KeyCode.DownArrow);
-			GameHost.Press(KeyCode.RightArrow);
-			GameHost.Press(KeyCode.DownArrow);
-			Assert.Equal(3, Mgr.currentButton);
+			// The keys skip the folded settings column, so the pointer is put on music (3) directly.
+			Mgr.currentButton = 3;
 			Assert.False(Mgr.buttonList[3].trans.parent.gameObject.activeSelf);
 
 			bool music = Data.self.bgAS.mute;

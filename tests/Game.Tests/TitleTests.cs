@@ -42,6 +42,8 @@ namespace Game.Tests
 			Assert.Equal(2, Mgr.currentButton);
 			GameHost.Press(KeyCode.UpArrow);
 			Assert.Equal(2, Mgr.currentButton);
+			GameHost.Press(KeyCode.DownArrow);
+			Assert.Equal(2, Mgr.currentButton);
 
 			GameHost.Press(KeyCode.Return);
 			Assert.True(ui.startPanel.buttonClick.ishow);
