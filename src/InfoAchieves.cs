@@ -26,6 +26,6 @@ public class InfoAchieves : InfoManager<InfoAchieves>
 
 	public override void OnDisable(){
 		base.OnDisable ();
-		((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).outPanel ();
+		SingletonPattern<IptvGameManager>.Instance.outPanel ();
 	}
 }

@@ -33,14 +33,14 @@ public class InfoBeStrong : InfoManager<InfoBeStrong>
 	}
 	public override void OnDisable(){
 		base.OnDisable ();
-		((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).outPanel ();}
+		SingletonPattern<IptvGameManager>.Instance.outPanel ();}
 
 	/// <summary>
 	/// Each upgrade button opens its own route; BUTTON5 closes the panel.
 	/// </summary>
 	public override void Confirm(){
 		base.Confirm ();
-		switch (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton) {
+		switch (SingletonPattern<IptvGameManager>.Instance.currentButton) {
 		case (int)EnumButtonIndex.BUTTON1:
 			UiMgr.self.beStrongPanel.goRoleUp ();
 			break;

@@ -28,12 +28,12 @@ public class InfoBossChapter : InfoManager<InfoBossChapter>
 	}
 	public override void OnDisable(){
 		base.OnDisable ();
-		((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).outPanel ();
+		SingletonPattern<IptvGameManager>.Instance.outPanel ();
 	}
 
 	public override void Confirm(){
 		base.Confirm ();
-		switch (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton) {
+		switch (SingletonPattern<IptvGameManager>.Instance.currentButton) {
 		case (int)EnumButtonIndex.BUTTON1:
 			UiMgr.self.capterPanel.bossChapter.SureCapterIn ();
 			break;
@@ -59,10 +59,10 @@ public class InfoBossChapter : InfoManager<InfoBossChapter>
     public override void Up()
     {
         base.Up();
-        if (!((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).buttonList[((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton].trans.gameObject.activeSelf
-            && (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton) == (int)EnumButtonIndex.BUTTON3)
+        if (!SingletonPattern<IptvGameManager>.Instance.buttonList[SingletonPattern<IptvGameManager>.Instance.currentButton].trans.gameObject.activeSelf
+            && (SingletonPattern<IptvGameManager>.Instance.currentButton) == (int)EnumButtonIndex.BUTTON3)
         {
-            ((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton = (int)EnumButtonIndex.BUTTON1;
+            SingletonPattern<IptvGameManager>.Instance.currentButton = (int)EnumButtonIndex.BUTTON1;
         }
     }
     /// <summary>
@@ -71,10 +71,10 @@ public class InfoBossChapter : InfoManager<InfoBossChapter>
     public override void Down()
     {
         base.Down();
-        if (!((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).buttonList[((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton].trans.gameObject.activeSelf
-            && (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton) == (int)EnumButtonIndex.BUTTON3)
+        if (!SingletonPattern<IptvGameManager>.Instance.buttonList[SingletonPattern<IptvGameManager>.Instance.currentButton].trans.gameObject.activeSelf
+            && (SingletonPattern<IptvGameManager>.Instance.currentButton) == (int)EnumButtonIndex.BUTTON3)
         {
-            ((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton = (int)EnumButtonIndex.BUTTON1;
+            SingletonPattern<IptvGameManager>.Instance.currentButton = (int)EnumButtonIndex.BUTTON1;
         }
     }
     /// <summary>
@@ -84,10 +84,10 @@ public class InfoBossChapter : InfoManager<InfoBossChapter>
     public override void Left()
     {
         base.Left();
-        if (!((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).buttonList[((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton].trans.gameObject.activeSelf
-            && (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton) == (int)EnumButtonIndex.BUTTON2)
+        if (!SingletonPattern<IptvGameManager>.Instance.buttonList[SingletonPattern<IptvGameManager>.Instance.currentButton].trans.gameObject.activeSelf
+            && (SingletonPattern<IptvGameManager>.Instance.currentButton) == (int)EnumButtonIndex.BUTTON2)
         {
-            ((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton = (int)EnumButtonIndex.BUTTON1;
+            SingletonPattern<IptvGameManager>.Instance.currentButton = (int)EnumButtonIndex.BUTTON1;
         }
     }
     /// <summary>
@@ -96,10 +96,10 @@ public class InfoBossChapter : InfoManager<InfoBossChapter>
     public override void Right()
     {
         base.Right();
-        if (!((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).buttonList[((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton].trans.gameObject.activeSelf
-            && (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton) == (int)EnumButtonIndex.BUTTON2)
+        if (!SingletonPattern<IptvGameManager>.Instance.buttonList[SingletonPattern<IptvGameManager>.Instance.currentButton].trans.gameObject.activeSelf
+            && (SingletonPattern<IptvGameManager>.Instance.currentButton) == (int)EnumButtonIndex.BUTTON2)
         {
-            ((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton = (int)EnumButtonIndex.BUTTON1;
+            SingletonPattern<IptvGameManager>.Instance.currentButton = (int)EnumButtonIndex.BUTTON1;
         }
     }
 }

@@ -24,11 +24,11 @@ public class InfoBuyDoubleGiftTip : InfoManager<InfoBuyDoubleGiftTip>
 	}
 	public override void OnDisable(){
 		base.OnDisable ();
-		((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).outPanel ();}
+		SingletonPattern<IptvGameManager>.Instance.outPanel ();}
 
 	public override void Confirm(){
 		base.Confirm ();
-		switch (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton) {
+		switch (SingletonPattern<IptvGameManager>.Instance.currentButton) {
 		case (int)EnumButtonIndex.CLOSE:
 			DoubleGiftBoxManager.Instance.Close ();
 			break;

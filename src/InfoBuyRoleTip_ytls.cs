@@ -42,12 +42,12 @@ public class InfoBuyRoleTip_ytls : InfoManager<InfoBuyRoleTip_ytls>
 	/// </summary>
 	public override void OnDisable(){
 		base.OnDisable ();
-		((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).outPanel ();
+		SingletonPattern<IptvGameManager>.Instance.outPanel ();
 	}
 
 	public override void Confirm(){
 		base.Confirm ();
-		switch (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton) {
+		switch (SingletonPattern<IptvGameManager>.Instance.currentButton) {
 		case (int)EnumButtonIndex.CLOSE:
 			UiMgr.self.player2PackPanel.SetClose ();
 			break;
@@ -78,15 +78,15 @@ public class InfoBuyRoleTip_ytls : InfoManager<InfoBuyRoleTip_ytls>
     public override void Up()
     {
         base.Up();
-        while (!((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).buttonList[((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton].trans.gameObject.activeSelf)
+        while (!SingletonPattern<IptvGameManager>.Instance.buttonList[SingletonPattern<IptvGameManager>.Instance.currentButton].trans.gameObject.activeSelf)
         {
-            switch (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton)
+            switch (SingletonPattern<IptvGameManager>.Instance.currentButton)
             {
                 case (int)EnumButtonIndex.BUYROLE:
-                    ((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton = (int)EnumButtonIndex.BUYROLEUUC;
+                    SingletonPattern<IptvGameManager>.Instance.currentButton = (int)EnumButtonIndex.BUYROLEUUC;
                     break;
                 case (int)EnumButtonIndex.BUYROLEUUC:
-                    ((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton = (int)EnumButtonIndex.RECEIVE;
+                    SingletonPattern<IptvGameManager>.Instance.currentButton = (int)EnumButtonIndex.RECEIVE;
                     break;
                 default:
                     return;
@@ -99,15 +99,15 @@ public class InfoBuyRoleTip_ytls : InfoManager<InfoBuyRoleTip_ytls>
     public override void Down()
     {
         base.Down();
-        while (!((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).buttonList[((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton].trans.gameObject.activeSelf)
+        while (!SingletonPattern<IptvGameManager>.Instance.buttonList[SingletonPattern<IptvGameManager>.Instance.currentButton].trans.gameObject.activeSelf)
         {
-            switch (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton)
+            switch (SingletonPattern<IptvGameManager>.Instance.currentButton)
             {
                 case (int)EnumButtonIndex.BUYROLE:
-                    ((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton = (int)EnumButtonIndex.BUYROLEUUC;
+                    SingletonPattern<IptvGameManager>.Instance.currentButton = (int)EnumButtonIndex.BUYROLEUUC;
                     break;
                 case (int)EnumButtonIndex.BUYROLEUUC:
-                    ((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton = (int)EnumButtonIndex.RECEIVE;
+                    SingletonPattern<IptvGameManager>.Instance.currentButton = (int)EnumButtonIndex.RECEIVE;
                     break;
                 default:
                     return;

@@ -30,12 +30,12 @@ public class InfoBuySpecialSkill : InfoManager<InfoBuySpecialSkill>
 	}
 	public override void OnDisable(){
 		base.OnDisable ();
-		((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).outPanel ();
+		SingletonPattern<IptvGameManager>.Instance.outPanel ();
 	}
 
 	public override void Confirm(){
 		base.Confirm ();
-		switch (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton) {
+		switch (SingletonPattern<IptvGameManager>.Instance.currentButton) {
 		case (int)EnumButtonIndex.BUTTON1:
 			UiMgr.self.skill4BuyItemPanel.OnBack ();
 			break;
@@ -59,16 +59,16 @@ public class InfoBuySpecialSkill : InfoManager<InfoBuySpecialSkill>
     public override void Left()
     {
         base.Left();
-        if (!((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).buttonList[((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton].trans.gameObject.activeSelf)
+        if (!SingletonPattern<IptvGameManager>.Instance.buttonList[SingletonPattern<IptvGameManager>.Instance.currentButton].trans.gameObject.activeSelf)
         {
 
-            if (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton == (int)EnumButtonIndex.BUTTON2)
+            if (SingletonPattern<IptvGameManager>.Instance.currentButton == (int)EnumButtonIndex.BUTTON2)
             {
-                ((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton = (int)EnumButtonIndex.BUTTON3;
+                SingletonPattern<IptvGameManager>.Instance.currentButton = (int)EnumButtonIndex.BUTTON3;
             }
-            else if (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton == (int)EnumButtonIndex.BUTTON3)
+            else if (SingletonPattern<IptvGameManager>.Instance.currentButton == (int)EnumButtonIndex.BUTTON3)
             {
-                ((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton = (int)EnumButtonIndex.BUTTON2;
+                SingletonPattern<IptvGameManager>.Instance.currentButton = (int)EnumButtonIndex.BUTTON2;
             }
         }
     }
@@ -78,16 +78,16 @@ public class InfoBuySpecialSkill : InfoManager<InfoBuySpecialSkill>
     public override void Right()
     {
         base.Right();
-        if (!((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).buttonList[((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton].trans.gameObject.activeSelf)
+        if (!SingletonPattern<IptvGameManager>.Instance.buttonList[SingletonPattern<IptvGameManager>.Instance.currentButton].trans.gameObject.activeSelf)
         {
 
-            if (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton == (int)EnumButtonIndex.BUTTON2)
+            if (SingletonPattern<IptvGameManager>.Instance.currentButton == (int)EnumButtonIndex.BUTTON2)
             {
-                ((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton = (int)EnumButtonIndex.BUTTON3;
+                SingletonPattern<IptvGameManager>.Instance.currentButton = (int)EnumButtonIndex.BUTTON3;
             }
-            else if (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton == (int)EnumButtonIndex.BUTTON3)
+            else if (SingletonPattern<IptvGameManager>.Instance.currentButton == (int)EnumButtonIndex.BUTTON3)
             {
-                ((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton = (int)EnumButtonIndex.BUTTON2;
+                SingletonPattern<IptvGameManager>.Instance.currentButton = (int)EnumButtonIndex.BUTTON2;
             }
         }
     }

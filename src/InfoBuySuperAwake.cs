@@ -25,11 +25,11 @@ public class InfoBuySuperAwake : InfoManager<InfoBuySuperAwake>
 	}
 	public override void OnDisable(){
 		base.OnDisable ();
-		((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).outPanel ();}
+		SingletonPattern<IptvGameManager>.Instance.outPanel ();}
 
 	public override void Confirm(){
 		base.Confirm ();
-		switch (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton) {
+		switch (SingletonPattern<IptvGameManager>.Instance.currentButton) {
 		case (int)EnumButtonIndex.CLOSE:
 			UiMgr.self.superAwakeBuyBag.close();
 			break;

@@ -29,14 +29,14 @@ public class InfoBuyVipTip : InfoManager<InfoBuyVipTip>
 	}
 	public override void OnDisable(){
 		base.OnDisable ();
-		((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).outPanel ();}
+		SingletonPattern<IptvGameManager>.Instance.outPanel ();}
 
 	/// <summary>
 	/// CANCEL, BUY and SURE map to OnBack, diamondBuyBtn and OnSure on tipMessage.
 	/// </summary>
 	public override void Confirm(){
 		base.Confirm ();
-		switch (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton) {
+		switch (SingletonPattern<IptvGameManager>.Instance.currentButton) {
 		case (int)EnumButtonIndex.CANCEL:
 			UiMgr.self.tipMessage.OnBack ();
 			break;

@@ -25,12 +25,12 @@ public class InfoBuyWingTip_1 : InfoManager<InfoBuyWingTip_1>
 	}
 	public override void OnDisable(){
 		base.OnDisable ();
-		((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).outPanel ();}
+		SingletonPattern<IptvGameManager>.Instance.outPanel ();}
 
 	public override void Confirm(){
 		base.Confirm ();
 		
-		switch (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton) {
+		switch (SingletonPattern<IptvGameManager>.Instance.currentButton) {
 		case (int)EnumButtonIndex.CLOSE:
 			UiMgr.self.saleBag.close ();
 			break;

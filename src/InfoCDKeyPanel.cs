@@ -23,7 +23,7 @@ public class InfoCDKeyPanel : InfoManager<InfoCDKeyPanel>
 	}
 	public override void OnDisable(){
 		base.OnDisable ();
-		((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).outPanel ();
+		SingletonPattern<IptvGameManager>.Instance.outPanel ();
 	}
 
 	/// <summary>
@@ -31,7 +31,7 @@ public class InfoCDKeyPanel : InfoManager<InfoCDKeyPanel>
 	/// </summary>
 	public override void Confirm(){
 		base.Confirm ();
-		switch (((IptvGameManager)SingletonPattern<IptvGameManager>.Instance).currentButton) {
+		switch (SingletonPattern<IptvGameManager>.Instance.currentButton) {
 		case (int)EnumButtonIndex.BUTTON1:
 			SingletonPattern<Start.CdkeyPanel>.Instance.getCdKeyBack ();
 			break;
