@@ -110,7 +110,7 @@ public class ChapterMgr : MonoBehaviour
         yield return new WaitForSeconds(loadTime);
 
         // 主角
-        Player player = (Player)Instantiate(Data.self.players[Data.self.curPlayerI], Vector3.zero, Quaternion.identity);
+        Player player = Instantiate(Data.self.players[Data.self.curPlayerI], Vector3.zero, Quaternion.identity);
         player.gameObject.layer = Data.self.playerLayer;
         player.gameObject.AddComponent<Collider>();
         winPoint = new GameObject("WinPoint").AddComponent<WinPoint>();

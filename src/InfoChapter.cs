@@ -56,7 +56,7 @@ public class InfoChapter : InfoManager<InfoChapter>
             // passed it stays on 29.
             if (Data.self.savePassChapterI + 1 < Data.self.saveMissions.Length)
             {
-                currentLevel = (int)Data.self.savePassChapterI + 1;
+                currentLevel = Data.self.savePassChapterI + 1;
             }
             else
             {
@@ -89,7 +89,7 @@ public class InfoChapter : InfoManager<InfoChapter>
         // message.
         if (IptvGameManager.Instance.currentButton >= 0 && IptvGameManager.Instance.currentButton < 30)
         {
-            if (IptvGameManager.Instance.currentButton <= (int)Data.self.savePassChapterI + 1)
+            if (IptvGameManager.Instance.currentButton <= Data.self.savePassChapterI + 1)
             {
                 UiMgr.self.capterPanel.capter.SelectChapter(IptvGameManager.Instance.currentButton);
             }

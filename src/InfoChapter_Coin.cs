@@ -40,7 +40,7 @@ public class InfoChapter_Coin : InfoManager<InfoChapter_Coin>
         // data.
         if (Data.self.saveCoinPassChapterI + 1 < Data.self.saveCoinMissions.Length)
         {
-            currentLevel = (int)Data.self.saveCoinPassChapterI + 1;
+            currentLevel = Data.self.saveCoinPassChapterI + 1;
         }
         else
         {

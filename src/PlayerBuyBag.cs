@@ -108,7 +108,7 @@ public class PlayerBuyBag : MonoBehaviour
                 {
                     // Level below 1 means not owned; buying sets level 1 and adds the achievement
                     // only the first time, so a repeat purchase does not grant it twice.
-                    if ((int)Data.self.savePlayers[1].level < 1)
+                    if (Data.self.savePlayers[1].level < 1)
                     {
                         Data.self.savePlayers[1].level = 1;
                         if (UiMgr.self.selectRolePanel.gameObject.activeSelf)
@@ -122,7 +122,7 @@ public class PlayerBuyBag : MonoBehaviour
                 break;
             case 2:
                 {
-                    if ((int)Data.self.savePlayers[2].level < 1)
+                    if (Data.self.savePlayers[2].level < 1)
                     {
                         Data.self.savePlayers[2].level = 1;
                         if (UiMgr.self.selectRolePanel.gameObject.activeSelf)

@@ -31,14 +31,14 @@ public class RoleWeaAndWing : MonoBehaviour
                         Destroy(weapons[i].gameObject);
                 }
             }
-            weapons = UiMgr.self.CloneWeapon(playerI, (int)Data.self.savePlayers[playerI].weaponI, transform, uiRoot);
+            weapons = UiMgr.self.CloneWeapon(playerI, Data.self.savePlayers[playerI].weaponI, transform, uiRoot);
         }
         if (isCloneWing)
         {
             if (wing)
                 Destroy(wing.gameObject);
             // 没有翅膀(-1)时返回null
-            wing = UiMgr.self.CloneWing(playerI, (int)Data.self.savePlayers[playerI].normalWingI, transform, uiRoot);
+            wing = UiMgr.self.CloneWing(playerI, Data.self.savePlayers[playerI].normalWingI, transform, uiRoot);
         }
     }
 }

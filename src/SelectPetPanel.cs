@@ -164,7 +164,7 @@ public class SelectPetPanel : MonoBehaviour {
             Avatars[num].gameObject.SetActive(true);
             nowShowPet = Avatars[num];
             selectPetNum = num;
-            petLevel = (int)Data.self.savePetLevels[selectPetNum];
+            petLevel = Data.self.savePetLevels[selectPetNum];
             peopertyTF.gameObject.SetActive(true);
             petSkill.gameObject.SetActive(true);
             selectMask.gameObject.SetActive(true);

@@ -179,7 +179,7 @@ public partial class UiMgr : MonoBehaviour
 	/// </summary>
 	public Transform CloneRole(int playerI, Transform parent, Transform uiRoot)
 	{
-		Transform role = Instantiate(RolesPre[playerI]) as Transform;
+		Transform role = Instantiate(RolesPre[playerI]);
 		role.SetParent(parent, false);
 		KV.UIDepth.UIDepthMgr.self.SetRendersDepth(uiRoot.gameObject, role.gameObject);
 		return role;
@@ -194,7 +194,7 @@ public partial class UiMgr : MonoBehaviour
 		Transform[] weapons = new Transform[weaponPos.Length];
 		for (int i = 0; i < weaponPos.Length; i++)
 		{
-			weapons[i] = Instantiate(weaponPres[playerI][weaponI]) as Transform;
+			weapons[i] = Instantiate(weaponPres[playerI][weaponI]);
 			weapons[i].SetParent(weaponPos[i], false);
 			KV.UIDepth.UIDepthMgr.self.SetRendersDepth(uiRoot.gameObject, weapons[i].gameObject);
 		}
@@ -211,7 +211,7 @@ public partial class UiMgr : MonoBehaviour
 		{
 			return null;
 		}
-		Transform wing = Instantiate(wingPres[wingI]) as Transform;
+		Transform wing = Instantiate(wingPres[wingI]);
 		wing.SetParent(roleTF.Find("WingPos"), false);
 		KV.UIDepth.UIDepthMgr.self.SetRendersDepth(uiRoot.gameObject, wing.gameObject);
 		return wing;

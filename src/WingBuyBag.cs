@@ -35,11 +35,11 @@ public class WingBuyBag : MonoBehaviour
             Destroy(RoleTF.gameObject);
         }
         RoleTF = UiMgr.self.CloneRole(Data.self.curPlayerI, RolePos, transform);
-        UiMgr.self.CloneWing(Data.self.curPlayerI, (int)Data.self.savePlayers[Data.self.curPlayerI].normalWingI, RoleTF, transform);
+        UiMgr.self.CloneWing(Data.self.curPlayerI, Data.self.savePlayers[Data.self.curPlayerI].normalWingI, RoleTF, transform);
         // Needs a wing index of 0 or more; -1 would be out of range for every array here.
-        titleText.text = wingTitleStrings[(int)Data.self.savePlayers[Data.self.curPlayerI].normalWingI];
-        priceText.text = wingPriceNums[(int)Data.self.savePlayers[Data.self.curPlayerI].normalWingI];
-        detailText.text = wingDetailStrings[(int)Data.self.savePlayers[Data.self.curPlayerI].normalWingI];
+        titleText.text = wingTitleStrings[Data.self.savePlayers[Data.self.curPlayerI].normalWingI];
+        priceText.text = wingPriceNums[Data.self.savePlayers[Data.self.curPlayerI].normalWingI];
+        detailText.text = wingDetailStrings[Data.self.savePlayers[Data.self.curPlayerI].normalWingI];
         UiMgr.self.PanelAction.Add(() => { close(); });
     }
     void OnDisable()
@@ -70,18 +70,18 @@ public class WingBuyBag : MonoBehaviour
     {
          // Only a wing at stage level 0 is unlocked; a wing already owned changes nothing but
          // still closes the pop-up.
-         if ((int)Data.self.saveNormalWings[(int)Data.self.savePlayers[Data.self.curPlayerI].normalWingI].stageLevel<1)
+         if (Data.self.saveNormalWings[Data.self.savePlayers[Data.self.curPlayerI].normalWingI].stageLevel<1)
          {
              {
-                 Data.self.saveNormalWings[(int)Data.self.savePlayers[Data.self.curPlayerI].normalWingI].stageLevel=1;
+                 Data.self.saveNormalWings[Data.self.savePlayers[Data.self.curPlayerI].normalWingI].stageLevel=1;
                  if (UiMgr.self.wingUpPanel.gameObject.activeSelf)
                  {
                      // Refreshes the wing panel only if it is open; otherwise it shows the new
                      // state when next opened.
-                     UiMgr.self.wingUpPanel.wingselect.ShowAll((int)Data.self.savePlayers[Data.self.curPlayerI].normalWingI, false);
+                     UiMgr.self.wingUpPanel.wingselect.ShowAll(Data.self.savePlayers[Data.self.curPlayerI].normalWingI, false);
                      UiMgr.self.wingUpPanel.wingselect.showAlreadHaveIma();
                  }
-                 UiMgr.self.achievePanel.SetShowAndAddAchieve(achieveType.Wing, 1, (int)Data.self.savePlayers[Data.self.curPlayerI].normalWingI);
+                 UiMgr.self.achievePanel.SetShowAndAddAchieve(achieveType.Wing, 1, Data.self.savePlayers[Data.self.curPlayerI].normalWingI);
                  UiMgr.self.achievePanel.SetHideAchieve();
                  Data.self.SetSaveData();
              }

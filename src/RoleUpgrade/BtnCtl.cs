@@ -34,7 +34,7 @@ namespace RoleUpgrade
         void BtnShow()
         {
             int i = Data.self.curPlayerI;
-            int lvl = (int)Data.self.savePlayers[i].level;
+            int lvl = Data.self.savePlayers[i].level;
             UiMgr.self.roleUpgrade.transform.Find("BtnCtl/Advance").gameObject.SetActive(lvl < UiMgr.self.PlayerProperty[i].RoleMaxlevel);
             upgradeCost.text = (coinBase + lvl * coinAddWithLevel).ToString();
         }
@@ -42,7 +42,7 @@ namespace RoleUpgrade
         public void Upgrade()
         {
             int i = Data.self.curPlayerI;
-            int lvl = (int)Data.self.savePlayers[i].level;
+            int lvl = Data.self.savePlayers[i].level;
             if (lvl >= UiMgr.self.PlayerProperty[i].RoleMaxlevel)
             {
                 UiMgr.self.tipPanel.SetTip("已到满级");

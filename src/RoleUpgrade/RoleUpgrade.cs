@@ -93,15 +93,15 @@ namespace RoleUpgrade
         void GetValue()
         {
             curPlayerI = Data.self.curPlayerI;
-            curWeaponI = (int)Data.self.savePlayers[curPlayerI].weaponI;
-            curWingI = (int)Data.self.savePlayers[curPlayerI].normalWingI;
+            curWeaponI = Data.self.savePlayers[curPlayerI].weaponI;
+            curWingI = Data.self.savePlayers[curPlayerI].normalWingI;
         }
 
         void CreateEff(object sender,System.EventArgs e)
         {
             // Uses the hero's local position only as a spawn point; SetParent with false keeps
             // that local position relative to the hero.
-            growEff = (GameObject)Instantiate(GrowEffect, RoleTF.transform.localPosition, Quaternion.identity);
+            growEff = Instantiate(GrowEffect, RoleTF.transform.localPosition, Quaternion.identity);
             KV.UIDepth.UIDepthMgr.self.SetRendersDepth(gameObject, growEff);
             growEff.transform.SetParent(RoleTF,false);
             _animator = RoleTF.GetComponentInChildren<Animator>();

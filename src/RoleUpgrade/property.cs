@@ -31,22 +31,22 @@ namespace RoleUpgrade
         void setRoleProperty(object sender,EventArgs e)
         {
             int _curPlayerI=Data.self.curPlayerI;
-            int _lvl = (int)Data.self.savePlayers[_curPlayerI].level;
-            int _wing = (int)Data.self.savePlayers[_curPlayerI].normalWingI;
+            int _lvl = Data.self.savePlayers[_curPlayerI].level;
+            int _wing = Data.self.savePlayers[_curPlayerI].normalWingI;
             
             int _roleMaxlevel = UiMgr.self.PlayerProperty[_curPlayerI].RoleMaxlevel;
             int _curRoleHp = 0;
         
             Buff[] savePetBuffs;
             // A negative pet index means no pet is equipped, so no pet buff is added.
-            if((int)Data.self.savePetI>=0)
+            if(Data.self.savePetI>=0)
             {
                 savePetBuffs = Data.self.pets[(int)Data.self.savePetI].buffs;
                 _curRoleHp += (int)Data.self.GetBuffTotalNum(savePetBuffs, Buff.Type.MaxHp, (int)Data.self.savePetLevels[(int)Data.self.savePetI]);
             } 
 
             // A wing adds buffs only when its index is set and its stage level is above zero.
-            if (_wing>=0 && (int)Data.self.saveNormalWings[_wing].stageLevel > 0)
+            if (_wing>=0 && Data.self.saveNormalWings[_wing].stageLevel > 0)
             {
                 Buff[] buffs = Data.self.normalWings[_wing]._stages[(int)Data.self.saveNormalWings[_wing].stageI]._buffs;
                 _curRoleHp += (int)Data.self.GetBuffTotalNum(buffs, Buff.Type.MaxHp, (int)Data.self.saveNormalWings[_wing].stageLevel);
@@ -55,7 +55,7 @@ namespace RoleUpgrade
 
             // HP = pet buff + wing buff + base + per-level gain × level; e.g. base 100, gain 10,
             // level 5, no buffs gives 150.
-            _curRoleHp += Data.self.players[_curPlayerI].maxHpBase + (Data.self.players[_curPlayerI].maxHpAddWithLevel * (int)Data.self.savePlayers[_curPlayerI].level);
+            _curRoleHp += Data.self.players[_curPlayerI].maxHpBase + (Data.self.players[_curPlayerI].maxHpAddWithLevel * Data.self.savePlayers[_curPlayerI].level);
             // At or above the max level the next value equals the current one, so no gain is
             // shown.
             int _nextRoleHp = _lvl >= _roleMaxlevel ? _curRoleHp : _curRoleHp + Data.self.players[_curPlayerI].maxHpAddWithLevel;
@@ -64,13 +64,13 @@ namespace RoleUpgrade
             
             int _curDefense = 0;
 
-            if((int)Data.self.savePetI>=0)
+            if(Data.self.savePetI>=0)
             {
                 savePetBuffs = Data.self.pets[(int)Data.self.savePetI].buffs;
                 _curDefense += (int)Data.self.GetBuffTotalNum(savePetBuffs, Buff.Type.Defense, (int)Data.self.savePetLevels[(int)Data.self.savePetI]);
             } 
 
-            if (_wing>=0 &&(int)Data.self.saveNormalWings[_wing].stageLevel > 0)
+            if (_wing>=0 &&Data.self.saveNormalWings[_wing].stageLevel > 0)
             {
                 Buff[] buffs = Data.self.normalWings[_wing]._stages[(int)Data.self.saveNormalWings[_wing].stageI]._buffs;
                 _curDefense += (int)Data.self.GetBuffTotalNum(buffs, Buff.Type.Defense, (int)Data.self.saveNormalWings[_wing].stageLevel);

@@ -87,10 +87,10 @@ namespace SelectRolePanel
         private void BtnShow()
         {
             // Refreshes only when the role or its level changes, though it is polled every frame.
-            if (CurRoleI != Data.self.curPlayerI || CurRoleLevel != (int)Data.self.savePlayers[Data.self.curPlayerI].level)
+            if (CurRoleI != Data.self.curPlayerI || CurRoleLevel != Data.self.savePlayers[Data.self.curPlayerI].level)
             {
                 CurRoleI = Data.self.curPlayerI;
-                CurRoleLevel = (int)Data.self.savePlayers[Data.self.curPlayerI].level;
+                CurRoleLevel = Data.self.savePlayers[Data.self.curPlayerI].level;
                 RoleMaxlevel = UiMgr.self.PlayerProperty[CurRoleI].RoleMaxlevel;
                 // The one-key button is hidden for locked roles (level 0 or below) and for roles
                 // already at max level.
@@ -224,7 +224,7 @@ namespace SelectRolePanel
         private void GetValue()
         {
             CurRoleI = Data.self.curPlayerI;
-            CurRoleLevel = (int)Data.self.savePlayers[CurRoleI].level;
+            CurRoleLevel = Data.self.savePlayers[CurRoleI].level;
             RoleMaxlevel = UiMgr.self.PlayerProperty[CurRoleI].RoleMaxlevel;
         }
 

@@ -19,9 +19,9 @@ namespace SelectRolePanel
         private void ShowLevel()
         {
             // Redraws the sprite digits only when the level changes, not every frame.
-            if (CurRoleLevel != (int)Data.self.savePlayers[Data.self.curPlayerI].level)
+            if (CurRoleLevel != Data.self.savePlayers[Data.self.curPlayerI].level)
             {
-                CurRoleLevel = (int)Data.self.savePlayers[Data.self.curPlayerI].level;
+                CurRoleLevel = Data.self.savePlayers[Data.self.curPlayerI].level;
                 UiMgr.self.SetImageNumber(CurRoleLevel, RoleLevel, UiMgr.NumSpriteEnum.Red,false);
             }
         }

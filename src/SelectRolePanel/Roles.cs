@@ -108,7 +108,7 @@ namespace SelectRolePanel
 				if (RolesClones[newInt])
 					Destroy(RolesClones[newInt].gameObject);
 
-				RolesClones[newInt] = Instantiate(UiMgr.self.RolesPre[i]) as Transform;
+				RolesClones[newInt] = Instantiate(UiMgr.self.RolesPre[i]);
 				RolesClones[newInt].SetParent(UIPlayer[newInt], false);
 				UIDepthMgr.self.SetRendersDepth(gameObject, RolesClones[newInt].gameObject);
 			}

@@ -110,7 +110,7 @@ namespace VipCoinChapterPanel
         void OnEnable()
         {
             capterBtnLight.gameObject.SetActive(false);
-            int passCapterI = (int)Data.self.saveCoinPassChapterI;
+            int passCapterI = Data.self.saveCoinPassChapterI;
 
             /* 所有星都是默认的 */
             for (int i = 0; i <= 9; i++)
@@ -156,7 +156,7 @@ namespace VipCoinChapterPanel
 
                     Image temp = star.GetChild(j).GetComponent<Image>();
                     //如果随时间推移通关的关卡增加，则星星数量增加
-                    if (j < (int)Data.self.saveCoinMissions[i])
+                    if (j < Data.self.saveCoinMissions[i])
                     {
                         temp.sprite = stars[1];
                     }
@@ -223,7 +223,7 @@ namespace VipCoinChapterPanel
 
                 // Indexes the chapter after the last passed, so this fails when the last chapter
                 // is already passed.
-                if (ChapterMgr.self.mainChapters[(int)Data.self.saveCoinPassChapterI + 1].isBoss)
+                if (ChapterMgr.self.mainChapters[Data.self.saveCoinPassChapterI + 1].isBoss)
                 {
                     ShowChapterBtnTF.GetComponent<Image>().sprite = capterSprite[1];
                 }
@@ -274,11 +274,11 @@ namespace VipCoinChapterPanel
             // Targets the chapter after the last passed, capped at the last chapter.
             if (Data.self.saveCoinPassChapterI + 1 < Data.self.saveCoinMissions.Length)
             {
-                adjustCapterRTFPosition((int)Data.self.saveCoinPassChapterI + 1);
+                adjustCapterRTFPosition(Data.self.saveCoinPassChapterI + 1);
             }
             else
             {
-                adjustCapterRTFPosition((int)Data.self.saveCoinMissions.Length - 1);
+                adjustCapterRTFPosition(Data.self.saveCoinMissions.Length - 1);
             }
         }
 
@@ -288,7 +288,7 @@ namespace VipCoinChapterPanel
         public void goBossChapter()
         {
             UiMgr.self.capterPanel.gameObject.SetActive(true);
-            int bossI = (int)Data.self.saveCoinPassChapterI;
+            int bossI = Data.self.saveCoinPassChapterI;
             // Searches back from the next chapter for the nearest boss; if none, bossI stays the
             // last passed index.
             int nowI = (bossI + 1) >= Data.self.saveCoinMissions.Length ? Data.self.saveCoinMissions.Length - 1 : bossI + 1;

@@ -6,7 +6,7 @@ namespace WeaponUpPanel  //武器升级界面-武器进程
         public Transform[] weaponUpProgress; public Sprite[] lightProgress; private int temLevel, selectWeaponLevel;
         private bool ShowScale;
 
-        private void Update() { if (temLevel != (int)Data.self.savePlayers[Data.self.curPlayerI].weaponsLevel) { setUpProgressLight(); } }//当前武器的等级与显示存的武器等级相不同时，更新显示
+        private void Update() { if (temLevel != Data.self.savePlayers[Data.self.curPlayerI].weaponsLevel) { setUpProgressLight(); } }//当前武器的等级与显示存的武器等级相不同时，更新显示
         private void OnEnable() { ShowScale = false; setUpProgressLight(); }
         private void OnDisable() { setUpProgressBlack(); }
 
@@ -20,7 +20,7 @@ namespace WeaponUpPanel  //武器升级界面-武器进程
         {
             // Levels repeat in groups of five, so the lit dot count is (level - 1) % 5, e.g. level
             // 7 lights 1 dot and levels 1, 6 and 11 light none.
-            temLevel = (int)Data.self.savePlayers[Data.self.curPlayerI].weaponsLevel; selectWeaponLevel = (temLevel - 1) % 5;//存储当前武器等级，计算点亮小球个数
+            temLevel = Data.self.savePlayers[Data.self.curPlayerI].weaponsLevel; selectWeaponLevel = (temLevel - 1) % 5;//存储当前武器等级，计算点亮小球个数
             if (selectWeaponLevel == 0) { setUpProgressBlack(); }//全部刷新为黑色
             else
             {

@@ -48,7 +48,7 @@ namespace WeaponUpPanel
             int tempCurDamage = 0;
             int tempNextDamage = 0;
             // A negative pet index means no pet is equipped, so no pet attack is added.
-            if ((int)Data.self.savePetI >= 0)
+            if (Data.self.savePetI >= 0)
             {
                 Buff[] petAttackBuff = Data.self.pets[Data.self.savePetI].buffs;
                 allPetFire += (int)Data.self.GetBuffTotalNum(petAttackBuff, Buff.Type.Attack, Data.self.savePetLevels[Data.self.savePetI]);
@@ -81,7 +81,7 @@ namespace WeaponUpPanel
             float allPetCritical = 0f;
             float tempCurCritical = 0f;
             float tempNextCritical = 0f;
-            if ((int)Data.self.savePetI >= 0)
+            if (Data.self.savePetI >= 0)
             {
                 Buff[] petCriticalBuff = Data.self.pets[Data.self.savePetI].buffs;
                 allPetCritical += Data.self.GetBuffTotalNum(petCriticalBuff, Buff.Type.Critical, Data.self.savePetLevels[Data.self.savePetI]);

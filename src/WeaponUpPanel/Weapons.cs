@@ -40,7 +40,7 @@ namespace WeaponUpPanel
 
                 // Index 5 is clamped to 4, so the last weapon shows again as its own "next".
                 // Example: weaponI 4 loads index 4 twice.
-                WeaponsClone[i] = Instantiate(weaponPrefab.Prefabs[selectRoleNum].WeaponPrefabs[selectWeaponNum + i != 5 ? selectWeaponNum + i : 4]) as Transform;
+                WeaponsClone[i] = Instantiate(weaponPrefab.Prefabs[selectRoleNum].WeaponPrefabs[selectWeaponNum + i != 5 ? selectWeaponNum + i : 4]);
                 WeaponsClone[i].SetParent(WeaponPos[i],  false);
                 // Matches the clone's render depth to this panel so it draws inside the UI.
                 UIDepthMgr.self.SetRendersDepth(gameObject, WeaponsClone[i].gameObject);

@@ -32,16 +32,16 @@ namespace WingUpgrade
         {
             int curPlayerI = Data.self.curPlayerI;
             int cureWingI = UiMgr.self.wingUpgrade.curWingI;
-            int curLevel = (int)Data.self.saveNormalWings[cureWingI].stageLevel;
+            int curLevel = Data.self.saveNormalWings[cureWingI].stageLevel;
             int roleHpCur = 0;
             // Base HP grows linearly with hero level; for example, a base of 100 plus 10 per level
             // at level 3 gives 130.
-            roleHpCur += Data.self.players[curPlayerI].maxHpBase + Data.self.players[curPlayerI].maxHpAddWithLevel * (int)Data.self.savePlayers[curPlayerI].level;
+            roleHpCur += Data.self.players[curPlayerI].maxHpBase + Data.self.players[curPlayerI].maxHpAddWithLevel * Data.self.savePlayers[curPlayerI].level;
 
             // A negative pet index means no pet, so pet buffs are skipped.
             if (Data.self.savePetI >= 0)
             {
-                var buffs = Data.self.pets[(int)Data.self.savePetI].buffs;
+                var buffs = Data.self.pets[Data.self.savePetI].buffs;
 
                 roleHpCur += (int)Data.self.GetBuffTotalNum(buffs, Buff.Type.MaxHp, (int)Data.self.savePetLevels[(int)Data.self.savePetI]);
             }
@@ -53,9 +53,9 @@ namespace WingUpgrade
             // level 1. At max level the next value equals the current one.
             if (curLevel > 0)
             {
-                cureWingBuffs = Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI]._buffs;
+                cureWingBuffs = Data.self.normalWings[cureWingI]._stages[Data.self.saveNormalWings[cureWingI].stageI]._buffs;
                 roleHpCur += (int)Data.self.GetBuffTotalNum(cureWingBuffs, Buff.Type.MaxHp, curLevel);
-                if (curLevel < Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI].maxLevel)
+                if (curLevel < Data.self.normalWings[cureWingI]._stages[Data.self.saveNormalWings[cureWingI].stageI].maxLevel)
                 {
                     roleHpNext = roleHpCur + (int)Data.self.GetBuffNumAddWithLevel(cureWingBuffs, Buff.Type.MaxHp);
                 }
@@ -66,7 +66,7 @@ namespace WingUpgrade
             }
             else
             {
-                Buff[] nextWingBuffs = Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI]._buffs;
+                Buff[] nextWingBuffs = Data.self.normalWings[cureWingI]._stages[Data.self.saveNormalWings[cureWingI].stageI]._buffs;
                 roleHpNext += roleHpCur + (int)Data.self.GetBuffTotalNum(nextWingBuffs, Buff.Type.MaxHp, curLevel + 1);
             }
 
@@ -113,17 +113,17 @@ namespace WingUpgrade
             cirticalHurt += Data.self.players[curPlayerI].weapons[(int)Data.self.savePlayers[curPlayerI].weaponI].critRateBase + cur_weaponI * Data.self.players[curPlayerI].weapons[(int)Data.self.savePlayers[curPlayerI].weaponI].critRateAddWithLevel;
             if (Data.self.savePetI >= 0)
             {
-                var buffs = Data.self.pets[(int)Data.self.savePetI].buffs;
-                cirticalHurt += Data.self.GetBuffTotalNum(buffs, Buff.Type.Critical, (int)Data.self.savePetLevels[(int)Data.self.savePetI]);
+                var buffs = Data.self.pets[Data.self.savePetI].buffs;
+                cirticalHurt += Data.self.GetBuffTotalNum(buffs, Buff.Type.Critical, Data.self.savePetLevels[Data.self.savePetI]);
             }
             float nextCirticalHurt = 0;
 
 
             if (curLevel > 0)
             {
-                cureWingBuffs = Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI]._buffs;
+                cureWingBuffs = Data.self.normalWings[cureWingI]._stages[Data.self.saveNormalWings[cureWingI].stageI]._buffs;
                 cirticalHurt += Data.self.GetBuffTotalNum(cureWingBuffs, Buff.Type.Critical, curLevel);
-                if (curLevel < Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI].maxLevel)
+                if (curLevel < Data.self.normalWings[cureWingI]._stages[Data.self.saveNormalWings[cureWingI].stageI].maxLevel)
                 {
                     nextCirticalHurt = cirticalHurt + Data.self.GetBuffNumAddWithLevel(cureWingBuffs, Buff.Type.Critical);
                 }
@@ -134,7 +134,7 @@ namespace WingUpgrade
             }
             else
             {
-                Buff[] nextWingBuffs = Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI]._buffs;
+                Buff[] nextWingBuffs = Data.self.normalWings[cureWingI]._stages[Data.self.saveNormalWings[cureWingI].stageI]._buffs;
                 nextCirticalHurt += cirticalHurt + Data.self.GetBuffTotalNum(nextWingBuffs, Buff.Type.Critical, curLevel + 1);
             }
             // Crit is a fraction shown multiplied by 1000 and truncated, so 0.0125 is shown as 12.
@@ -155,9 +155,9 @@ namespace WingUpgrade
 
             if (curLevel > 0)
             {
-                cureWingBuffs = Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI]._buffs;
+                cureWingBuffs = Data.self.normalWings[cureWingI]._stages[Data.self.saveNormalWings[cureWingI].stageI]._buffs;
                 roleDefCur += (int)Data.self.GetBuffTotalNum(cureWingBuffs, Buff.Type.Defense, curLevel);
-                if (curLevel < Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI].maxLevel)
+                if (curLevel < Data.self.normalWings[cureWingI]._stages[Data.self.saveNormalWings[cureWingI].stageI].maxLevel)
                 {
                     roleDefNext = roleDefCur + (int)Data.self.GetBuffNumAddWithLevel(cureWingBuffs, Buff.Type.Defense);
                 }
@@ -168,7 +168,7 @@ namespace WingUpgrade
             }
             else
             {
-                Buff[] nextWingBuffs = Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI]._buffs;
+                Buff[] nextWingBuffs = Data.self.normalWings[cureWingI]._stages[Data.self.saveNormalWings[cureWingI].stageI]._buffs;
                 roleDefNext += roleDefCur + (int)Data.self.GetBuffTotalNum(nextWingBuffs, Buff.Type.Defense, curLevel + 1);
             }
             curDefense.text = roleDefCur.ToString();

@@ -57,8 +57,8 @@ namespace WingUpgrade
         void GetValue()
         {
             curPlayerI = Data.self.curPlayerI;
-            curWeaponI = (int)Data.self.savePlayers[curPlayerI].weaponI;
-            curWingI = (int)Data.self.savePlayers[curPlayerI].normalWingI;
+            curWeaponI = Data.self.savePlayers[curPlayerI].weaponI;
+            curWingI = Data.self.savePlayers[curPlayerI].normalWingI;
             // A saved wing of -1 means none is equipped; a random index from 1 to 4 is shown
             // instead (Random.Range excludes the upper bound 5).
             if (curWingI == -1)
