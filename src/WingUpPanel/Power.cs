@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using WingUpPanel;
 using System;
-using WingUpPanel;
 
 namespace WingUpPanel
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using WingUpPanel;
 using System;
 using UnityEngine.UI;
-using WingUpPanel;
 
 namespace WingUpPanel
 {

@@ -3,7 +3,6 @@ using WingUpPanel;
 using System;
 using UnityEngine.EventSystems;
 using DG.Tweening;
-using WingUpPanel;
 
 namespace WingUpPanel
 {
