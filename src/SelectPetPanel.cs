@@ -266,7 +266,7 @@ public class SelectPetPanel : MonoBehaviour {
         {
             // Too little power shows the get-stronger prompt; SureCapterIn lets the player enter
             // anyway.
-            if (UiMgr.self.uselessData[Data.self.curPlayerI].FightingPower < ChapterMgr.self.mainChapters[selectLevel].needPowerNum)
+            if (UiMgr.self.playerPowers[Data.self.curPlayerI].FightingPower < ChapterMgr.self.mainChapters[selectLevel].needPowerNum)
             {
                 beStrongTF.gameObject.SetActive(true);
             }

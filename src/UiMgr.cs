@@ -84,7 +84,7 @@ public partial class UiMgr : MonoBehaviour
 
 	/*表*/
 	public RoleProperty[] PlayerProperty;
-	public UselessData[] uselessData;
+	public PlayerPower[] playerPowers;
 	public int[] playerOldPower;
 	public upPetNeedCost[] upPetCost;
 	public WingUpCost[] wingUpCost;
@@ -122,7 +122,7 @@ public partial class UiMgr : MonoBehaviour
 		public float arpAddWithLevel;
 	}
 	[Serializable]
-	public class UselessData
+	public class PlayerPower
 	{
 		public int FightingPower;
 		public float curSkillHurt;
@@ -154,16 +154,16 @@ public partial class UiMgr : MonoBehaviour
 		upPetCost = ReadTable<upPetNeedCost[]>("upPetCost");
 		wingUpCost = ReadTable<WingUpCost[]>("wingUpCost");
 		petSkills = ReadTable<string[]>("petSkills");
-		uselessData = new UselessData[Data.self.savePlayers.Length];
-		for (int i = 0; i < uselessData.Length; i++)
+		playerPowers = new PlayerPower[Data.self.savePlayers.Length];
+		for (int i = 0; i < playerPowers.Length; i++)
 		{
-			uselessData[i] = new UselessData();
+			playerPowers[i] = new PlayerPower();
 		}
 		setFightingPower();
-		playerOldPower = new int[uselessData.Length];
-		for (int i = 0; i < uselessData.Length; i++)
+		playerOldPower = new int[playerPowers.Length];
+		for (int i = 0; i < playerPowers.Length; i++)
 		{
-			playerOldPower[i] = uselessData[i].FightingPower;
+			playerOldPower[i] = playerPowers[i].FightingPower;
 		}
 
 		Build();
@@ -240,7 +240,7 @@ public partial class UiMgr : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 重算每个英雄的战斗力和技能伤害(uselessData): 生命/10 + 攻击 + 暴击×1000 + 防御 + 破甲 + 技能伤害,
+	/// 重算每个英雄的战斗力和技能伤害(playerPowers): 生命/10 + 攻击 + 暴击×1000 + 防御 + 破甲 + 技能伤害,
 	/// 属性来自英雄等级、武器、全部已拥有的翅膀和宠物。playerOldPower 不动(由UpPanel保存)。
 	/// </summary>
 	public void setFightingPower()
@@ -255,7 +255,7 @@ public partial class UiMgr : MonoBehaviour
 				pet[j] += onePet[j];
 			}
 		}
-		for (int i = 0; i < uselessData.Length; i++)
+		for (int i = 0; i < playerPowers.Length; i++)
 		{
 			Data.SavePlayer save = Data.self.savePlayers[i];
 			float[] weapon = getWeaponProperty(i, save.weaponI, save.weaponsLevel, true);
@@ -264,8 +264,8 @@ public partial class UiMgr : MonoBehaviour
 			float critical = weapon[1] + wing[2] + pet[2];
 			float defense = PlayerProperty[i].maxDefenseBase + PlayerProperty[i].DefenseAddWithLevel * save.level + wing[3] + pet[3];
 			float arp = PlayerProperty[i].WeaponProperty[save.weaponI].arpBase + PlayerProperty[i].WeaponProperty[save.weaponI].arpAddWithLevel * save.weaponsLevel;
-			uselessData[i].curSkillHurt = weapon[0] + PlayerProperty[i].SkillHurtAddWithLevel * save.level;
-			uselessData[i].FightingPower = (int)(hp / 10 + damage + critical * 1000 + defense + arp + uselessData[i].curSkillHurt);
+			playerPowers[i].curSkillHurt = weapon[0] + PlayerProperty[i].SkillHurtAddWithLevel * save.level;
+			playerPowers[i].FightingPower = (int)(hp / 10 + damage + critical * 1000 + defense + arp + playerPowers[i].curSkillHurt);
 		}
 	}
 

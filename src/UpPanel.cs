@@ -19,7 +19,7 @@ public class UpPanel : MonoBehaviour
 
 	void showRolePower()
 	{
-        rolePower = UiMgr.self.uselessData[Data.self.curPlayerI].FightingPower;//获取角色战力
+        rolePower = UiMgr.self.playerPowers[Data.self.curPlayerI].FightingPower;//获取角色战力
 		// Splits the power into four digits, e.g. 2345 gives 2,3,4,5; the first digit is rolePower
 		// / 1000, so a power of 10000 or more yields a first entry above 9.
 		int tempNum1 = rolePower / 1000; int tempNum2 = (rolePower % 1000) / 100; int tempNum3 = ((rolePower % 1000) % 100) / 10; int tempNum4 = ((rolePower % 1000) % 100) % 10;
@@ -149,7 +149,7 @@ public class UpPanel : MonoBehaviour
 		successEffect.gameObject.SetActive(false);left.gameObject.SetActive(false); right.gameObject.SetActive(false);//关闭动画效果
         // Stores the current power as the old power, so the next opening counts only thresholds
         // crossed after this one.
-        for (int i = 0; i < UiMgr.self.uselessData.Length; i++) { UiMgr.self.playerOldPower[i] = UiMgr.self.uselessData[i].FightingPower; }//保存旧的战力值
+        for (int i = 0; i < UiMgr.self.playerPowers.Length; i++) { UiMgr.self.playerOldPower[i] = UiMgr.self.playerPowers[i].FightingPower; }//保存旧的战力值
         for (int i = 0; i < lightSatrs.Length; i++) { lightSatrs[i].gameObject.SetActive(false); }//隐藏亮起文字图
         showStarNum = 0; isShowAdvance = false; exceedPanel.gameObject.SetActive(false);//隐藏超标人数
         showNum = 0; showPlayerExceedNum = false;//数字顺序从头开始

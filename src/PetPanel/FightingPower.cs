@@ -28,7 +28,7 @@ namespace PetPanel
 
 			// Shows the power of the current player. The value does not depend on which pet is
 			// selected.
-			int power =UiMgr.self.uselessData[Data.self.curPlayerI].FightingPower;
+			int power =UiMgr.self.playerPowers[Data.self.curPlayerI].FightingPower;
 
 			UiMgr.self.SetImageNumber (power,powerNumSmall,UiMgr.NumSpriteEnum.Green);
 		}

@@ -84,7 +84,7 @@ namespace RoleUpgrade
             nextDefense.text = _nextDefense.ToString();
 
             // Skill damage comes straight from a stored value and gets no pet or wing buffs.
-            float _curSkillHurt = UiMgr.self.uselessData[_curPlayerI].curSkillHurt;
+            float _curSkillHurt = UiMgr.self.playerPowers[_curPlayerI].curSkillHurt;
             float _nextSkillHurt = _curSkillHurt + UiMgr.self.PlayerProperty[_curPlayerI].SkillHurtAddWithLevel;
             // Same max-level cap as HP and defense.
             _nextSkillHurt = _lvl < _roleMaxlevel ? _nextSkillHurt : _curSkillHurt;

@@ -134,7 +134,7 @@ namespace WeaponUpPanel
             curArp.text = tempCurArp.ToString();
             nextArp.text = tempNextArp.ToString();
 
-            int tempPowerNum = UiMgr.self.uselessData[selectRoleNum].FightingPower;
+            int tempPowerNum = UiMgr.self.playerPowers[selectRoleNum].FightingPower;
             UiMgr.self.SetImageNumber(tempPowerNum, powerNumSmall, UiMgr.NumSpriteEnum.Green, false, false);
         }
     }

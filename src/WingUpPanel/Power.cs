@@ -17,7 +17,7 @@ namespace WingUpPanel
         {
             UiMgr.self.wingUpPanel.wingselect.SelectNone += HideTF;
             UiMgr.self.wingUpPanel.wingselect.SelectWing += ShowTF;
-            int power = UiMgr.self.uselessData[Data.self.curPlayerI].FightingPower;
+            int power = UiMgr.self.playerPowers[Data.self.curPlayerI].FightingPower;
             UiMgr.self.SetImageNumber(power, powerNumSmall, UiMgr.NumSpriteEnum.Green);
             // Starts with the arrow hidden until a wing is selected.
             HideTF(null, EventArgs.Empty);
@@ -39,7 +39,7 @@ namespace WingUpPanel
                 upJiantou.gameObject.SetActive(false);
             }
 
-            int power = UiMgr.self.uselessData[Data.self.curPlayerI].FightingPower;
+            int power = UiMgr.self.playerPowers[Data.self.curPlayerI].FightingPower;
             UiMgr.self.SetImageNumber(power, powerNumSmall, UiMgr.NumSpriteEnum.Green);
         }
 

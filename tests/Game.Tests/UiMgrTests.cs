@@ -24,16 +24,16 @@ namespace Game.Tests
 		{
 			UiMgr ui = GameHost.Start();
 			ui.setFightingPower();
-			int before = ui.uselessData[0].FightingPower;
+			int before = ui.playerPowers[0].FightingPower;
 
 			Data.self.savePlayers[0].level++;
 			ui.setFightingPower();
-			int afterLevel = ui.uselessData[0].FightingPower;
+			int afterLevel = ui.playerPowers[0].FightingPower;
 			Assert.True(afterLevel > before);
 
 			Data.self.savePlayers[0].weaponsLevel++;
 			ui.setFightingPower();
-			Assert.True(ui.uselessData[0].FightingPower > afterLevel);
+			Assert.True(ui.playerPowers[0].FightingPower > afterLevel);
 		}
 
 		[Fact]
