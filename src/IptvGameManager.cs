@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -121,10 +120,8 @@ public class IptvGameManager : SingletonPattern<IptvGameManager>
 				// There is no break here, but every pass computes the same value.
 				if (currentPanel == PanelEnum.Chapter)
 				{
-					// The Int32 cast is needed because savePassChapterI is compared as an int
-					// against the array length.
-					if ((Int32)Data.self.savePassChapterI + 1 < Data.self.saveMissions.Length ) {
-						currentButton = (Int32)Data.self.savePassChapterI + 1;
+					if (Data.self.savePassChapterI + 1 < Data.self.saveMissions.Length ) {
+						currentButton = Data.self.savePassChapterI + 1;
 					} else {
 						currentButton = Data.self.saveMissions.Length-1;
 					}

@@ -23,7 +23,7 @@ namespace PetPanel
 
             if (petTF)
                 Destroy(petTF.gameObject);
-            petTF = ((GameObject)Instantiate(UiMgr.self.petPrefs[petI])).transform;
+            petTF = Instantiate(UiMgr.self.petPrefs[petI]).transform;
             petTF.SetParent(PetPos, false);
             KV.UIDepth.UIDepthMgr.self.SetRendersDepth(gameObject, petTF.gameObject);
 

@@ -41,15 +41,15 @@ namespace RoleUpgrade
             // A negative pet index means no pet is equipped, so no pet buff is added.
             if(Data.self.savePetI>=0)
             {
-                savePetBuffs = Data.self.pets[(int)Data.self.savePetI].buffs;
-                _curRoleHp += (int)Data.self.GetBuffTotalNum(savePetBuffs, Buff.Type.MaxHp, (int)Data.self.savePetLevels[(int)Data.self.savePetI]);
+                savePetBuffs = Data.self.pets[Data.self.savePetI].buffs;
+                _curRoleHp += (int)Data.self.GetBuffTotalNum(savePetBuffs, Buff.Type.MaxHp, Data.self.savePetLevels[Data.self.savePetI]);
             } 
 
             // A wing adds buffs only when its index is set and its stage level is above zero.
             if (_wing>=0 && Data.self.saveNormalWings[_wing].stageLevel > 0)
             {
-                Buff[] buffs = Data.self.normalWings[_wing]._stages[(int)Data.self.saveNormalWings[_wing].stageI]._buffs;
-                _curRoleHp += (int)Data.self.GetBuffTotalNum(buffs, Buff.Type.MaxHp, (int)Data.self.saveNormalWings[_wing].stageLevel);
+                Buff[] buffs = Data.self.normalWings[_wing]._stages[Data.self.saveNormalWings[_wing].stageI]._buffs;
+                _curRoleHp += (int)Data.self.GetBuffTotalNum(buffs, Buff.Type.MaxHp, Data.self.saveNormalWings[_wing].stageLevel);
             }
 
 
@@ -66,19 +66,19 @@ namespace RoleUpgrade
 
             if(Data.self.savePetI>=0)
             {
-                savePetBuffs = Data.self.pets[(int)Data.self.savePetI].buffs;
-                _curDefense += (int)Data.self.GetBuffTotalNum(savePetBuffs, Buff.Type.Defense, (int)Data.self.savePetLevels[(int)Data.self.savePetI]);
+                savePetBuffs = Data.self.pets[Data.self.savePetI].buffs;
+                _curDefense += (int)Data.self.GetBuffTotalNum(savePetBuffs, Buff.Type.Defense, Data.self.savePetLevels[Data.self.savePetI]);
             } 
 
             if (_wing>=0 &&Data.self.saveNormalWings[_wing].stageLevel > 0)
             {
-                Buff[] buffs = Data.self.normalWings[_wing]._stages[(int)Data.self.saveNormalWings[_wing].stageI]._buffs;
-                _curDefense += (int)Data.self.GetBuffTotalNum(buffs, Buff.Type.Defense, (int)Data.self.saveNormalWings[_wing].stageLevel);
+                Buff[] buffs = Data.self.normalWings[_wing]._stages[Data.self.saveNormalWings[_wing].stageI]._buffs;
+                _curDefense += (int)Data.self.GetBuffTotalNum(buffs, Buff.Type.Defense, Data.self.saveNormalWings[_wing].stageLevel);
             }
 
             // Defense base and per-level gain come from the UI property table, not the player data
             // used for HP.
-            _curDefense += (int)(UiMgr.self.PlayerProperty[_curPlayerI].maxDefenseBase + (UiMgr.self.PlayerProperty[_curPlayerI].DefenseAddWithLevel * (int)Data.self.savePlayers[_curPlayerI].level));
+            _curDefense += (int)(UiMgr.self.PlayerProperty[_curPlayerI].maxDefenseBase + (UiMgr.self.PlayerProperty[_curPlayerI].DefenseAddWithLevel * Data.self.savePlayers[_curPlayerI].level));
             int _nextDefense = _lvl >= _roleMaxlevel ? _curDefense : _curDefense + (int)UiMgr.self.PlayerProperty[_curPlayerI].DefenseAddWithLevel;
             curDefense.text = _curDefense.ToString();
             nextDefense.text = _nextDefense.ToString();
