@@ -173,7 +173,7 @@ public class Player1PackPanel : MonoBehaviour
             Logment.self.setPageGoto(pagelog2);
             // The bundle can only be bought once, so its entry button on the chapter panel is
             // hidden.
-            if (uiPos == 5) { UiMgr.self.capterPanel.LavaBagBtn.gameObject.SetActive(false); }
+            if (uiPos == (int)LogUiPos.SelectCapter) { UiMgr.self.capterPanel.LavaBagBtn.gameObject.SetActive(false); }
             gameObject.SetActive(false);
             UiMgr.self.shopPanel.pack.PayBuyPack();
 
