@@ -92,8 +92,7 @@ public class PlayerBuyBag : MonoBehaviour
                 Logment.self.setPageGoto(log);
                 // Unlocks the hero before the charge is logged.
                 payBuyRecommend(Data.self.curPlayerI);
-                ChargeLog charge = new ChargeLog(sdkId);
-                Logment.self.setCharge(charge);
+                Logment.self.setCharge(new ChargeLog(sdkId));
             }
         );
     }

@@ -132,8 +132,7 @@ public class SaleBag : MonoBehaviour
         {
         // Range(1, 100) with ints returns 1 to 99, so a probability of 99 or more always shows the
         // bag.
-        int rmd = UnityEngine.Random.Range(1, 100);
-        if (rmd <= Data.self.heroBagRoleProbability)
+        if (UnityEngine.Random.Range(1, 100) <= Data.self.heroBagRoleProbability)
             {
                 Data.self.heroBagShowTimesRole++;
                 UiMgr.self.heroBag.showHeroBag(true);

@@ -87,8 +87,7 @@ public class SelectPetPanel : MonoBehaviour {
             return;
         }
         //先随機是否選擇上次選擇的
-        int hasSelect = UnityEngine.Random.Range(0, 5);
-        if (hasSelect >= 1)
+        if (UnityEngine.Random.Range(0, 5) >= 1)
         {
             showPetRole(Data.self.saveEquipPetI);
         }

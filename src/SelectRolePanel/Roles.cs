@@ -236,8 +236,7 @@ namespace SelectRolePanel
 		{
 			// From 0, a left move makes (0+2)%3 = 2 the front hero. From 1, a right move makes
 			// (1+1)%3 = 2 the front. Hero 2 is already at 2, so it needs no move.
-			int Player = Data.self.curPlayerI;
-			switch (Player)
+			switch (Data.self.curPlayerI)
 			{
 				case 0:
 					Move(true, 0, false, false);
@@ -255,9 +254,8 @@ namespace SelectRolePanel
 		{
 			for (int i = 0; i < 3; i++)
 			{
-				int CurI = i;
 				RoleWeaAndWing RoleTemp = UIPlayer[i].GetChild(1).GetComponent<RoleWeaAndWing>();
-				bool IsBlo = Num == CurI ? false : true;
+				bool IsBlo = Num == i ? false : true;
 				RoleTemp.ShowBlack(IsBlo, IsCloneWeapon, IsCloneWing);
 			}
 		}
