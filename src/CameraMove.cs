@@ -267,9 +267,9 @@ public class CameraMove : MonoBehaviour {
         skillCamera.SetActive(isOpen);
     }
 
-    public void setCameraView(int a)
+    public void setCameraView(int view)
     {
-        Camera.main.fieldOfView = a;
+        Camera.main.fieldOfView = view;
     }
     public void setCmaeraViewSlerp(int end,float duration)
     {

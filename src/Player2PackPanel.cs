@@ -55,9 +55,9 @@ public class Player2PackPanel : MonoBehaviour
 		receiveBtn.onClick.AddListener(SetBuy);
 		closeBtn.onClick.AddListener(SetClose);  
                                             
-        Transform ttf = UiMgr.self.CloneRole(2, playerModelPointTF, transform); 
-        UiMgr.self.CloneWeapon(2, 4, ttf, transform);                       
-        UiMgr.self.CloneWing(2, 3, ttf, transform);
+        Transform roleTF = UiMgr.self.CloneRole(2, playerModelPointTF, transform); 
+        UiMgr.self.CloneWeapon(2, 4, roleTF, transform);                       
+        UiMgr.self.CloneWing(2, 3, roleTF, transform);
     }
    
 	void specialStrictUILimit()
@@ -148,20 +148,20 @@ public class Player2PackPanel : MonoBehaviour
             // Payment uses id 26, but the charge log below records id 35.
             Payment.self.SetBuy(26, () =>
             {
-                PageLog pagelog2 = new PageLog();
-                pagelog2.type = 1;
+                PageLog pagelogBack = new PageLog();
+                pagelogBack.type = 1;
                 if (Data.self.curChapterMode == ChapterMode.AttackEndless)
                 {
-                    pagelog2.OriPage = "无尽模式运行界面";
+                    pagelogBack.OriPage = "无尽模式运行界面";
                 }
                 else
                 {
-                    pagelog2.OriPage = string.Empty;
+                    pagelogBack.OriPage = string.Empty;
                 }
 
-                pagelog2.GoalPage = "雅塔莱斯礼包";
-                pagelog2.remark = string.Empty;
-                Logment.self.setPageGoto(pagelog2);
+                pagelogBack.GoalPage = "雅塔莱斯礼包";
+                pagelogBack.remark = string.Empty;
+                Logment.self.setPageGoto(pagelogBack);
 
                 // Each item is raised to level 1 only when missing, so items the player already
                 // owns keep their higher levels.

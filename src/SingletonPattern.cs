@@ -21,10 +21,10 @@ public class SingletonPattern<T>  : MonoBehaviour where T:MonoBehaviour
                 {
                     // Used only when no instance exists in the scene. The new object survives
                     // scene loads.
-                    GameObject obj = new GameObject();
-                    _instance = obj.AddComponent<T>();
-                    obj.name = "(singleton) " + typeof(T).ToString();
-                    DontDestroyOnLoad(obj);
+                    GameObject singletonGO = new GameObject();
+                    _instance = singletonGO.AddComponent<T>();
+                    singletonGO.name = "(singleton) " + typeof(T).ToString();
+                    DontDestroyOnLoad(singletonGO);
                 }
             }
             return _instance;

@@ -15,7 +15,7 @@ public class UpPanel : MonoBehaviour
 	/// </summary>
 	void OnEnable() { StartCoroutine(ShowUp()); intervalShowTime = TimeMgr.unscaledTime; fontIntervalShowTime = TimeMgr.unscaledTime; showRolePower(); showPlayerPower = true; showBigPower(); }//面板显示
 
-    public void showUp(bool b) { isShowAdvance = b; if (!isShowAdvance) { upIma.gameObject.SetActive(true); } else { upIma.gameObject.SetActive(false); } gameObject.SetActive(true); }//是否显示提升属性恭喜框
+    public void showUp(bool showAdvance) { isShowAdvance = showAdvance; if (!isShowAdvance) { upIma.gameObject.SetActive(true); } else { upIma.gameObject.SetActive(false); } gameObject.SetActive(true); }//是否显示提升属性恭喜框
 
 	void showRolePower()
 	{

@@ -84,13 +84,13 @@ namespace CapterPanel
             {
                 return;
             }
-            Vector3 chapWorldPos = UiMgr.self.UICamera.WorldToScreenPoint(capter[chapterI].transform.position);
+            Vector3 chapScreenPos = UiMgr.self.UICamera.WorldToScreenPoint(capter[chapterI].transform.position);
 
             // 与屏幕中间的距离, 换算成540高的参考单位
-            float x = chapWorldPos.x - Screen.width * 0.5f;
-            float x2 = 540f / Screen.height * x;
+            float screenOffsetX = chapScreenPos.x - Screen.width * 0.5f;
+            float offsetX = 540f / Screen.height * screenOffsetX;
 
-            capterRTF.anchoredPosition3D = (capterRTF.anchoredPosition3D + Vector3.left * x2);
+            capterRTF.anchoredPosition3D = (capterRTF.anchoredPosition3D + Vector3.left * offsetX);
         }
 
         /// <summary>

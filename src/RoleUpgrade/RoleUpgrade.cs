@@ -68,11 +68,11 @@ namespace RoleUpgrade
             }
             RoleTF = UiMgr.self.CloneRole(curPlayerI, RolePos, transform);
 
-            int _weaponI = RoleTF.GetComponent<FindPos>().WeaponPos.Length;
+            int weaponCount = RoleTF.GetComponent<FindPos>().WeaponPos.Length;
             // The array is freshly allocated, so every slot is null and the loop below destroys
             // nothing; old weapons are only removed along with the old hero.
-            Weapon = new Transform[_weaponI];
-            for (int i = 0; i < _weaponI; i++)
+            Weapon = new Transform[weaponCount];
+            for (int i = 0; i < weaponCount; i++)
             {
 
                 if (Weapon[i])

@@ -42,8 +42,8 @@ namespace VipCoinChapterPanel
 
         private bool showChapBtn;  // 播放下一关按钮
 
-        private float initBgV3;  // 起始的大背景的X
-        private float initCapV3; // 起始的滚动条的X
+        private float initBgX;  // 起始的大背景的X
+        private float initCapX; // 起始的滚动条的X
 
         [System.NonSerialized]
         public int selectLevel;
@@ -94,8 +94,8 @@ namespace VipCoinChapterPanel
         }
         void Start()
         {
-            initBgV3 = BgRTF.anchoredPosition3D.x;
-            initCapV3 = capterRTF.anchoredPosition3D.x;
+            initBgX = BgRTF.anchoredPosition3D.x;
+            initCapX = capterRTF.anchoredPosition3D.x;
         }
         void Update()
         {
@@ -154,15 +154,15 @@ namespace VipCoinChapterPanel
                 for (int j = 0; j < star.childCount; j++)
                 {
 
-                    Image temp = star.GetChild(j).GetComponent<Image>();
+                    Image starIma = star.GetChild(j).GetComponent<Image>();
                     //如果随时间推移通关的关卡增加，则星星数量增加
                     if (j < Data.self.saveCoinMissions[i])
                     {
-                        temp.sprite = stars[1];
+                        starIma.sprite = stars[1];
                     }
                     else
                     {
-                        temp.sprite = stars[0];
+                        starIma.sprite = stars[0];
                     }
                 }
             }
@@ -252,8 +252,8 @@ namespace VipCoinChapterPanel
 
             // Fraction of the strip's scrollable width moved so far; the background moves the same
             // fraction of its own spare width.
-            float ratio = (capterRTF.anchoredPosition.x - initCapV3) / (capterRTF.sizeDelta.x - devicerWidthRatio);
-            float distance = initBgV3 + (BgRTF.sizeDelta.x - devicerWidthRatio) * ratio;
+            float ratio = (capterRTF.anchoredPosition.x - initCapX) / (capterRTF.sizeDelta.x - devicerWidthRatio);
+            float distance = initBgX + (BgRTF.sizeDelta.x - devicerWidthRatio) * ratio;
 
             //trans里面的值一般表示相对父节点的相对位置，但是当父节点不是屏幕中心了，这个值就不等于屏幕相对位置了。
             if (distance < 0)
@@ -315,16 +315,16 @@ namespace VipCoinChapterPanel
             if (chapterI < 2)
                 adjustBgPos();
 
-            Vector3 chapWorldPos = UiMgr.self.UICamera.WorldToScreenPoint(capter[chapterI].transform.position);
+            Vector3 chapScreenPos = UiMgr.self.UICamera.WorldToScreenPoint(capter[chapterI].transform.position);
 
             // Screen offset of the chapter from the screen centre, scaled to 540-unit reference
             // units and subtracted so it becomes centred.
-            float x = chapWorldPos.x - Screen.width * 0.5f;
+            float screenOffsetX = chapScreenPos.x - Screen.width * 0.5f;
 
-            float x2 = 540f / Screen.height * x;
+            float offsetX = 540f / Screen.height * screenOffsetX;
 
 
-            capterRTF.anchoredPosition3D = (capterRTF.anchoredPosition3D + Vector3.left * x2);
+            capterRTF.anchoredPosition3D = (capterRTF.anchoredPosition3D + Vector3.left * offsetX);
 
             adjustBgPos();
         }

@@ -44,22 +44,22 @@ namespace WeaponUpPanel
             // Weapon level runs 1..25 and each weapon covers five levels, so this is the step
             // within the current weapon (0..4). Example: level 7 gives (7-1)%5 = 1.
             selectWeaponLevel = (tempLvl - 1) % 5;
-            int allPetFire = 0;
+            int petAndWingAttack = 0;
             int tempCurDamage = 0;
             int tempNextDamage = 0;
             // A negative pet index means no pet is equipped, so no pet attack is added.
             if (Data.self.savePetI >= 0)
             {
                 Buff[] petAttackBuff = Data.self.pets[Data.self.savePetI].buffs;
-                allPetFire += (int)Data.self.GetBuffTotalNum(petAttackBuff, Buff.Type.Attack, Data.self.savePetLevels[Data.self.savePetI]);
+                petAndWingAttack += (int)Data.self.GetBuffTotalNum(petAttackBuff, Buff.Type.Attack, Data.self.savePetLevels[Data.self.savePetI]);
             }
             // A wing adds attack only when one is equipped and its stage level is above zero.
             if (normalWingI >= 0 && Data.self.saveNormalWings[normalWingI].stageLevel > 0)
             {
                 Buff[] wingAttackBuff = Data.self.normalWings[normalWingI]._stages[Data.self.saveNormalWings[normalWingI].stageI]._buffs;
-                allPetFire += (int)Data.self.GetBuffTotalNum(wingAttackBuff, Buff.Type.Attack, Data.self.saveNormalWings[normalWingI].stageLevel);
+                petAndWingAttack += (int)Data.self.GetBuffTotalNum(wingAttackBuff, Buff.Type.Attack, Data.self.saveNormalWings[normalWingI].stageLevel);
             }
-            tempCurDamage = allPetFire + Data.self.players[selectRoleNum].weapons[selectWeaponNum].attackBase + Data.self.players[selectRoleNum].weapons[selectWeaponNum].attackAddWithLevel * selectWeaponLevel;
+            tempCurDamage = petAndWingAttack + Data.self.players[selectRoleNum].weapons[selectWeaponNum].attackBase + Data.self.players[selectRoleNum].weapons[selectWeaponNum].attackAddWithLevel * selectWeaponLevel;
             // At level 25 or above there is no next level, so the next value shown equals the
             // current one.
             if (tempLvl >= 25)
@@ -68,7 +68,7 @@ namespace WeaponUpPanel
             }
             else if (selectWeaponLevel == 4)
             {
-                tempNextDamage = allPetFire + Data.self.players[selectRoleNum].weapons[selectWeaponNum + 1].attackBase + Data.self.players[selectRoleNum].weapons[selectWeaponNum + 1].attackAddWithLevel * (tempLvl % 5);
+                tempNextDamage = petAndWingAttack + Data.self.players[selectRoleNum].weapons[selectWeaponNum + 1].attackBase + Data.self.players[selectRoleNum].weapons[selectWeaponNum + 1].attackAddWithLevel * (tempLvl % 5);
             }
             else
             {
@@ -78,27 +78,27 @@ namespace WeaponUpPanel
             nextDamage.text = tempNextDamage.ToString();
 
 
-            float allPetCritical = 0f;
+            float petAndWingCritical = 0f;
             float tempCurCritical = 0f;
             float tempNextCritical = 0f;
             if (Data.self.savePetI >= 0)
             {
                 Buff[] petCriticalBuff = Data.self.pets[Data.self.savePetI].buffs;
-                allPetCritical += Data.self.GetBuffTotalNum(petCriticalBuff, Buff.Type.Critical, Data.self.savePetLevels[Data.self.savePetI]);
+                petAndWingCritical += Data.self.GetBuffTotalNum(petCriticalBuff, Buff.Type.Critical, Data.self.savePetLevels[Data.self.savePetI]);
             }
             if (normalWingI >= 0 && Data.self.saveNormalWings[normalWingI].stageLevel > 0)
             {
                 Buff[] wingCriticalBuff = Data.self.normalWings[normalWingI]._stages[Data.self.saveNormalWings[normalWingI].stageI]._buffs;
-                allPetCritical += Data.self.GetBuffTotalNum(wingCriticalBuff, Buff.Type.Critical, Data.self.saveNormalWings[normalWingI].stageLevel);
+                petAndWingCritical += Data.self.GetBuffTotalNum(wingCriticalBuff, Buff.Type.Critical, Data.self.saveNormalWings[normalWingI].stageLevel);
             }
-            tempCurCritical = allPetCritical + Data.self.players[selectRoleNum].weapons[selectWeaponNum].critRateBase + Data.self.players[selectRoleNum].weapons[selectWeaponNum].critRateAddWithLevel * selectWeaponLevel;
+            tempCurCritical = petAndWingCritical + Data.self.players[selectRoleNum].weapons[selectWeaponNum].critRateBase + Data.self.players[selectRoleNum].weapons[selectWeaponNum].critRateAddWithLevel * selectWeaponLevel;
             if (tempLvl >= 25)
             {
                 tempNextCritical = tempCurCritical;
             }
             else if (selectWeaponLevel == 4)
             {
-                tempNextCritical = allPetCritical + Data.self.players[selectRoleNum].weapons[selectWeaponNum + 1].critRateBase + Data.self.players[selectRoleNum].weapons[selectWeaponNum + 1].critRateAddWithLevel * (tempLvl % 5);
+                tempNextCritical = petAndWingCritical + Data.self.players[selectRoleNum].weapons[selectWeaponNum + 1].critRateBase + Data.self.players[selectRoleNum].weapons[selectWeaponNum + 1].critRateAddWithLevel * (tempLvl % 5);
             }
             else
             {
@@ -134,8 +134,7 @@ namespace WeaponUpPanel
             curArp.text = tempCurArp.ToString();
             nextArp.text = tempNextArp.ToString();
 
-            int tempPowerNum = UiMgr.self.playerPowers[selectRoleNum].FightingPower;
-            UiMgr.self.SetImageNumber(tempPowerNum, powerNumSmall, UiMgr.NumSpriteEnum.Green, false, false);
+            UiMgr.self.SetImageNumber(UiMgr.self.playerPowers[selectRoleNum].FightingPower, powerNumSmall, UiMgr.NumSpriteEnum.Green, false, false);
         }
     }
 }

@@ -57,17 +57,17 @@ namespace WingUpPanel
                     {
                         // Grows geometrically; for example base 10, cliff 1.5 at level 3 gives
                         // 10*1.5^2 = 22.5, cut to 22.
-                        int petFoodBase =
+                        int foodCost =
                             (int)(UiMgr.self.upPetCost[i].petFoodBase * Mathf.Pow(UiMgr.self.upPetCost[i].costCliff,
                                                                                   Data.self.savePetLevels[i] - 1));
-                        int coinBase =
+                        int coinCost =
                             UiMgr.self.upPetCost[i].coinBase +
                             Data.self.savePetLevels[i] * UiMgr.self.upPetCost[i].coinAddWithLevel;
-                        int diamondBase =
+                        int diamondCost =
                             (int)(UiMgr.self.upPetCost[i].diamondBase *
                                   Mathf.Pow(UiMgr.self.upPetCost[i].costCliff, Data.self.savePetLevels[i] - 1));
-                        if ((Data.self.saveCoin >= coinBase && Data.self.savePetFood >= petFoodBase) ||
-                            Data.self.saveDiamond >= diamondBase)
+                        if ((Data.self.saveCoin >= coinCost && Data.self.savePetFood >= foodCost) ||
+                            Data.self.saveDiamond >= diamondCost)
                         {
                             petUpTipIma.gameObject.SetActive(true);
                             break;
@@ -85,7 +85,7 @@ namespace WingUpPanel
 
             // A negative savePetI (no pet) shows the last prefab in the list.
             int index = Data.self.savePetI >= 0 ? Data.self.savePetI : UiMgr.self.petPrefs.Length - 1;
-            petTF = ((GameObject)Instantiate(UiMgr.self.petPrefs[index])).transform;
+            petTF = Instantiate(UiMgr.self.petPrefs[index]).transform;
             petTF.SetParent(PetPos, false);
 
             // Matches the pet's render depth to this UI so the model draws in the right layer.

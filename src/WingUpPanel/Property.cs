@@ -68,14 +68,14 @@ namespace WingUpPanel
                 hp += (int)Data.self.GetBuffTotalNum(petBuff, Buff.Type.MaxHp, Data.self.savePetLevels[Data.self.savePetI]);
             }
             int hpNext = 0;
-            int nnWingI = Data.self.savePlayers[selectRoleNum].normalWingI;
+            int normalWingI = Data.self.savePlayers[selectRoleNum].normalWingI;
             // Owned wing: next is current plus one level's gain, or the same at the cap. Unowned
             // wing: next is the level-1 wing bonus.
             if (WingStageLevel > 0)//翅膀等级大于0
             {
-                Buff[] thisWingBuff = Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI]._buffs;
+                Buff[] thisWingBuff = Data.self.normalWings[normalWingI]._stages[Data.self.saveNormalWings[normalWingI].stageI]._buffs;
                 hp += (int)Data.self.GetBuffTotalNum(thisWingBuff, Buff.Type.MaxHp, WingStageLevel);
-                if (WingStageLevel >= Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI].maxLevel)
+                if (WingStageLevel >= Data.self.normalWings[normalWingI]._stages[Data.self.saveNormalWings[normalWingI].stageI].maxLevel)
                 {
                     hpNext = hp;
                 }
@@ -86,7 +86,7 @@ namespace WingUpPanel
             }
             else//翅膀等级为0
             {
-                Buff[] thisWingBuff = Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI]._buffs;
+                Buff[] thisWingBuff = Data.self.normalWings[normalWingI]._stages[Data.self.saveNormalWings[normalWingI].stageI]._buffs;
                 hpNext += hp + (int)Data.self.GetBuffTotalNum(thisWingBuff, Buff.Type.MaxHp, WingStageLevel + 1);
             }
 
@@ -109,9 +109,9 @@ namespace WingUpPanel
             int attackNext = 0;
             if (WingStageLevel > 0)//翅膀等级大于0
             {
-                Buff[] thisWingBuff = Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI]._buffs;
+                Buff[] thisWingBuff = Data.self.normalWings[normalWingI]._stages[Data.self.saveNormalWings[normalWingI].stageI]._buffs;
                 attack += (int)Data.self.GetBuffTotalNum(thisWingBuff, Buff.Type.Attack, WingStageLevel);
-                if (WingStageLevel >= Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI].maxLevel)
+                if (WingStageLevel >= Data.self.normalWings[normalWingI]._stages[Data.self.saveNormalWings[normalWingI].stageI].maxLevel)
                 {
                     attackNext = attack;
                 }
@@ -122,7 +122,7 @@ namespace WingUpPanel
             }
             else
             {
-                Buff[] thisWingBuff = Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI]._buffs;
+                Buff[] thisWingBuff = Data.self.normalWings[normalWingI]._stages[Data.self.saveNormalWings[normalWingI].stageI]._buffs;
                 attackNext += attack + (int)Data.self.GetBuffTotalNum(thisWingBuff, Buff.Type.Attack, WingStageLevel + 1);
             }
 
@@ -142,9 +142,9 @@ namespace WingUpPanel
             float criticalNext = 0;
             if (WingStageLevel > 0)//翅膀等级大于0
             {
-                Buff[] thisWingBuff = Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI]._buffs;
+                Buff[] thisWingBuff = Data.self.normalWings[normalWingI]._stages[Data.self.saveNormalWings[normalWingI].stageI]._buffs;
                 critical += Data.self.GetBuffTotalNum(thisWingBuff, Buff.Type.Critical, WingStageLevel);
-                if (WingStageLevel >= Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI].maxLevel)
+                if (WingStageLevel >= Data.self.normalWings[normalWingI]._stages[Data.self.saveNormalWings[normalWingI].stageI].maxLevel)
                 {
                     criticalNext = critical;
                 }
@@ -155,7 +155,7 @@ namespace WingUpPanel
             }
             else//翅膀等级为0
             {
-                Buff[] thisWingBuff = Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI]._buffs;
+                Buff[] thisWingBuff = Data.self.normalWings[normalWingI]._stages[Data.self.saveNormalWings[normalWingI].stageI]._buffs;
                 criticalNext += critical + Data.self.GetBuffTotalNum(thisWingBuff, Buff.Type.Critical, WingStageLevel + 1);
             }
 
@@ -177,9 +177,9 @@ namespace WingUpPanel
             int defNext = 0;
             if (WingStageLevel > 0)//翅膀等级大于0
             {
-                Buff[] thisWingBuff = Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI]._buffs;
+                Buff[] thisWingBuff = Data.self.normalWings[normalWingI]._stages[Data.self.saveNormalWings[normalWingI].stageI]._buffs;
                 def += (int)Data.self.GetBuffTotalNum(thisWingBuff, Buff.Type.Defense, WingStageLevel);
-                if (WingStageLevel >= Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI].maxLevel)
+                if (WingStageLevel >= Data.self.normalWings[normalWingI]._stages[Data.self.saveNormalWings[normalWingI].stageI].maxLevel)
                 {
                     defNext = def;
                 }
@@ -190,7 +190,7 @@ namespace WingUpPanel
             }
             else
             {
-                Buff[] thisWingBuff = Data.self.normalWings[nnWingI]._stages[Data.self.saveNormalWings[nnWingI].stageI]._buffs;
+                Buff[] thisWingBuff = Data.self.normalWings[normalWingI]._stages[Data.self.saveNormalWings[normalWingI].stageI]._buffs;
                 defNext += def + (int)Data.self.GetBuffTotalNum(thisWingBuff, Buff.Type.Defense, WingStageLevel + 1);
             }
 

@@ -43,7 +43,7 @@ namespace WingUpgrade
             {
                 var buffs = Data.self.pets[Data.self.savePetI].buffs;
 
-                roleHpCur += (int)Data.self.GetBuffTotalNum(buffs, Buff.Type.MaxHp, (int)Data.self.savePetLevels[(int)Data.self.savePetI]);
+                roleHpCur += (int)Data.self.GetBuffTotalNum(buffs, Buff.Type.MaxHp, Data.self.savePetLevels[Data.self.savePetI]);
             }
             int roleHpNext = 0;
 
@@ -74,43 +74,43 @@ namespace WingUpgrade
             nextHp.text = roleHpNext.ToString();
 
 
-            int criAttackHurt = 0;
+            int roleAttackCur = 0;
             // Weapon level maps onto a 0-4 step within its tier; for example, level 7 gives
             // (7-1)%5 = 1 step of attack growth.
-            int cur_weaponI = ((int)Data.self.savePlayers[curPlayerI].weaponsLevel - 1) % 5;
-            criAttackHurt += Data.self.players[curPlayerI].weapons[(int)Data.self.savePlayers[curPlayerI].weaponI].attackBase + cur_weaponI * Data.self.players[curPlayerI].weapons[(int)Data.self.savePlayers[curPlayerI].weaponI].attackAddWithLevel;
+            int weaponStep = (Data.self.savePlayers[curPlayerI].weaponsLevel - 1) % 5;
+            roleAttackCur += Data.self.players[curPlayerI].weapons[Data.self.savePlayers[curPlayerI].weaponI].attackBase + weaponStep * Data.self.players[curPlayerI].weapons[Data.self.savePlayers[curPlayerI].weaponI].attackAddWithLevel;
             if (Data.self.savePetI >= 0)
             {
-                var buffs = Data.self.pets[(int)Data.self.savePetI].buffs;
-                criAttackHurt += (int)Data.self.GetBuffTotalNum(buffs, Buff.Type.Attack, (int)Data.self.savePetLevels[(int)Data.self.savePetI]);
+                var buffs = Data.self.pets[Data.self.savePetI].buffs;
+                roleAttackCur += (int)Data.self.GetBuffTotalNum(buffs, Buff.Type.Attack, Data.self.savePetLevels[Data.self.savePetI]);
             }
-            int nextCriAttackHurt = 0;
+            int roleAttackNext = 0;
 
 
             if (curLevel > 0)
             {
-                cureWingBuffs = Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI]._buffs;
-                criAttackHurt += (int)Data.self.GetBuffTotalNum(cureWingBuffs, Buff.Type.Attack, curLevel);
-                if (curLevel < Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI].maxLevel)
+                cureWingBuffs = Data.self.normalWings[cureWingI]._stages[Data.self.saveNormalWings[cureWingI].stageI]._buffs;
+                roleAttackCur += (int)Data.self.GetBuffTotalNum(cureWingBuffs, Buff.Type.Attack, curLevel);
+                if (curLevel < Data.self.normalWings[cureWingI]._stages[Data.self.saveNormalWings[cureWingI].stageI].maxLevel)
                 {
-                    nextCriAttackHurt = criAttackHurt + (int)Data.self.GetBuffNumAddWithLevel(cureWingBuffs, Buff.Type.Attack);
+                    roleAttackNext = roleAttackCur + (int)Data.self.GetBuffNumAddWithLevel(cureWingBuffs, Buff.Type.Attack);
                 }
                 else
                 {
-                    nextCriAttackHurt = criAttackHurt;
+                    roleAttackNext = roleAttackCur;
                 }
             }
             else
             {
-                Buff[] nextWingBuffs = Data.self.normalWings[cureWingI]._stages[(int)Data.self.saveNormalWings[cureWingI].stageI]._buffs;
-                nextCriAttackHurt += criAttackHurt + (int)Data.self.GetBuffTotalNum(nextWingBuffs, Buff.Type.Attack, curLevel + 1);
+                Buff[] nextWingBuffs = Data.self.normalWings[cureWingI]._stages[Data.self.saveNormalWings[cureWingI].stageI]._buffs;
+                roleAttackNext += roleAttackCur + (int)Data.self.GetBuffTotalNum(nextWingBuffs, Buff.Type.Attack, curLevel + 1);
             }
-            curAttackHurt.text = criAttackHurt.ToString();
-            nextAttackHurt.text = nextCriAttackHurt.ToString();
+            curAttackHurt.text = roleAttackCur.ToString();
+            nextAttackHurt.text = roleAttackNext.ToString();
 
 
             float cirticalHurt = 0;
-            cirticalHurt += Data.self.players[curPlayerI].weapons[(int)Data.self.savePlayers[curPlayerI].weaponI].critRateBase + cur_weaponI * Data.self.players[curPlayerI].weapons[(int)Data.self.savePlayers[curPlayerI].weaponI].critRateAddWithLevel;
+            cirticalHurt += Data.self.players[curPlayerI].weapons[Data.self.savePlayers[curPlayerI].weaponI].critRateBase + weaponStep * Data.self.players[curPlayerI].weapons[Data.self.savePlayers[curPlayerI].weaponI].critRateAddWithLevel;
             if (Data.self.savePetI >= 0)
             {
                 var buffs = Data.self.pets[Data.self.savePetI].buffs;
@@ -143,12 +143,12 @@ namespace WingUpgrade
             int roleDefCur = 0;
             // Defense base and growth come from UiMgr.PlayerProperty, not from Data.players as HP
             // does.
-            roleDefCur += (int)(UiMgr.self.PlayerProperty[curPlayerI].maxDefenseBase + UiMgr.self.PlayerProperty[curPlayerI].DefenseAddWithLevel * (int)Data.self.savePlayers[curPlayerI].level);
+            roleDefCur += (int)(UiMgr.self.PlayerProperty[curPlayerI].maxDefenseBase + UiMgr.self.PlayerProperty[curPlayerI].DefenseAddWithLevel * Data.self.savePlayers[curPlayerI].level);
 
             if (Data.self.savePetI >= 0)
             {
-                Buff[] buffs = Data.self.pets[(int)Data.self.savePetI].buffs;
-                roleDefCur += (int)Data.self.GetBuffTotalNum(buffs, Buff.Type.Defense, (int)Data.self.savePetLevels[(int)Data.self.savePetI]);
+                Buff[] buffs = Data.self.pets[Data.self.savePetI].buffs;
+                roleDefCur += (int)Data.self.GetBuffTotalNum(buffs, Buff.Type.Defense, Data.self.savePetLevels[Data.self.savePetI]);
             }
             int roleDefNext = 0;
 
