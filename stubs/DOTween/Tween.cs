@@ -157,10 +157,10 @@ namespace DG.Tweening
 		internal override void Apply(float eased)
 		{
 			float pos = eased * duration;
-			foreach (Item i in items)
+			foreach (Item item in items)
 			{
-				float lp = pos - i.at;
-				Tween t = i.tween;
+				float lp = pos - item.at;
+				Tween t = item.tween;
 				if (!t.active) continue;
 				if (lp < 0f) { if (t.started) t.Render(0f); continue; }
 				t.EnsureStarted();

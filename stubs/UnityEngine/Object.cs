@@ -72,18 +72,18 @@ namespace UnityEngine
 				return copy;
 			}
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-			var pairs = new List<Component>();
-			GameObject clone = CloneTree(srcGo, map, pairs);
+			var copies = new List<Component>();
+			GameObject clone = CloneTree(srcGo, map, copies);
 			clone.m_name = srcGo.m_name + "(Clone)";
-			foreach (Component c in pairs) World.RemapFields(c, map);
-			foreach (Component c in pairs) c.AfterClone();
+			foreach (Component c in copies) World.RemapFields(c, map);
+			foreach (Component c in copies) c.AfterClone();
 			if (placed) { clone.m_transform.m_localPosition = pos; clone.m_transform.localRotation = rot; }
 			else { clone.m_transform.m_localPosition = srcGo.m_transform.position; clone.m_transform.localRotation = srcGo.m_transform.rotation; }
 			clone.m_transform.Attach(null, false);
 			return map[original] as Object;
 		}
 
-		static GameObject CloneTree(GameObject src, Dictionary<object, object> map, List<Component> pairs)
+		static GameObject CloneTree(GameObject src, Dictionary<object, object> map, List<Component> copies)
 		{
 			var dst = new GameObject(src.m_name, false);
 			dst.m_activeSelf = src.m_activeSelf;
@@ -100,12 +100,12 @@ namespace UnityEngine
 				dst.m_components.Add(cc);
 				World.Register(cc);
 				map[c] = cc;
-				pairs.Add(cc);
+				copies.Add(cc);
 			}
 			foreach (Transform child in src.m_transform.m_children)
 			{
 				if (child.m_go.m_destroyed) continue;
-				GameObject cg = CloneTree(child.m_go, map, pairs);
+				GameObject cg = CloneTree(child.m_go, map, copies);
 				cg.m_transform.m_parent = dst.m_transform;
 				dst.m_transform.m_children.Add(cg.m_transform);
 			}

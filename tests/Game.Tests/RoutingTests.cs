@@ -69,9 +69,9 @@ namespace Game.Tests
 			Mgr.currentButton = 3;
 			Assert.False(Mgr.buttonList[3].trans.parent.gameObject.activeSelf);
 
-			bool music = Data.self.bgAS.mute;
+			bool muted = Data.self.bgAS.mute;
 			GameHost.Press(KeyCode.Return);
-			Assert.Equal(music, Data.self.bgAS.mute);
+			Assert.Equal(muted, Data.self.bgAS.mute);
 			Assert.Equal(PanelEnum.MainMenu, GameHost.Top);
 		}
 	}
