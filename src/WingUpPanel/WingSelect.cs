@@ -18,11 +18,11 @@ namespace WingUpPanel
         }
 
         /// <summary>
-        /// 刷新全部格子并选中 wingI; b 为玩家点选时播放选择音效。
+        /// 刷新全部格子并选中 wingI; playSound 为玩家点选时播放选择音效。
         /// </summary>
-        public void ShowAll(int wingI, bool b)
+        public void ShowAll(int wingI, bool playSound)
         {
-            if (b)
+            if (playSound)
             {
                 Data.self.SetPlayEffectAC(UiMgr.self.uiBtnAudioClip[1]);
             }
